@@ -103,7 +103,7 @@ namespace Helper.Mobile
             {
                 using (var inStream = File.OpenText(fileName))
                 {
-                    var request = new Request<string>("http://api.example/basic/log/")
+                    var request = new Request<string>(Constants.SERVER_BASIC_LOG)
                     {
                         Value = inStream.ReadToEnd()
                     };

@@ -10,7 +10,7 @@ namespace Helper.Mobile
         /// </summary>
         public static void CheckNewVersion(Action<Response> callback)
         {
-            var request = new Request("http://api.example/basic/lastversion/");
+            var request = new Request(Constants.SERVER_BASIC_APP_VERSION);
             request.PostAsync(r =>
             {
                 if (r.IsSuccess)

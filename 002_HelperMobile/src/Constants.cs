@@ -2,7 +2,7 @@ namespace Helper.Mobile
 {
     /// <summary>
     /// Compile-time constants. Every assembly that reads a const embeds its value when built, so
-    /// changing one here also needs those assemblies rebuilt.
+    /// changing one here also needs those assemblies rebuilt; the service addresses are not const.
     /// </summary>
     public sealed class Constants
     {
@@ -80,71 +80,71 @@ namespace Helper.Mobile
 
         #region 网关地址
         /// <summary>
-        /// Every endpoint below is SERVER plus a path, joined at compile time, so changing SERVER
-        /// moves them all.
+        /// Every endpoint below is SERVER plus a path, joined when the class loads; SERVER is read
+        /// once from the environment variable HELPER_SERVER, so changing it moves them all.
         /// </summary>
-        public const string SERVER = "https://api.taskhelp.example";
-        public const string SERVER_WEB = "https://api.taskhelp.example";
+        public static readonly string SERVER = System.Environment.GetEnvironmentVariable("HELPER_SERVER") ?? "https://api.taskhelp.example";
+        public static readonly string SERVER_WEB = SERVER;
 
         // 常规服务
-        public const string SERVER_BASIC_LOG = SERVER + "/basic/log/";
-        public const string SERVER_BASIC_APP_VERSION = SERVER + "/basic/lastversion/";
-        public const string SERVER_BASIC_MESSAGE_RECEIVED = SERVER + "/basic/messagereceived/";
-        public const string SERVER_BASIC_COMPLAINT = SERVER + "/basic/complaint/";
-        public const string SERVER_BASIC_FILE_UPLOAD = SERVER + "/upload/";
+        public static readonly string SERVER_BASIC_LOG = SERVER + "/basic/log/";
+        public static readonly string SERVER_BASIC_APP_VERSION = SERVER + "/basic/lastversion/";
+        public static readonly string SERVER_BASIC_MESSAGE_RECEIVED = SERVER + "/basic/messagereceived/";
+        public static readonly string SERVER_BASIC_COMPLAINT = SERVER + "/basic/complaint/";
+        public static readonly string SERVER_BASIC_FILE_UPLOAD = SERVER + "/upload/";
 
         // web-view
-        public const string SERVER_BASIC_HELP_ABILITY = SERVER + "/webview/ability/";
-        public const string SERVER_BASIC_ABOUT_US = SERVER + "/webview/aboutus/";
+        public static readonly string SERVER_BASIC_HELP_ABILITY = SERVER + "/webview/ability/";
+        public static readonly string SERVER_BASIC_ABOUT_US = SERVER + "/webview/aboutus/";
 
         // 用户服务
-        public const string SERVER_USER_BIND_PUSH_CLIENT_ID = SERVER + "/user/pushclientid/";
-        public const string SERVER_USER_LOCATION = SERVER + "/user/location/";
-        public const string SERVER_USER_CHECK_TOKEN = SERVER + "/user/checktoken/";
-        public const string SERVER_USER_LOGIN = SERVER + "/user/login/";
-        public const string SERVER_USER_LOGIN_CHECK_CODE = SERVER + "/user/login-checkcode/";
-        public const string SERVER_USER_NEWUSER = SERVER + "/user/newuser/";
-        public const string SERVER_USER_LOGOUT = SERVER + "/user/logout/";
-        public const string SERVER_USER_UPDATER = SERVER + "/user/updater/";
-        public const string SERVER_USER_UPDATE_PHONE_CHECKCODE = SERVER + "/user/updatecheckcode/";
-        public const string SERVER_USER_DETAIL = SERVER + "/user/detail/";
+        public static readonly string SERVER_USER_BIND_PUSH_CLIENT_ID = SERVER + "/user/pushclientid/";
+        public static readonly string SERVER_USER_LOCATION = SERVER + "/user/location/";
+        public static readonly string SERVER_USER_CHECK_TOKEN = SERVER + "/user/checktoken/";
+        public static readonly string SERVER_USER_LOGIN = SERVER + "/user/login/";
+        public static readonly string SERVER_USER_LOGIN_CHECK_CODE = SERVER + "/user/login-checkcode/";
+        public static readonly string SERVER_USER_NEWUSER = SERVER + "/user/newuser/";
+        public static readonly string SERVER_USER_LOGOUT = SERVER + "/user/logout/";
+        public static readonly string SERVER_USER_UPDATER = SERVER + "/user/updater/";
+        public static readonly string SERVER_USER_UPDATE_PHONE_CHECKCODE = SERVER + "/user/updatecheckcode/";
+        public static readonly string SERVER_USER_DETAIL = SERVER + "/user/detail/";
 
-        public const string SERVER_TA_ALBUMS = SERVER + "/user/ta-albums/";
-        public const string SERVER_USER_ALBUMS = SERVER + "/user/albums/";
-        public const string SERVER_USER_ALBUM_ADD = SERVER + "/user/album-add/";
-        public const string SERVER_USER_ALBUM_DELETE = SERVER + "/user/album-delete/";
-        public const string SERVER_USER_ALBUM_DEFAULT  = SERVER + "/user/album-default/";
-        public const string SERVER_USER_ALBUM_DEFAULT_CLEAR = SERVER + "/user/album-default-clear/";
+        public static readonly string SERVER_TA_ALBUMS = SERVER + "/user/ta-albums/";
+        public static readonly string SERVER_USER_ALBUMS = SERVER + "/user/albums/";
+        public static readonly string SERVER_USER_ALBUM_ADD = SERVER + "/user/album-add/";
+        public static readonly string SERVER_USER_ALBUM_DELETE = SERVER + "/user/album-delete/";
+        public static readonly string SERVER_USER_ALBUM_DEFAULT  = SERVER + "/user/album-default/";
+        public static readonly string SERVER_USER_ALBUM_DEFAULT_CLEAR = SERVER + "/user/album-default-clear/";
 
-        public const string SERVER_USER_SYNC_MESSAGE_TASK = SERVER + "/user/sync-taskmsg/";
-        public const string SERVER_USER_SYNC_MESSAGE_SYSTEM = SERVER + "/user/sync-sysmsg";
+        public static readonly string SERVER_USER_SYNC_MESSAGE_TASK = SERVER + "/user/sync-taskmsg/";
+        public static readonly string SERVER_USER_SYNC_MESSAGE_SYSTEM = SERVER + "/user/sync-sysmsg";
 
-        public const string SERVER_USER_TASK = SERVER + "/user/task/";
-        public const string SERVER_USER_TASK_ACCEPTED = SERVER + "/user/task-accepted/";
-        public const string SERVER_USER_TASK_NOTIFY = SERVER + "/user/task-notify/";
-        public const string SERVER_USER_TA_TASK = SERVER + "/user/ta-task/";
-        public const string SERVER_USER_TA_TASK_ACCEPTED = SERVER + "/user/ta-task-accepted/";
+        public static readonly string SERVER_USER_TASK = SERVER + "/user/task/";
+        public static readonly string SERVER_USER_TASK_ACCEPTED = SERVER + "/user/task-accepted/";
+        public static readonly string SERVER_USER_TASK_NOTIFY = SERVER + "/user/task-notify/";
+        public static readonly string SERVER_USER_TA_TASK = SERVER + "/user/ta-task/";
+        public static readonly string SERVER_USER_TA_TASK_ACCEPTED = SERVER + "/user/ta-task-accepted/";
 
-        public const string SERVER_USER_DONT_LIKE = SERVER + "/user/dontlike/";
+        public static readonly string SERVER_USER_DONT_LIKE = SERVER + "/user/dontlike/";
 
-        public const string SERVER_USER_BADTAG = SERVER + "/user/badtags/";
-        public const string SERVER_USER_BADTAG_DELETE = SERVER + "/user/badtag-delete/";
+        public static readonly string SERVER_USER_BADTAG = SERVER + "/user/badtags/";
+        public static readonly string SERVER_USER_BADTAG_DELETE = SERVER + "/user/badtag-delete/";
 
-        public const string SERVER_USER_BLACKUSER = SERVER + "/user/blackusers/";
-        public const string SERVER_USER_BLACKUSER_DELETE = SERVER + "/user/blackuser-delete/";
+        public static readonly string SERVER_USER_BLACKUSER = SERVER + "/user/blackusers/";
+        public static readonly string SERVER_USER_BLACKUSER_DELETE = SERVER + "/user/blackuser-delete/";
 
         // 任务服务
-        public const string SERVER_TASK_LIST = SERVER + "/task/";
-        public const string SERVER_TASK_NEW = SERVER + "/task/newtask/";
-        public const string SERVER_TASK_FIND_HELPER = SERVER + "/task/findhelper/";
-        public const string SERVER_TASK_DETAIL = SERVER + "/task/detail/";
-        public const string SERVER_TASK_COMMENT = SERVER + "/task/comment/";
-        public const string SERVER_TASK_COMMENT_LIST = SERVER + "/task/comment-list/";
-        public const string SERVER_TASK_ACCEPT = SERVER + "/task/accept/";
-        public const string SERVER_TASK_ASSIGN = SERVER + "/task/assign/";
-        public const string SERVER_TASK_DELETE = SERVER + "/task/delete/";
-        public const string SERVER_TASK_EXPEND_EXPIRES = SERVER + "/task/expend-expires-time/";
-        public const string SERVER_TASK_TAG_COUNT = SERVER + "/task/tag-count/";
+        public static readonly string SERVER_TASK_LIST = SERVER + "/task/";
+        public static readonly string SERVER_TASK_NEW = SERVER + "/task/newtask/";
+        public static readonly string SERVER_TASK_FIND_HELPER = SERVER + "/task/findhelper/";
+        public static readonly string SERVER_TASK_DETAIL = SERVER + "/task/detail/";
+        public static readonly string SERVER_TASK_COMMENT = SERVER + "/task/comment/";
+        public static readonly string SERVER_TASK_COMMENT_LIST = SERVER + "/task/comment-list/";
+        public static readonly string SERVER_TASK_ACCEPT = SERVER + "/task/accept/";
+        public static readonly string SERVER_TASK_ASSIGN = SERVER + "/task/assign/";
+        public static readonly string SERVER_TASK_DELETE = SERVER + "/task/delete/";
+        public static readonly string SERVER_TASK_EXPEND_EXPIRES = SERVER + "/task/expend-expires-time/";
+        public static readonly string SERVER_TASK_TAG_COUNT = SERVER + "/task/tag-count/";
         #endregion
     }
 }

@@ -89,7 +89,7 @@ namespace Helper.Mobile.Android.App
                 return;
             }
             var dialog = LoadingDialog.ShowDialog(this, null, false);
-            var request = new ComplaintRequest("http://hs.example/basic/complaint/") { TargetId = this.mTargetId, Type = this.mType, Content = content };
+            var request = new ComplaintRequest(Constants.SERVER_BASIC_COMPLAINT) { TargetId = this.mTargetId, Type = this.mType, Content = content };
             // The callback may run off the UI thread, so dialog work is posted back to it.
             request.PostAsync((Response r) =>
             {

@@ -144,14 +144,14 @@ namespace Helper.Mobile.Android.App
             }
 
             // Notifications arrive through OnNotifyReceive until UnBind in OnDestroy.
-            LocalNotification.Bind(this, ServiceDefine.ACTION_NOTIFY_TASK_ACCEPT,
-                                         ServiceDefine.ACTION_NOTIFY_MSG_TASK_COMMENT,
-                                         ServiceDefine.ACTION_NOTIFY_MSG_UN_READ_EDIT,
-                                         ServiceDefine.ACTION_NOTIFY_MSG_SYNC_TASK,
-                                         ServiceDefine.ACTION_NEW_TASK,
-                                         ServiceDefine.ACTION_TASK_COMMENT_SEND,
-                                         ServiceDefine.ACTION_TASK_EXPAND_EXPIRES,
-                                         ServiceDefine.ACTION_TASK_ASSIGNED);
+            LocalNotification.Bind(this, LocalNotification.NOTIFY_TASK_ACCEPTED,
+                                         LocalNotification.NOTIFY_TASK_COMMENT,
+                                         LocalNotification.NOTIFY_MSG_READ,
+                                         LocalNotification.SYNC_MESSAGE_TASK,
+                                         LocalNotification.TASK_NEW,
+                                         LocalNotification.TASK_COMMENT_SEND,
+                                         LocalNotification.TASK_EXPAND_EXPIRES,
+                                         LocalNotification.TASK_ASSIGNED);
         }
 
         void InitHeaderView()
@@ -235,7 +235,7 @@ namespace Helper.Mobile.Android.App
             }
 
             // Only the first six helpers are requested for the header strip.
-            var request = new FindHelperRequest(URL.FIND_HELPER)
+            var request = new FindHelperRequest(Constants.SERVER_TASK_FIND_HELPER)
             {
                 AdCode = mLocationInfo.AdCode,
                 Latitude = mLocationInfo.Latitude,
@@ -303,7 +303,7 @@ namespace Helper.Mobile.Android.App
                 mLoadingView.Visibility = ViewStates.Visible;
             }
 
-            var request = new RequestPaging(URL.TASK)
+            var request = new RequestPaging(Constants.SERVER_USER_TASK)
             {
                 StartRowIndex = (mPageIndex - 1) * __MAX_ROW_NUM,
                 MaxRowNum = __MAX_ROW_NUM
@@ -433,7 +433,7 @@ namespace Helper.Mobile.Android.App
             if (requestCode == __REQUEST_LOCATION)
             {
                 // Only the address and helpers are refreshed from the picked place.
-                mLocationInfo = data.GetParcelableExtra(Extra.DATA) as LocationInfo;
+                mLocationInfo = data.GetParcelableExtra(Constants.EXTRA_DATA) as LocationInfo;
                 this.FindHelper();
             }
         }
@@ -531,8 +531,8 @@ namespace Helper.Mobile.Android.App
         {
             switch (action)
             {
-                case ServiceDefine.ACTION_TASK_COMMENT_SEND:
-                    var comment = extra.Get<TaskComment>(Extra.DATA);
+                case LocalNotification.TASK_COMMENT_SEND:
+                    var comment = extra.Get<TaskComment>(Constants.EXTRA_DATA);
                     if (comment == null)
                     {
                         return;
@@ -548,8 +548,8 @@ namespace Helper.Mobile.Android.App
                     task.CommentNum++;
                     mTaskAdapter.NotifyDataSetChanged();
                     break;
-                case ServiceDefine.ACTION_NEW_TASK:
-                    var data = extra.Get<UserTask>(Extra.DATA);
+                case LocalNotification.TASK_NEW:
+                    var data = extra.Get<UserTask>(Constants.EXTRA_DATA);
                     if (data == null)
                     {
                         return;
@@ -562,8 +562,8 @@ namespace Helper.Mobile.Android.App
                             mTaskAdapter.NotifyDataSetChanged();
                         });
                     break;
-                case ServiceDefine.ACTION_TASK_EXPAND_EXPIRES:
-                    var taskId = extra.Get<System.Guid>(Extra.ID);
+                case LocalNotification.TASK_EXPAND_EXPIRES:
+                    var taskId = extra.Get<System.Guid>(Constants.EXTRA_ID);
                     task = mTasks.SingleOrDefault(x => x.Id == taskId);
                     if (task == null)
                     {
@@ -571,24 +571,24 @@ namespace Helper.Mobile.Android.App
                     }
 
                     // An extended task takes its new creation time and moves to the top.
-                    task.DateCreated = extra.Get<DateTime>(Extra.TIME);
+                    task.DateCreated = extra.Get<DateTime>(Constants.EXTRA_TIME);
                     mTasks.Remove(task);
                     mTasks.Insert(0, task);
                     mTaskAdapter.NotifyDataSetChanged();
                     break;
-                case ServiceDefine.ACTION_TASK_ASSIGNED:
-                    taskId = extra.Get<System.Guid>(Extra.ID);
+                case LocalNotification.TASK_ASSIGNED:
+                    taskId = extra.Get<System.Guid>(Constants.EXTRA_ID);
                     task = mTasks.SingleOrDefault(x => x.Id == taskId);
                     if (task == null)
                     {
                         return;
                     }
-                    task.AccepterId = extra.Get<System.Guid>(Extra.VALUE);
-                    task.AccepterNickName = extra.Get<string>(Extra.TEXT);
+                    task.AccepterId = extra.Get<System.Guid>(Constants.EXTRA_VALUE);
+                    task.AccepterNickName = extra.Get<string>(Constants.EXTRA_TEXT);
                     mTaskAdapter.NotifyDataSetChanged();
                     break;
-                case ServiceDefine.ACTION_NOTIFY_MSG_TASK_COMMENT:
-                    var commentNotify = extra.Get<TaskCommentNotifyInfo>(Extra.DATA);
+                case LocalNotification.NOTIFY_TASK_COMMENT:
+                    var commentNotify = extra.Get<TaskCommentNotifyInfo>(Constants.EXTRA_DATA);
                     // Only comments on the current user's own tasks count.
                     if (commentNotify == null || commentNotify.TaskUserId != UserToken.CurrentToken.Id)
                     {
@@ -596,7 +596,7 @@ namespace Helper.Mobile.Android.App
                     }
 
                     CheckTaskMsg();
-                    commentNotify = extra.Get<TaskCommentNotifyInfo>(Extra.DATA);
+                    commentNotify = extra.Get<TaskCommentNotifyInfo>(Constants.EXTRA_DATA);
                     if (commentNotify == null)
                     {
                         return;
@@ -611,10 +611,10 @@ namespace Helper.Mobile.Android.App
                     task.CommentNum++;
                     mTaskAdapter.NotifyDataSetChanged();
                     break;
-                case ServiceDefine.ACTION_NOTIFY_TASK_ACCEPT:
+                case LocalNotification.NOTIFY_TASK_ACCEPTED:
                     // The unread count is refreshed even when the task is not in the loaded pages.
                     CheckTaskMsg();
-                    var acceptedNotify = extra.Get<TaskNotifyInfo>(Extra.DATA);
+                    var acceptedNotify = extra.Get<TaskNotifyInfo>(Constants.EXTRA_DATA);
                     if (acceptedNotify == null)
                     {
                         return;
@@ -629,10 +629,10 @@ namespace Helper.Mobile.Android.App
                     task.AccepterNum++;
                     mTaskAdapter.NotifyDataSetChanged();
                     break;
-                case ServiceDefine.ACTION_NOTIFY_MSG_UN_READ_EDIT:
+                case LocalNotification.NOTIFY_MSG_READ:
                     CheckTaskMsg();
                     break;
-                case ServiceDefine.ACTION_NOTIFY_MSG_SYNC_TASK:
+                case LocalNotification.SYNC_MESSAGE_TASK:
                     Activity.RunOnUiThread(() =>
                     {
                         CheckTaskMsg();

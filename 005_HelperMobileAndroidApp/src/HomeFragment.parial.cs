@@ -39,7 +39,7 @@ namespace Helper.Mobile.Android.App
                 else
                 {
                     // Avatars are requested at 100 by 100.
-                    Image.ImageLoader.Remote(holder.ImageView, item.UserImageUrl, 100, 100);
+                    Helper.Mobile.Image.ImageLoader.Remote(holder.ImageView, item.UserImageUrl, 100, 100);
                 }
             }
 

@@ -76,7 +76,7 @@ namespace Helper.Mobile.Android.App
             // ignored.
             switch (((View)sender).Id) {
                 case Resource.Id.ib_about_us:
-                    WebActivity.Start (this, "http://www.sample-site.example/webview/aboutus/", "关于我们");
+                    WebActivity.Start (this, Constants.SERVER_BASIC_ABOUT_US, "关于我们");
                     break;
 
                 case Resource.Id.ib_clear_cache:

@@ -122,7 +122,7 @@ namespace Helper.Mobile.Message
         /// </summary>
         public static void SyncMessage()
         {
-            new Request("http://hs.example/user/sync-sysmsg").PostAsync(r =>
+            new Request(Constants.SERVER_USER_SYNC_MESSAGE_SYSTEM).PostAsync(r =>
             {
                 if (!r.IsSuccess)
                 {

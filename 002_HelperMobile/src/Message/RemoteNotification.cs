@@ -228,7 +228,7 @@ namespace Helper.Mobile.Message
 
         private static void PostReceived(System.Guid id, MessageType type)
         {
-            new MsgReceivedRequest("http://hs.example/basic/messagereceived/")
+            new MsgReceivedRequest(Constants.SERVER_BASIC_MESSAGE_RECEIVED)
             {
                 Id = id,
                 MsgType = type

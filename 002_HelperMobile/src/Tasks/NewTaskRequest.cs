@@ -60,7 +60,7 @@ namespace Helper.Mobile.Tasks
         /// <returns></returns>
         private async Task<Response> UploadFiles()
         {
-            var upload = new UploadRequest("http://api.taskapp.example/upload/");
+            var upload = new UploadRequest(Constants.SERVER_BASIC_FILE_UPLOAD);
             string result = await upload.CompressImages(mFiles);
             if (!result.IsNullOrBlank())
             {

@@ -26,7 +26,7 @@ namespace Helper.Mobile.User
         /// </summary>
         private async Task<Response> UploadFiles()
         {
-            UploadRequest upload = new UploadRequest("http://upload.example/upload/");
+            UploadRequest upload = new UploadRequest(Constants.SERVER_BASIC_FILE_UPLOAD);
             var value = await upload.CompressImages(new List<string> { mFile });
             string err;
             // A non-blank string from CompressImages is an error message, returned without

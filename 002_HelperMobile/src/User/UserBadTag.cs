@@ -82,7 +82,7 @@ namespace Helper.Mobile.User
             // arrives, or if it fails or is empty, the user has no local bad tags.
             Clear();
 
-            var request = new Request("http://hs.example/user/badtags/");
+            var request = new Request(Constants.SERVER_USER_BADTAG);
             request.PostAsync(r =>
             {
                 if (r.IsSuccess)

@@ -45,7 +45,7 @@ namespace Helper.Mobile.User
         {
             // MaxRowNum is set to int.MaxValue so the paged request returns the whole list in one
             // response.
-            var request = new RequestPaging("http://hs.example/user/blackusers/");
+            var request = new RequestPaging(Constants.SERVER_USER_BLACKUSER);
             request.MaxRowNum = int.MaxValue;
             request.PostAsync(r =>
             {

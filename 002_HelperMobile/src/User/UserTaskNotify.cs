@@ -124,7 +124,7 @@ namespace Helper.Mobile.User
         /// </summary>
         public static void SyncMessage()
         {
-            var request = new Request("http://hs.example/user/sync-taskmsg/");
+            var request = new Request(Constants.SERVER_USER_SYNC_MESSAGE_TASK);
             request.PostAsync(r =>
             {
                 if (!r.IsSuccess)

@@ -220,7 +220,7 @@ namespace Helper.Mobile.User
         /// <param name="clientId"></param>
         public void BindClientId(string clientId, Action<Response> callback = null)
         {
-            new Request<string>("http://api.taskapp.example/user/pushclientid/", clientId).PostAsync(callback);
+            new Request<string>(Constants.SERVER_USER_BIND_PUSH_CLIENT_ID, clientId).PostAsync(callback);
         }
 
         /// <summary>
@@ -230,7 +230,7 @@ namespace Helper.Mobile.User
         /// <param name="callback"></param>
         public static void CheckToken(Action<Response> callback = null)
         {
-            new Request("http://api.taskapp.example/user/checktoken/").PostAsync(r =>
+            new Request(Constants.SERVER_USER_CHECK_TOKEN).PostAsync(r =>
             {
                 if (r.IsSuccess)
                 {
@@ -251,7 +251,7 @@ namespace Helper.Mobile.User
         /// <param name="phone">用户输入的手机号</param>
         public static void GetLoginCheckCode(string phone, Action<Response> callback = null)
         {
-            new Request<string>("http://api.taskapp.example/user/login-checkcode/", phone).PostAsync(callback);
+            new Request<string>(Constants.SERVER_USER_LOGIN_CHECK_CODE, phone).PostAsync(callback);
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace Helper.Mobile.User
         /// <param name="callback">调用完成后回调方法</param>
         public static void Login(string phone, string checkcode, Guid codeId, Action<Response> callback = null)
         {
-            new LoginRequest("http://api.taskapp.example/user/login/")
+            new LoginRequest(Constants.SERVER_USER_LOGIN)
             {
                 Phone = phone,
                 CheckCode = checkcode,
@@ -291,7 +291,7 @@ namespace Helper.Mobile.User
         /// <param name="callback"></param>
         public static void Logout(Action callback = null)
         {
-            new Request("http://api.taskapp.example/user/logout/").PostAsync(r =>
+            new Request(Constants.SERVER_USER_LOGOUT).PostAsync(r =>
             {
                 ClearUserData();
                 CurrentToken = new UserToken();
@@ -320,7 +320,7 @@ namespace Helper.Mobile.User
                 return;
             }
 
-            new LocationRequest("http://api.taskapp.example/user/location/")
+            new LocationRequest(Constants.SERVER_USER_LOCATION)
             {
                 AdCode = info.AdCode,
                 Address = info.Address,

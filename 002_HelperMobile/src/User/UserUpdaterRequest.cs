@@ -64,7 +64,7 @@ namespace Helper.Mobile.User
         /// <returns></returns>
         private async Task<Response> UploadImage()
         {
-            UploadRequest request = new UploadRequest("http://api.taskapp.example/upload/");
+            UploadRequest request = new UploadRequest(Constants.SERVER_BASIC_FILE_UPLOAD);
             string key = AppUtils.GetUrlHashKey(Values[0]);
             request.Files.Add(key, Values[0]);
 

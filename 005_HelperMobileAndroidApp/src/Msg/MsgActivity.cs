@@ -48,7 +48,7 @@ namespace Helper.Mobile.Android.App.Msg
 			{
 				//把本地所有消息标记为已读
 				Mobile.Message.NotifyMessage.UpdateReadState();
-				Mobile.Message.LocalNotification.Send(Mobile.Message.LocalNotification.MsgReadNotify);
+				Mobile.Message.LocalNotification.Send(Mobile.Message.LocalNotification.NOTIFY_MSG_READ);
 			}, 100);
 		}
 

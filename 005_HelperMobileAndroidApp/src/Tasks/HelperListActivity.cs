@@ -124,7 +124,7 @@ namespace Helper.Mobile.Android.App.Tasks
                 mPageIndex = 1;
             }
 
-            var request = new FindHelperRequest("http://api.service.example/task/findhelper/")
+            var request = new FindHelperRequest(Constants.SERVER_TASK_FIND_HELPER)
             {
                 AdCode = mLocation.AdCode,
                 Latitude = mLocation.Latitude,

@@ -341,7 +341,7 @@ namespace Helper.Mobile.Android.App.Tasks
                 return;
             }
 
-            var request = new NewTaskRequest("http://api.service.example/task/newtask/")
+            var request = new NewTaskRequest(Constants.SERVER_TASK_NEW)
             {
                 Location = mLocation,
                 Content = mEtContent.Text.Trim(),

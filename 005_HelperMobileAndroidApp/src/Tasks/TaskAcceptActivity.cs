@@ -167,7 +167,7 @@ namespace Helper.Mobile.Android.App.Tasks
             // check of its own before posting.
             int amount = DataConverter.ToInt(mEtAmount.Text.Trim(), -1);
             LoadingDialog dialog = LoadingDialog.ShowDialog(this, null, false);
-            new TaskAcceptRequest("http://tasks.example/task/accept/")
+            new TaskAcceptRequest(Constants.SERVER_TASK_ACCEPT)
             {
                 TaskId = mTask.Id,
                 Amount = amount,

@@ -231,7 +231,7 @@ namespace Helper.Mobile.Android.App.Tasks
             mErrorView.Visibility = ViewStates.Gone;
             mLoadingView.Visibility = ViewStates.Visible;
 
-            new Request<Guid>("http://api.example/task/detail/", Guid.Empty)
+            new Request<Guid>(Constants.SERVER_TASK_DETAIL, Guid.Empty)
             {
                 Value = mId
             }.PostAsync((r) =>
@@ -648,7 +648,7 @@ namespace Helper.Mobile.Android.App.Tasks
                     // The option Id carries the number of minutes to extend by.
                     var minutes = e.SelectedItem.Id;
 
-                    new TaskExpandExpiresRequest("http://api.example/task/expend-expires-time/")
+                    new TaskExpandExpiresRequest(Constants.SERVER_TASK_EXPEND_EXPIRES)
                     {
                         Id = mTask.Id,
                         Minutes = minutes

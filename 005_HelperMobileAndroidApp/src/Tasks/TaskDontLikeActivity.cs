@@ -96,7 +96,7 @@ namespace Helper.Mobile.Android.App.Tasks
 
 			var dialog = LoadingDialog.ShowDialog (this);
 
-			new DontLikeRequest ("http://hs.example/user/dontlike/") {
+			new DontLikeRequest (Constants.SERVER_USER_DONT_LIKE) {
 				Tag = tag,
 				BlackUserId = blackId
 			}.PostAsync (r => RunOnUiThread (() => {

@@ -81,14 +81,14 @@ namespace Helper.Mobile.Android.App.Tasks
 
 			Fetch(LoadAction.Init);
 
-			LocalNotification.Bind(this, LocalNotification.TaskNearbyBroadcast
-				, LocalNotification.TaskCommentNotify
-				, LocalNotification.TaskAssignedNotify
-				, LocalNotification.MsgReadNotify
-				, LocalNotification.MessageSyncNotify
-				, LocalNotification.AcceptedTask
-				, LocalNotification.TaskCommentSend
-				, LocalNotification.BlackTagAdded);
+			LocalNotification.Bind(this, LocalNotification.NOTIFY_TASK_NEARBY_BROADCAST
+				, LocalNotification.NOTIFY_TASK_COMMENT
+				, LocalNotification.NOTIFY_TASK_ASSIGNED
+				, LocalNotification.NOTIFY_MSG_READ
+				, LocalNotification.SYNC_MESSAGE_TASK
+				, LocalNotification.TASK_ACCEPTED
+				, LocalNotification.TASK_COMMENT_SEND
+				, LocalNotification.USER_DONT_LIKE_ADD);
 		}
 
 		
@@ -125,7 +125,7 @@ namespace Helper.Mobile.Android.App.Tasks
 
 		private void DoFetch(LoadAction action)
 		{
-			new TaskRequest("http://api.example/task/")
+			new TaskRequest(Constants.SERVER_TASK_LIST)
 			{
 				// mLocation must be set here; on Init it comes from the LocationManager callback.
 				AdCode = mLocation.AdCode,
@@ -421,7 +421,7 @@ namespace Helper.Mobile.Android.App.Tasks
 		{
 			switch (action)
 			{
-				case LocalNotification.AcceptedTask:
+				case LocalNotification.TASK_ACCEPTED:
 					{
 						var taskId = extra?.Get<Guid>("extra.id");
 						if (taskId == null)
@@ -433,7 +433,7 @@ namespace Helper.Mobile.Android.App.Tasks
 						mAdapter.NotifyDataSetChanged();
 						break;
 					}
-				case LocalNotification.TaskCommentSend:
+				case LocalNotification.TASK_COMMENT_SEND:
 					{
 						var comment = extra?.Get<TaskComment>("extra.data");
 						if (comment == null)
@@ -446,7 +446,7 @@ namespace Helper.Mobile.Android.App.Tasks
 						mAdapter.NotifyDataSetChanged();
 						break;
 					}
-				case LocalNotification.TaskNearbyBroadcast: //任务广播
+				case LocalNotification.NOTIFY_TASK_NEARBY_BROADCAST: //任务广播
 					{
 						// The broadcast may arrive before InitHeaderView has created the banner.
 						if (mTvNewTaskBroadcast != null)
@@ -455,7 +455,7 @@ namespace Helper.Mobile.Android.App.Tasks
 						}
 						break;
 					}
-				case LocalNotification.TaskCommentNotify: //任务评论
+				case LocalNotification.NOTIFY_TASK_COMMENT: //任务评论
 					{
 						var ntfComment = extra?.Get<PushMsg.TaskCommentNotifyInfo>("extra.data");
 						// Comments on the user's own tasks are skipped here; only others' task
@@ -472,18 +472,18 @@ namespace Helper.Mobile.Android.App.Tasks
 						mAdapter.NotifyDataSetChanged();
 						break;
 					}
-				case LocalNotification.TaskAssignedNotify: //任务被选中
+				case LocalNotification.NOTIFY_TASK_ASSIGNED: //任务被选中
 					{
 						CheckTaskAcceptedMsg();
 						break;
 					}
-				case LocalNotification.MsgReadNotify: //信息已读
+				case LocalNotification.NOTIFY_MSG_READ: //信息已读
 					{
 						CheckCommentMsg();
 						CheckTaskAcceptedMsg();
 						break;
 					}
-				case LocalNotification.MessageSyncNotify:
+				case LocalNotification.SYNC_MESSAGE_TASK:
 					{
 						// This notice may arrive off the UI thread, so the header update is
 						// marshalled; the other cases run on the caller's thread.
@@ -494,7 +494,7 @@ namespace Helper.Mobile.Android.App.Tasks
 						});
 						break;
 					}
-				case LocalNotification.BlackTagAdded:
+				case LocalNotification.USER_DONT_LIKE_ADD:
 					{
 						var dlTag = extra?.Get<string>("extra.text");
 						var dlBlackUserId = extra?.Get<Guid?>("extra.id");

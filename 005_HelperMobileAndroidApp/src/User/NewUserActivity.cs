@@ -119,7 +119,7 @@ namespace Helper.Mobile.Android.App.User
                 return;
             }
             var dialog = LoadingDialog.ShowDialog(this);
-            NewUserRequest request = new NewUserRequest("http://api.example/user/newuser/")
+            NewUserRequest request = new NewUserRequest(Constants.SERVER_USER_NEWUSER)
             {
                 Birthday = mBirthday,
                 City = mCity,

@@ -232,7 +232,7 @@ namespace Helper.Mobile.Android.App.User
                         // Shows the new date right away, before the server answers; if the request
                         // fails the item keeps this date while the token keeps the old one.
                         mIbBirthday.ItemText = birthday;
-                        var request = new UserUpdaterRequest("https://app.example/user/updater/")
+                        var request = new UserUpdaterRequest(Constants.SERVER_USER_UPDATER)
                         {
                             ActionType = UserUpdateAction.Birthday,
                             Values = new string[] { birthday }
@@ -259,7 +259,7 @@ namespace Helper.Mobile.Android.App.User
 
         private void SetUserCity(string city)
         {
-            var request = new UserUpdaterRequest("https://app.example/user/updater/")
+            var request = new UserUpdaterRequest(Constants.SERVER_USER_UPDATER)
             {
                 ActionType = UserUpdateAction.City,
                 Values = new string[] { city }

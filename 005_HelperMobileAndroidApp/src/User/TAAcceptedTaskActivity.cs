@@ -105,7 +105,7 @@ namespace Helper.Mobile.Android.App.User
 				mListView.Visibility = ViewStates.Gone;
 			}
 
-			new AcceptedTaskRequest("http://hs.dalnolio.com/user/ta-task-accepted/")
+			new AcceptedTaskRequest(Constants.SERVER_USER_TA_TASK_ACCEPTED)
 			{
 				UserId = mUserId,
 				IsSuccessOnly = mCbSuccessOnly.Checked,

@@ -101,7 +101,7 @@ namespace Helper.Mobile.Android.App.User
                 mRecyclerView.NotifyLoadCompleted(false, true);
                 return;
             }
-            TAAlbumRequest request = new TAAlbumRequest("http://api.example/user/ta-albums/")
+            TAAlbumRequest request = new TAAlbumRequest(Constants.SERVER_TA_ALBUMS)
             {
                 StartRowIndex = mPageIndex * __PAGE_SIZE,
                 MaxRowNum = __PAGE_SIZE,

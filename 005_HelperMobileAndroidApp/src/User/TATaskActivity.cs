@@ -66,7 +66,7 @@ namespace Helper.Mobile.Android.App.User
                 mLoadingView.Visibility = ViewStates.Visible;
                 mLvTask.Visibility = ViewStates.Gone;
             }
-            RequestPaging<Guid> request = new RequestPaging<Guid>("http://api.example/user/ta-task/")
+            RequestPaging<Guid> request = new RequestPaging<Guid>(Constants.SERVER_USER_TA_TASK)
             {
                 Value = mUserId,
                 StartRowIndex = (mPageIndex - 1) * __MAX_ROW_NUM,

@@ -198,7 +198,7 @@ namespace Helper.Mobile.Android.App.User
             {
                 var loading = LoadingDialog.ShowDialog(this, null, false);
 
-                new Request<Guid[]>("http://hs.example/user/album-delete/")
+                new Request<Guid[]>(Constants.SERVER_USER_ALBUM_DELETE)
                 {
                     Value = mListChecked.ToArray()
                 }.PostAsync(r =>
@@ -258,7 +258,7 @@ namespace Helper.Mobile.Android.App.User
                         break;
                     }
 
-                new Request<Guid>("http://hs.example/user/album-default/") { Value = imageId }.PostAsync(r =>
+                new Request<Guid>(Constants.SERVER_USER_ALBUM_DEFAULT) { Value = imageId }.PostAsync(r =>
                 {
                     RunOnUiThread(() =>
                     {
@@ -292,7 +292,7 @@ namespace Helper.Mobile.Android.App.User
             {
                 var dlg = LoadingDialog.ShowDialog(this, null, false);
 
-                new Request("http://hs.example/user/album-default-clear/")
+                new Request(Constants.SERVER_USER_ALBUM_DEFAULT_CLEAR)
                     .PostAsync(r =>
                     {
                         RunOnUiThread(() =>
@@ -424,7 +424,7 @@ namespace Helper.Mobile.Android.App.User
                 return;
             }
 
-            new RequestPaging("http://hs.example/user/albums/")
+            new RequestPaging(Constants.SERVER_USER_ALBUMS)
             {
                 StartRowIndex = mPageIndex * __PAGE_SIZE,
                 MaxRowNum = __PAGE_SIZE
@@ -564,7 +564,7 @@ namespace Helper.Mobile.Android.App.User
             mImages[position].UploadStatus = __UPLOAD_STATE_UPLOADING;
             mAdapter.NotifyItemChanged(position);
 
-            var request = new Mobile.User.AddUserAlbumRequest("http://hs.example/user/album-add/");
+            var request = new Mobile.User.AddUserAlbumRequest(Constants.SERVER_USER_ALBUM_ADD);
             request.AddImage(mImages[position].ImageUrl);
 
             var r = await request.PostAsyncWait();

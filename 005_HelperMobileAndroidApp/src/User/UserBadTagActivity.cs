@@ -153,7 +153,7 @@ namespace Helper.Mobile.Android.App.User
                 return;
             }
 
-            var request = new CountTagRequest("http://hs.dalnolio.example/task/tag-count/")
+            var request = new CountTagRequest(Constants.SERVER_TASK_TAG_COUNT)
             {
                 AdCode = this.mAdCode,
                 Tags = tags,
@@ -240,7 +240,7 @@ namespace Helper.Mobile.Android.App.User
             // The loading dialog must be dismissed on both the failure and the success path below.
             var dialog = LoadingDialog.ShowDialog(this, null, false);
 
-            var request = new Request<Guid[]>("http://hs.dalnolio.example/user/badtag-delete/", null)
+            var request = new Request<Guid[]>(Constants.SERVER_USER_BADTAG_DELETE, null)
             {
                 Value = values
             };

@@ -91,7 +91,7 @@ namespace Helper.Mobile.Android.App.User
             }
 
             // The offset is based on pages of 20. Page 3 gives StartRowIndex (3-1)*20 = 40.
-            var request = new RequestPaging("http://hs.dalnolio.example/user/blackusers/")
+            var request = new RequestPaging(Constants.SERVER_USER_BLACKUSER)
             {
                 StartRowIndex = (this.mPageIndex - 1) * __MAX_ROW_NUM,
                 MaxRowNum = __MAX_ROW_NUM
@@ -204,7 +204,7 @@ namespace Helper.Mobile.Android.App.User
 
             var dialog = Helper.Mobile.Android.App.Dialog.LoadingDialog.ShowDialog(this, null, false);
 
-            var request = new Request<Guid[]>("http://hs.dalnolio.example/user/blackuser-delete/", null)
+            var request = new Request<Guid[]>(Constants.SERVER_USER_BLACKUSER_DELETE, null)
             {
                 Value = values
             };

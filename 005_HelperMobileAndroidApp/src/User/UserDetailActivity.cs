@@ -166,7 +166,7 @@ namespace Helper.Mobile.Android.App.User
 				dialog1.ConfirmClick += (e, f) => {
 					var dialog2 = LoadingDialog.ShowDialog (this);
 
-					new TaskAssignRequest ("http://hs.example/task/assign/") {
+					new TaskAssignRequest (Constants.SERVER_TASK_ASSIGN) {
 						TaskId = mTaskId.Value,
 						AccepterId = mUserDetail.Id
 					}.PostAsync (r => RunOnUiThread (() => {
@@ -198,7 +198,7 @@ namespace Helper.Mobile.Android.App.User
 		{
 			mLoadingView.Visibility = ViewStates.Visible;
 			mErrorView.Visibility = ViewStates.Gone;
-			new Request<Guid> ("http://hs.example/user/detail/") { Value = mUserId }.PostAsync (r => RunOnUiThread (() => {
+			new Request<Guid> (Constants.SERVER_USER_DETAIL) { Value = mUserId }.PostAsync (r => RunOnUiThread (() => {
 
 				mLoadingView.Visibility = ViewStates.Gone;
 

@@ -48,7 +48,7 @@ namespace Helper.Mobile.Android.App.User
         protected override void OnActionButtonClick()
         {
             var dialog = LoadingDialog.ShowDialog(this, null, false);
-            var request = new UserUpdaterRequest("https://app.example/user/updater/")
+            var request = new UserUpdaterRequest(Constants.SERVER_USER_UPDATER)
             {
                 ActionType = UserUpdateAction.Height,
                 Values = new string[] { mEditText.Text.Trim() }

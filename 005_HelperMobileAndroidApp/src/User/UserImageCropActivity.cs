@@ -107,7 +107,7 @@ namespace Helper.Mobile.Android.App.User
                     mBitmap = mImageView.Clip();
                     var filePath = System.IO.Path.Combine(AppContext.AppTempDir, string.Format("{0}.jpg", Guid.NewGuid()));
                     ImageUtils.Compress(mBitmap, 200, filePath);
-                    var request = new UserUpdaterRequest("https://app.example/user/updater/")
+                    var request = new UserUpdaterRequest(Constants.SERVER_USER_UPDATER)
                     {
                         ActionType = UserUpdateAction.Image,
                         Values = new string[] { filePath }

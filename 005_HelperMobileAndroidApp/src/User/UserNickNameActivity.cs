@@ -47,7 +47,7 @@ namespace Helper.Mobile.Android.App.User
 
 			var dialog = LoadingDialog.ShowDialog (this);
 
-			new UserUpdaterRequest ("http://hs.example/user/updater/") {
+			new UserUpdaterRequest (Constants.SERVER_USER_UPDATER) {
 				ActionType = UserUpdateAction.NickName,
 				Values = new string[]{ name }
 			}.PostAsync (r => RunOnUiThread (() => {

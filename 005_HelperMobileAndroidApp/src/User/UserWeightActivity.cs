@@ -35,7 +35,7 @@ namespace Helper.Mobile.Android.App.User
 		{
 			var dialog = LoadingDialog.ShowDialog (this);
 
-			new UserUpdaterRequest ("http://hs.example/user/updater/") {
+			new UserUpdaterRequest (Constants.SERVER_USER_UPDATER) {
 				ActionType = UserUpdateAction.Weight,
 				Values = new string[]{ mEditText.Text.Trim () }
 			}.PostAsync (r => RunOnUiThread (() => {

@@ -198,7 +198,7 @@ namespace Helper.Mobile.Android.App.Widget
             mProgressBox.Visibility = ViewStates.Visible;
             mBtnSubmit.Visibility = ViewStates.Invisible;
 
-            new TaskCommentRequest("http://service.example/task/comment/")
+            new TaskCommentRequest(Constants.SERVER_TASK_COMMENT)
             {
                 TaskId = taskId,
                 Content = content,
