@@ -43,7 +43,7 @@ namespace Helper.Mobile
             {
                 if (result)
                 {
-                    LocationService.StartService(this);
+                    Location.LocationService.StartService(this);
                 }
             });
 
@@ -273,7 +273,7 @@ namespace Helper.Mobile
         {
             get
             {
-                return System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+                return Application.Context.FilesDir.AbsolutePath;
             }
         }
 

@@ -7,6 +7,8 @@ using System;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
+using HttpClient = Helper.Mobile.Http.HttpClient;
+using JsonSerializer = Helper.Mobile.Serialization.JsonSerializer;
 
 namespace Helper.Mobile
 {

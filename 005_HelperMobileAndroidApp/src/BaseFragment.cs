@@ -1,7 +1,6 @@
 using Android.Runtime;
 using Android.Support.V4.App;
 using Android.Views;
-using Helper.Mobile.Android.App.Message;
 using Helper.Mobile.ViewBind;
 using System.Reflection;
 

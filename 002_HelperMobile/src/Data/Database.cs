@@ -9,6 +9,7 @@ namespace Helper.Mobile.Data
     using System.Linq;
     using System.Reflection;
     using System.Threading.Tasks;
+    using AppContext = Helper.Mobile.AppContext;
 
     /// <summary>
     /// Per-call connections to one SQLite file in the app's documents folder; tables are discovered
@@ -17,8 +18,8 @@ namespace Helper.Mobile.Data
     public static class Database
     {
         private const string __DATABASE_NAME = "yewen.db";
-        private static readonly string __DATABASE_FILE_NAME = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "yewen.db");
-        private static readonly string __CONNECTION_STRING = string.Format("Data Source={0};Version=3;", Database.__DATABASE_FILE_NAME);
+        private static string __DATABASE_FILE_NAME => Path.Combine(AppContext.AppFileDir, "yewen.db");
+        private static string __CONNECTION_STRING => string.Format("Data Source={0};Version=3;", Database.__DATABASE_FILE_NAME);
         /// <summary>
         /// Schema version the app expects; UpgradeDatabase compares the stored version against
         /// this.

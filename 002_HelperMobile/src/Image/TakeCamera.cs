@@ -6,6 +6,7 @@ namespace Helper.Mobile.Image
     using Java.IO;
     using System;
     using System.IO;
+    using AppContext = Helper.Mobile.AppContext;
 
     public class TakeCamera
     {

@@ -38,7 +38,7 @@ namespace Helper.Mobile.User
             {
                 new SqliteParameter("@UserId", UserToken.CurrentToken.Id.ToString()),
                 new SqliteParameter("@BlackId", blackId.ToString())
-            }).ToInt() > 0;
+            });
         }
 
         internal static void SyncLocalStorage()

@@ -1,4 +1,5 @@
 using Android.OS;
+using Android.Runtime;
 using Helper.Mobile.Location;
 using Helper.Mobile.Message;
 using Helper.Mobile.Region;
@@ -334,7 +335,7 @@ namespace Helper.Mobile.User
                     return;
                 }
 
-                IList<City> cities = City.GetAll();
+                IList<City> cities = Region.City.GetAll();
                 IList<District> districts = District.GetAll();
                 District district = districts.SingleOrDefault(x => x.AdCode == info.AdCode);
                 if (district == null)

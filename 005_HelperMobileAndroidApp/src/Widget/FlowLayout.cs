@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using Android.OS;
 using Helper.Mobile.Android.App;
-using Helper.Mobile.Android.App.Ui;
 using Android.Graphics;
 using Android.Util;
 

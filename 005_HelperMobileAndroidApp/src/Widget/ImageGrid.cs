@@ -12,7 +12,6 @@ using Android.Views;
 using Android.Widget;
 
 using Helper.Mobile.ViewBind;
-using Helper.Mobile.Android.App.Ui;
 using Helper.Mobile.Android.App.Image;
 using Helper.Mobile.Image;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Android.Animation;
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;
@@ -15,7 +14,6 @@ using Android.Widget;
 using Android.Views;
 using Android.Views.Animations;
 using Helper.Mobile.ViewBind;
-using Helper.Mobile.Android.App.Ui;
 using Helper.Mobile.Image;
 
 namespace Helper.Mobile.Android.App.Widget

@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using Helper.Mobile.ViewBind;
 using Helper.Mobile.Android.App.Adapter;
-using Helper.Mobile.Android.App.Ui;
 
 namespace Helper.Mobile.Android.App.Widget
 {

@@ -1,0 +1,10 @@
+namespace Helper.Mobile
+{
+    /// <summary>
+    /// 设备类型
+    /// </summary>
+    public enum DeviceTypes
+    {
+        Android
+    }
+}

@@ -1,0 +1,9 @@
+namespace Helper.Mobile
+{
+    /// <summary>
+    /// 设备信息
+    /// </summary>
+    public interface IDevice
+    {
+    }
+}

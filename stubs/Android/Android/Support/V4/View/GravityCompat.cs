@@ -1,0 +1,9 @@
+// Stands in for the Support library's Android.Support.V4.View.GravityCompat: the start and end edges.
+namespace Android.Support.V4.View
+{
+    public sealed class GravityCompat : Java.Lang.Object
+    {
+        public const int Start = 8388611;
+        public const int End = 8388613;
+    }
+}
