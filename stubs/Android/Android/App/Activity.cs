@@ -32,8 +32,6 @@ namespace Android.App
 
         public Intent Intent { get; set; }
 
-        public Application Application => AppHost.Application;
-
         public Window Window => window ?? (window = new Window(this, false));
 
         /// <summary>The title: set by code, else the [Activity(Label)] text.</summary>
@@ -51,8 +49,6 @@ namespace Android.App
 
         internal void MarkFinishing() => IsFinishing = true;
 
-        public bool IsDestroyed => state == State.Destroyed;
-
         public LayoutInflater LayoutInflater => LayoutInflater.From(this);
 
         public MenuInflater MenuInflater => new MenuInflater(this);
@@ -69,7 +65,6 @@ namespace Android.App
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
-        protected virtual void OnRestart() { }
         protected virtual void OnResume() { }
         protected virtual void OnPause() { }
         protected virtual void OnStop() { }
@@ -79,7 +74,7 @@ namespace Android.App
         protected virtual void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data) { }
 
         internal void PerformCreate() { state = State.Created; OnCreate(null); }
-        internal void PerformStart() { if (state == State.Stopped) OnRestart(); state = State.Started; OnStart(); DispatchFragments(state); }
+        internal void PerformStart() { state = State.Started; OnStart(); DispatchFragments(state); }
         internal void PerformResume() { state = State.Resumed; OnResume(); DispatchFragments(state); Window.Decor.DispatchAttach(true); AppHost.BuildMenu(this); }
         internal void PerformPause() { state = State.Paused; DispatchFragments(state); OnPause(); }
         internal void PerformStop() { OnSaveInstanceState(new Bundle()); state = State.Stopped; DispatchFragments(state); OnStop(); }
@@ -132,8 +127,6 @@ namespace Android.App
         // ---- options menu ----
 
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
-
-        public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
 
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
 

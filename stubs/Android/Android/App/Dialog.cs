@@ -35,11 +35,8 @@ namespace Android.App
         internal bool Cancelable { get; private set; } = true;
 
         public event EventHandler DismissEvent;
-        public event EventHandler CancelEvent;
 
         public void SetCancelable(bool flag) => Cancelable = flag;
-
-        public void SetCanceledOnTouchOutside(bool cancel) { }
 
         public void SetOnKeyListener(IDialogInterfaceOnKeyListener onKeyListener) => keyListener = onKeyListener;
 
@@ -79,13 +76,7 @@ namespace Android.App
             DismissEvent?.Invoke(this, EventArgs.Empty);
         }
 
-        public void Cancel()
-        {
-            CancelEvent?.Invoke(this, EventArgs.Empty);
-            Dismiss();
-        }
-
-        public void Hide() => Dismiss();
+        public void Cancel() => Dismiss();
 
         public virtual bool DispatchTouchEvent(MotionEvent ev) => Window.SuperDispatchTouchEvent(ev);
 

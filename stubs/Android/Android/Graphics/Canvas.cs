@@ -33,8 +33,6 @@ namespace Android.Graphics
         public void DrawRect(float left, float top, float right, float bottom, Paint paint) =>
             Drawn.Add($"rect {F(left + dx)},{F(top + dy)} {F(right - left)}x{F(bottom - top)} {paint.Color}");
 
-        public void DrawRect(Rect r, Paint paint) => DrawRect(r.Left, r.Top, r.Right, r.Bottom, paint);
-
         public void DrawPath(Path path, Paint paint) => Drawn.Add($"path {path.Points.Count} points {paint.Color}");
 
         public void DrawText(string text, float x, float y, Paint paint) => Drawn.Add($"text \"{text}\" at {F(x + dx)},{F(y + dy)}" + (rotation != 0 ? $" rotated {F(rotation)}" : ""));

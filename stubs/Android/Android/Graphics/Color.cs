@@ -10,17 +10,8 @@ namespace Android.Graphics
 
         public Color(int argb) { this.argb = argb; }
 
-        public Color(int r, int g, int b) : this(unchecked((int)0xff000000) | (r & 0xff) << 16 | (g & 0xff) << 8 | b & 0xff) { }
-
-        public byte A => (byte)(argb >> 24);
-        public byte R => (byte)(argb >> 16);
-        public byte G => (byte)(argb >> 8);
-        public byte B => (byte)argb;
-        public int ToArgb() => argb;
-
         public static Color Transparent => new Color(0);
         public static Color White => new Color(unchecked((int)0xffffffff));
-        public static Color Black => new Color(unchecked((int)0xff000000));
         public static Color Gray => new Color(unchecked((int)0xff888888));
 
         /// <summary>#RRGGBB or #AARRGGBB (and the short #RGB/#ARGB of resource files).</summary>

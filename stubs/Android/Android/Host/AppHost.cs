@@ -3,6 +3,8 @@
 //
 //   Start(appAssembly)        loads the resource designer, makes the [Application] class (from the app or the assemblies it
 //                             references) and runs its OnCreate, then starts the MAIN/LAUNCHER activity; all on the UI thread.
+//                             A new start is a fresh install to the host: an earlier run's activities are destroyed, and its
+//                             dialogs, toasts, prompts, permission grants and crashes dropped.
 //   Run(action) / Run(func)   runs code on the UI thread and waits for it (exceptions go back to the caller).
 //   WaitIdle(timeout)         waits until the app is idle: no UI message due within QuietMillis, none run for QuietMillis, and
 //                             no background work registered with BeginWork; true when idle before the timeout. Work the app
@@ -13,7 +15,8 @@
 //                             "lv_home#2/textViewTitle", the toolbar's up button "home", or by its text in quotes: "\"任务\"";
 //                             searched in the top popup, dialog, then the activity; null if none.
 //   Tap, LongPress, Type, Check, ChooseMenu, Back, ScrollToEnd, PullToRefresh, FollowLink, TapNotification, Answer(allow)
-//                             what the user does (on the UI thread; an app exception is a crash, see Errors).
+//                             what the user does (on the UI thread; an app exception is a crash, see Errors; a view that is
+//                             missing, not shown or behind a dialog throws InvalidOperationException saying so).
 //   Render()                  the screen as text: activity and back stack, title, menu, view tree with id names, texts and
 //                             states, list rows, dialogs, popups, new toasts, permission prompt, notifications, keyboard, crashes.
 //   State: CurrentActivity, Activities (back stack, bottom first), Dialogs, Toasts (every text shown), Prompt, Errors,
@@ -86,6 +89,15 @@ namespace Android.Host
             app = appAssembly;
             Run(() =>
             {
+                foreach (var a in Activities.Reverse()) Remove(a, true);
+                lock (stack)
+                {
+                    dialogs.Clear(); popups.Clear(); prompts.Clear(); toasts.Clear(); errors.Clear(); externals.Clear(); granted.Clear(); denied.Clear();
+                    rendered = 0;
+                }
+                KeyboardView = null;
+                CurrentToast = null;
+                Closed = false;
                 ResourceIdManager.UpdateIdValues();
                 var appTypes = AppTypes().ToList();
                 var appType = appTypes.FirstOrDefault(t => t.GetCustomAttribute<ApplicationAttribute>() != null && typeof(Application).IsAssignableFrom(t));
@@ -146,6 +158,7 @@ namespace Android.Host
                 }, 0, null);
                 done.Wait();
             }
+            if (error is UserError) throw new InvalidOperationException(error.Message);
             if (error != null) throw new InvalidOperationException("On the UI thread: " + error.Message, error);
             return result;
         }
@@ -353,7 +366,7 @@ namespace Android.Host
                 stack.Remove(a);
                 top = stack.LastOrDefault();
             }
-            if (!cleared && a.ResultTo != null && a.RequestCode >= 0 && !a.ResultTo.IsDestroyed) a.ResultTo.PerformActivityResult(a.RequestCode, a.ResultCode, a.ResultData);
+            if (!cleared && a.ResultTo != null && a.RequestCode >= 0 && a.ResultTo.state != Activity.State.Destroyed) a.ResultTo.PerformActivityResult(a.RequestCode, a.ResultCode, a.ResultData);
             if (wasTop && top != null && !top.IsFinishing && !cleared) Resume(top);
             if (a.state == Activity.State.Paused || a.state == Activity.State.Started) a.PerformStop();
             if (a.state != Activity.State.Destroyed && a.state != Activity.State.New) a.PerformDestroy();
@@ -371,7 +384,6 @@ namespace Android.Host
             var menu = new Views.Menu();
             var toolbar = (a as Support.V7.App.AppCompatActivity)?.SupportActionBar?.Toolbar;
             if (!a.OnCreateOptionsMenu(menu)) menu = null;
-            else a.OnPrepareOptionsMenu(menu);
             a.Menu = menu;
             toolbar?.ShowMenu(menu);
         }

@@ -108,7 +108,6 @@ namespace Android.Host
             }
             if (custom) s.Append(' ').Append(v);
             if (!v.Enabled) { s.Append(" (disabled)"); interesting = true; }
-            if (v.Selected) s.Append(" (selected)");
             return interesting ? s.ToString() : null;
         }
 

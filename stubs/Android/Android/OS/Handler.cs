@@ -11,14 +11,10 @@ namespace Android.OS
 
         public Handler(Looper looper) { this.looper = looper; }
 
-        public Looper Looper => looper;
-
         public bool Post(Action action) { looper.Enqueue(action, 0, this); return true; }
 
         public bool PostDelayed(Action action, long delayMillis) { looper.Enqueue(action, delayMillis, this); return true; }
 
         public void RemoveCallbacks(Action action) => looper.Remove(this, action);
-
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token) => looper.Remove(this, null);
     }
 }

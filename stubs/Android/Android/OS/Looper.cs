@@ -31,7 +31,7 @@ namespace Android.OS
 
         Looper(Thread thread) { Thread = thread; }
 
-        public Thread Thread { get; }
+        Thread Thread { get; }
 
         internal static long Now => clock.ElapsedMilliseconds;
 

@@ -14,7 +14,5 @@ namespace Android.Views
         public KeyEventActions Action { get; }
 
         public Keycode KeyCode { get; }
-
-        public int RepeatCount => 0;
     }
 }

@@ -12,9 +12,6 @@ namespace Android.Views
     public interface IMenu : IJavaObject
     {
         IMenuItem FindItem(int id);
-        IMenuItem GetItem(int index);
-        int Size();
-        void Clear();
     }
 
     public interface IMenuItem : IJavaObject
@@ -30,9 +27,6 @@ namespace Android.Views
         internal readonly List<MenuItem> Items = new List<MenuItem>();
 
         public IMenuItem FindItem(int id) => Items.Find(i => i.ItemId == id);
-        public IMenuItem GetItem(int index) => Items[index];
-        public int Size() => Items.Count;
-        public void Clear() => Items.Clear();
     }
 
     internal sealed class MenuItem : Java.Lang.Object, IMenuItem

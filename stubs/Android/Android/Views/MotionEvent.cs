@@ -20,8 +20,6 @@ namespace Android.Views
         public float RawY { get; }
         public float GetX() => x;
         public float GetY() => y;
-        public float GetRawX() => RawX;
-        public float GetRawY() => RawY;
 
         /// <summary>The view the device aims at, the view that consumed the gesture's Down, whether a long press was handled.</summary>
         internal View Target { get; }

@@ -60,10 +60,8 @@ namespace Android.Views
             if (a.Android("visibility") is string v) visibility = v == "gone" ? ViewStates.Gone : v == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
             if (a.Android("enabled") == "false") enabled = false;
             if (a.Android("clickable") is string c) Clickable = c == "true";
-            if (a.Android("longClickable") is string lc) LongClickable = lc == "true";
             if (a.Android("focusableInTouchMode") is string f) FocusableInTouchMode = f == "true";
             if (a.Android("tag") is string tag) Tag = ResourceTable.Resolve(tag);
-            if (a.Android("contentDescription") is string cd) ContentDescription = ResourceTable.Resolve(cd);
             if (a.Android("background") is string bg) Background = DrawableOf(bg);
             var p = Dimension(a.Android("padding"), 0);
             SetPadding(Dimension(a.Android("paddingLeft"), p), Dimension(a.Android("paddingTop"), p), Dimension(a.Android("paddingRight"), p), Dimension(a.Android("paddingBottom"), p));
@@ -89,8 +87,6 @@ namespace Android.Views
 
         public Java.Lang.Object Tag { get; set; }
 
-        public string ContentDescription { get; set; }
-
         public void SetTag(int key, Java.Lang.Object tag) => (keyedTags ?? (keyedTags = new Dictionary<int, Java.Lang.Object>()))[key] = tag;
 
         public Java.Lang.Object GetTag(int key) => keyedTags != null && keyedTags.TryGetValue(key, out var t) ? t : null;
@@ -107,14 +103,12 @@ namespace Android.Views
             set { enabled = value; }
         }
 
-        public bool Selected { get; set; }
-        public bool Pressed { get; set; }
-        public bool Clickable { get; set; }
-        public bool LongClickable { get; set; }
-        public bool FocusableInTouchMode { get; set; }
+        internal bool Clickable { get; set; }
+        internal bool LongClickable { get; set; }
+        internal bool FocusableInTouchMode { get; set; }
         public float Alpha { get; set; } = 1f;
-        public int MinimumHeight { get; set; }
-        public int MinimumWidth { get; set; }
+        internal int MinimumHeight { get; set; }
+        internal int MinimumWidth { get; set; }
 
         public IViewParent Parent => parent;
 
@@ -174,7 +168,6 @@ namespace Android.Views
         public event EventHandler<TouchEventArgs> Touch;
         public event EventHandler<KeyEventArgs> KeyPress;
         public event EventHandler<LayoutChangeEventArgs> LayoutChange;
-        public event EventHandler<FocusChangeEventArgs> FocusChange;
 
         public virtual bool PerformClick()
         {
@@ -213,15 +206,10 @@ namespace Android.Views
             switch (e.Action)
             {
                 case MotionEventActions.Down:
-                    Pressed = true;
                     if (FocusableInTouchMode && !IsFocused) RequestFocus();
                     break;
                 case MotionEventActions.Up:
-                    Pressed = false;
                     if (!e.LongPressed) PerformClick();
-                    break;
-                case MotionEventActions.Cancel:
-                    Pressed = false;
                     break;
             }
             return true;
@@ -257,23 +245,9 @@ namespace Android.Views
             if (!FocusableInTouchMode || visibility != ViewStates.Visible) return false;
             var w = Root.window;
             if (w == null) return false;
-            if (w.focused == this) return true;
-            var old = w.focused;
             w.focused = this;
-            old?.FocusChange?.Invoke(old, new FocusChangeEventArgs(false));
-            FocusChange?.Invoke(this, new FocusChangeEventArgs(true));
             return true;
         }
-
-        public void ClearFocus()
-        {
-            var w = Root.window;
-            if (w?.focused != this) return;
-            w.focused = null;
-            FocusChange?.Invoke(this, new FocusChangeEventArgs(false));
-        }
-
-        public View FindFocus() => Root.window?.focused;
 
         public IBinder WindowToken => attached ? Root.window : null;
 
@@ -295,8 +269,8 @@ namespace Android.Views
         public int Bottom { get; private set; }
         public int Width => Right - Left;
         public int Height => Bottom - Top;
-        public int ScrollX { get; private set; }
-        public int ScrollY { get; private set; }
+        internal int ScrollX { get; private set; }
+        internal int ScrollY { get; private set; }
 
         public void Measure(int widthMeasureSpec, int heightMeasureSpec) => OnMeasure(widthMeasureSpec, heightMeasureSpec);
 
@@ -346,8 +320,6 @@ namespace Android.Views
 
         public void Invalidate() { }
 
-        public void PostInvalidate() { }
-
         public void SetWillNotDraw(bool willNotDraw) { }
 
         protected virtual void OnDraw(Canvas canvas) { }
@@ -361,8 +333,6 @@ namespace Android.Views
             location[0] = x;
             location[1] = y;
         }
-
-        public void GetLocationOnScreen(int[] location) => GetLocationInWindow(location);
 
         // ---- window attachment ----
 
@@ -392,15 +362,7 @@ namespace Android.Views
 
         public bool RemoveCallbacks(Action action) { MainHandler.RemoveCallbacks(action); return true; }
 
-        public Animation Animation { get; private set; }
-
-        public void StartAnimation(Animation animation)
-        {
-            Animation = animation;
-            animation.Start();
-        }
-
-        public void ClearAnimation() => Animation = null;
+        public void StartAnimation(Animation animation) => animation.Start();
 
         public override string ToString() => GetType().Name + (ResourceTable.IdName(Id) is string n ? "#" + n : "");
 
@@ -434,12 +396,6 @@ namespace Android.Views
             public bool Handled { get; set; }
             public Keycode KeyCode { get; }
             public KeyEvent Event { get; }
-        }
-
-        public class FocusChangeEventArgs : EventArgs
-        {
-            public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; }
-            public bool HasFocus { get; }
         }
 
         public class LayoutChangeEventArgs : EventArgs

@@ -63,8 +63,6 @@ namespace Android.Views
             if (i >= 0) RemoveViews(i, 1);
         }
 
-        public void RemoveViewAt(int index) => RemoveViews(index, 1);
-
         public void RemoveAllViews() => RemoveViews(0, children.Count);
 
         public void RemoveViews(int start, int count)

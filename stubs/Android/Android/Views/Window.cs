@@ -29,11 +29,9 @@ namespace Android.Views
 
         internal const int ContentId = 16908290;
 
-        public Context Context { get; }
+        internal Context Context { get; }
 
         internal FrameLayout Decor { get; }
-
-        public View DecorView => Decor;
 
         public View CurrentFocus => focused;
 
@@ -42,12 +40,6 @@ namespace Android.Views
         public void SetLayout(int width, int height) { Attributes.Width = width; Attributes.Height = height; Decor.RequestLayout(); }
 
         public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Attributes.Flags = (Attributes.Flags & ~mask) | (flags & mask);
-
-        public void AddFlags(WindowManagerFlags flags) => Attributes.Flags |= flags;
-
-        public void ClearFlags(WindowManagerFlags flags) => Attributes.Flags &= ~flags;
-
-        public void SetSoftInputMode(SoftInput mode) => Attributes.SoftInputMode = mode;
 
         public void SetContentView(View view)
         {
@@ -91,6 +83,5 @@ namespace Android.Views
         public WindowManagerLayoutParams(int width, int height) : base(width, height) { }
 
         public WindowManagerFlags Flags { get; set; }
-        public SoftInput SoftInputMode { get; set; }
     }
 }

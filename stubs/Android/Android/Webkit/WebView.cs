@@ -1,5 +1,5 @@
 // Stands in for Android.Webkit.WebView, WebSettings, WebViewClient and WebChromeClient: a browser view that loads a page over HTTP
-// (in the background), then reports its progress and title to the chrome client and the finished load to the web view client;
+// (in the background), then reports its progress to the chrome client and the finished load (Title set) to the web view client;
 // it keeps the page's text and links (for the device's screen) and a history for GoBack. Following a link (the device's
 // FollowLink) asks the client's ShouldOverrideUrlLoading first.
 using System;
@@ -65,7 +65,6 @@ namespace Android.Webkit
         {
             var load = ++loads;
             Url = url;
-            client?.OnPageStarted(this, url, null);
             chrome?.OnProgressChanged(this, 10);
             var work = AppHost.BeginWork();
             Task.Run(() => Fetch(url)).ContinueWith(t => new Handler(Looper.MainLooper).Post(() =>
@@ -73,7 +72,6 @@ namespace Android.Webkit
                 work.Dispose();
                 if (load != loads) return;
                 Show(t.Result);
-                chrome?.OnReceivedTitle(this, Title);
                 chrome?.OnProgressChanged(this, 100);
                 client?.OnPageFinished(this, url);
             }));
@@ -135,7 +133,6 @@ namespace Android.Webkit
         public WebViewClient() { }
 
         public virtual bool ShouldOverrideUrlLoading(WebView view, string url) => false;
-        public virtual void OnPageStarted(WebView view, string url, Bitmap favicon) { }
         public virtual void OnPageFinished(WebView view, string url) { }
     }
 
@@ -144,7 +141,6 @@ namespace Android.Webkit
         public WebChromeClient() { }
 
         public virtual void OnProgressChanged(WebView view, int newProgress) { }
-        public virtual void OnReceivedTitle(WebView view, string title) { }
         public virtual void OnCloseWindow(WebView window) { }
     }
 }

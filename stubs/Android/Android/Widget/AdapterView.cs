@@ -264,8 +264,6 @@ namespace Android.Widget
 
         public void AddFooterView(View v) { Footers.Add(v); DataChanged(); }
 
-        public bool RemoveFooterView(View v) { var removed = Footers.Remove(v); DataChanged(); return removed; }
-
         public void SetHeaderDividersEnabled(bool headerDividersEnabled) { }
 
         public void SetFooterDividersEnabled(bool footerDividersEnabled) { }

@@ -58,7 +58,7 @@ namespace Android.Widget
     }
 
     /// <summary>What a list view's Adapter returns once it has headers or footers: those rows around the app's adapter's.</summary>
-    public class HeaderViewListAdapter : Java.Lang.Object, IListAdapter
+    internal class HeaderViewListAdapter : Java.Lang.Object, IListAdapter
     {
         readonly ListView list;
 

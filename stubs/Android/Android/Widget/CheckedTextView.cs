@@ -19,7 +19,5 @@ namespace Android.Widget
         protected CheckedTextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public bool Checked { get; set; }
-
-        public void Toggle() => Checked = !Checked;
     }
 }

@@ -1,4 +1,4 @@
-// Stands in for Android.Widget.EditText: a text box the device types into; it takes focus in touch mode and keeps a selection.
+// Stands in for Android.Widget.EditText: a text box the device types into; it takes focus in touch mode (the cursor is not kept).
 using System;
 using Android.Content;
 using Android.Runtime;
@@ -22,19 +22,11 @@ namespace Android.Widget
 
         protected EditText(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public int SelectionStart { get; private set; }
-        public int SelectionEnd { get; private set; }
-
         public void SetSelection(int index)
         {
             if (index < 0 || index > Text.Length) throw new IndexOutOfRangeException("setSelection " + index + " out of range");
-            SelectionStart = SelectionEnd = index;
         }
 
-        public void SelectAll()
-        {
-            SelectionStart = 0;
-            SelectionEnd = Text.Length;
-        }
+        public void SelectAll() { }
     }
 }

@@ -1,5 +1,5 @@
 // Stands in for Android.Widget.ExpandableListView: a list of groups, each followed by its children while expanded. A tap on a
-// group raises GroupClick and, unless handled, expands or collapses it; a tap on a child raises ChildClick.
+// group raises GroupClick and, unless handled, expands or collapses it (a child row handles its own taps).
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -21,8 +21,6 @@ namespace Android.Widget
 
         protected ExpandableListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public IExpandableListAdapter ExpandableListAdapter => adapter;
-
         public void SetAdapter(IExpandableListAdapter adapter)
         {
             if (this.adapter is BaseExpandableListAdapter old) old.DataSetChanged -= DataChanged;
@@ -35,7 +33,6 @@ namespace Android.Widget
         internal override bool AdapterEmpty => adapter == null || adapter.GroupCount == 0;
 
         public event EventHandler<GroupClickEventArgs> GroupClick;
-        public event EventHandler<ChildClickEventArgs> ChildClick;
 
         public bool ExpandGroup(int groupPos)
         {
@@ -50,8 +47,6 @@ namespace Android.Widget
             DataChanged();
             return true;
         }
-
-        public bool IsGroupExpanded(int groupPosition) => expanded.Contains(groupPosition);
 
         public void SetSelectedGroup(int groupPosition)
         {
@@ -84,14 +79,11 @@ namespace Android.Widget
         internal override void RowTapped(View row)
         {
             var (group, child) = rows[IndexOfChild(row)];
-            if (child < 0)
-            {
-                var e = new GroupClickEventArgs(true, this, row, group, adapter.GetGroupId(group));
-                GroupClick?.Invoke(this, e);
-                if (GroupClick != null && e.Handled) return;
-                if (!CollapseGroup(group)) ExpandGroup(group);
-            }
-            else ChildClick?.Invoke(this, new ChildClickEventArgs(true, this, row, group, child, adapter.GetChildId(group, child)));
+            if (child >= 0) return;
+            var e = new GroupClickEventArgs(true, this, row, group, adapter.GetGroupId(group));
+            GroupClick?.Invoke(this, e);
+            if (GroupClick != null && e.Handled) return;
+            if (!CollapseGroup(group)) ExpandGroup(group);
         }
 
         public class GroupClickEventArgs : EventArgs
@@ -101,17 +93,6 @@ namespace Android.Widget
             public ExpandableListView Parent { get; }
             public View ClickedView { get; }
             public int GroupPosition { get; }
-            public long Id { get; }
-        }
-
-        public class ChildClickEventArgs : EventArgs
-        {
-            public ChildClickEventArgs(bool handled, ExpandableListView parent, View clickedView, int groupPosition, int childPosition, long id) { Handled = handled; Parent = parent; ClickedView = clickedView; GroupPosition = groupPosition; ChildPosition = childPosition; Id = id; }
-            public bool Handled { get; set; }
-            public ExpandableListView Parent { get; }
-            public View ClickedView { get; }
-            public int GroupPosition { get; }
-            public int ChildPosition { get; }
             public long Id { get; }
         }
     }

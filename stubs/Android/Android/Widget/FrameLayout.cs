@@ -28,8 +28,6 @@ namespace Android.Widget
         {
             public LayoutParams(int width, int height) : base(width, height) { }
 
-            public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height) { Gravity = gravity; }
-
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
 
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { Gravity = GravityOf(attrs as AttributeSet); }

@@ -34,11 +34,7 @@ namespace Android.Widget
 
         public virtual void SetImageResource(int resId) => SetImageDrawable(resId == 0 ? null : Resources.GetDrawable(resId));
 
-        public ScaleType GetScaleType() => scaleType;
-
-        ScaleType scaleType = ScaleType.FitCenter;
-
-        public void SetScaleType(ScaleType scaleType) => this.scaleType = scaleType;
+        public void SetScaleType(ScaleType scaleType) { }
 
         public void SetAdjustViewBounds(bool adjustViewBounds) { }
 
@@ -51,8 +47,6 @@ namespace Android.Widget
         public void SetColorFilter(Color color) => ColorFilter = new PorterDuffColorFilter(color, PorterDuff.Mode.SrcAtop);
 
         public void SetColorFilter(ColorFilter cf) => ColorFilter = cf;
-
-        public void ClearColorFilter() => ColorFilter = null;
 
         internal override int ContentWidth(int widthMeasureSpec) => (Drawable?.MinimumWidth ?? 0) + PaddingLeft + PaddingRight;
 

@@ -1,4 +1,5 @@
-// Stands in for Android.Widget.LinearLayout (with its LayoutParams and Orientation): children in a row or a column.
+// Stands in for Android.Widget.LinearLayout (with its LayoutParams and Orientation): children in a row or a column, the space
+// left shared out by their weights.
 using System;
 using Android.Content;
 using Android.Host;
@@ -37,17 +38,49 @@ namespace Android.Widget
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
         {
             int along = 0, across = 0;
+            float weights = 0;
             foreach (var c in Children)
             {
                 if (c.Visibility == ViewStates.Gone) continue;
                 MeasureChildWithMargins(c, widthMeasureSpec, 0, heightMeasureSpec, 0);
-                var m = c.LayoutParameters as MarginLayoutParams;
-                int w = c.MeasuredWidth + (m?.LeftMargin + m?.RightMargin ?? 0), h = c.MeasuredHeight + (m?.TopMargin + m?.BottomMargin ?? 0);
-                along += Vertical ? h : w;
-                across = Math.Max(across, Vertical ? w : h);
+                along += Along(c);
+                weights += (c.LayoutParameters as LayoutParams)?.Weight ?? 0;
             }
+            var spec = Vertical ? heightMeasureSpec : widthMeasureSpec;
+            if (weights > 0 && MeasureSpec.GetMode(spec) != MeasureSpecMode.Unspecified)
+            {
+                // the space left is shared out by weight, as on Android
+                var left = MeasureSpec.GetSize(spec) - (Vertical ? PaddingTop + PaddingBottom : PaddingLeft + PaddingRight) - along;
+                along = 0;
+                foreach (var c in Children)
+                {
+                    if (c.Visibility == ViewStates.Gone) continue;
+                    var w = (c.LayoutParameters as LayoutParams)?.Weight ?? 0;
+                    if (w > 0)
+                    {
+                        var size = MeasureSpec.MakeMeasureSpec(Math.Max(0, (Vertical ? c.MeasuredHeight : c.MeasuredWidth) + (int)(left * w / weights)), MeasureSpecMode.Exactly);
+                        if (Vertical) c.Measure(MeasureSpec.MakeMeasureSpec(c.MeasuredWidth, MeasureSpecMode.Exactly), size);
+                        else c.Measure(size, MeasureSpec.MakeMeasureSpec(c.MeasuredHeight, MeasureSpecMode.Exactly));
+                    }
+                    along += Along(c);
+                }
+            }
+            foreach (var c in Children)
+                if (c.Visibility != ViewStates.Gone) across = Math.Max(across, Across(c));
             int width = (Vertical ? across : along) + PaddingLeft + PaddingRight, height = (Vertical ? along : across) + PaddingTop + PaddingBottom;
             SetMeasuredDimension(DefaultSize(Math.Max(MinimumWidth, width), widthMeasureSpec), DefaultSize(Math.Max(MinimumHeight, height), heightMeasureSpec));
+        }
+
+        int Along(Android.Views.View c)
+        {
+            var m = c.LayoutParameters as MarginLayoutParams;
+            return Vertical ? c.MeasuredHeight + (m?.TopMargin + m?.BottomMargin ?? 0) : c.MeasuredWidth + (m?.LeftMargin + m?.RightMargin ?? 0);
+        }
+
+        int Across(Android.Views.View c)
+        {
+            var m = c.LayoutParameters as MarginLayoutParams;
+            return Vertical ? c.MeasuredWidth + (m?.LeftMargin + m?.RightMargin ?? 0) : c.MeasuredHeight + (m?.TopMargin + m?.BottomMargin ?? 0);
         }
 
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
@@ -67,8 +100,6 @@ namespace Android.Widget
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
-
-            public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
 
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
 

@@ -48,8 +48,6 @@ namespace Android.Widget
             SetChecked(id);
         }
 
-        public void ClearCheck() => Check(NoId);
-
         void SetChecked(int id)
         {
             CheckedRadioButtonId = id;

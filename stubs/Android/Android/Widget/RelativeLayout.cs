@@ -38,8 +38,6 @@ namespace Android.Widget
             internal Dictionary<LayoutRules, int> Rules { get; } = new Dictionary<LayoutRules, int>();
 
             public void AddRule(LayoutRules verb) => Rules[verb] = -1;
-
-            public void AddRule(LayoutRules verb, int subject) => Rules[verb] = subject;
         }
     }
 }

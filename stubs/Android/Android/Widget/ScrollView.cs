@@ -22,7 +22,5 @@ namespace Android.Widget
                 if (c.Visibility != ViewStates.Gone)
                     c.Measure(GetChildMeasureSpec(widthMeasureSpec, PaddingLeft + PaddingRight, c.LayoutParameters?.Width ?? ViewGroup.LayoutParams.MatchParent), MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified));
         }
-
-        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
     }
 }

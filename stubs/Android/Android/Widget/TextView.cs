@@ -88,7 +88,7 @@ namespace Android.Widget
             RequestLayout();
         }
 
-        public Color TextColor { get; private set; } = Color.Black;
+        public Color TextColor { get; private set; } = Color.ParseColor("#000000");
 
         public void SetTextColor(Color color) => TextColor = color;
 

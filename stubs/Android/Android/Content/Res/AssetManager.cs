@@ -10,14 +10,8 @@ namespace Android.Content.Res
 
         AssetManager() { }
 
-        static string Dir => Path.Combine(Path.GetDirectoryName(ResourceTable.Dir ?? Path.Combine(".", "Resources")), "Assets");
+        static string Dir => Path.Combine(Path.GetDirectoryName(ResourceTable.Dir), "Assets");
 
         public Stream Open(string fileName) => File.OpenRead(Path.Combine(Dir, fileName));
-
-        public string[] List(string path)
-        {
-            var dir = Path.Combine(Dir, path);
-            return Directory.Exists(dir) ? System.Array.ConvertAll(Directory.GetFileSystemEntries(dir), Path.GetFileName) : new string[0];
-        }
     }
 }

@@ -32,17 +32,11 @@ namespace Android.Content.Res
 
         public string GetString(int id) => ResourceTable.Value(id) ?? throw new NotFoundException(id);
 
-        public string GetString(int id, params Java.Lang.Object[] formatArgs) => string.Format(GetString(id), formatArgs);
-
         public Color GetColor(int id) => ParseColor(ResourceTable.Value(id) ?? throw new NotFoundException(id));
 
         public float GetDimension(int id) => ToPixels(ResourceTable.Value(id) ?? throw new NotFoundException(id));
 
         public int GetDimensionPixelSize(int id) => PixelSize(GetDimension(id));
-
-        public int GetDimensionPixelOffset(int id) => (int)GetDimension(id);
-
-        public int GetInteger(int id) => ResourceTable.ParseInt(ResourceTable.Value(id) ?? throw new NotFoundException(id));
 
         public Drawable GetDrawable(int id)
         {

@@ -31,8 +31,6 @@ namespace Android.Content.Res
             }
         }
 
-        public int Length() => raw.Length;
-
         public bool HasValue(int index) => index >= 0 && index < raw.Length && raw[index] != null;
 
         string Value(int index) => HasValue(index) ? ResourceTable.Resolve(raw[index]) : null;
@@ -42,10 +40,6 @@ namespace Android.Content.Res
         public bool GetBoolean(int index, bool defValue) => Value(index) is string s ? s == "true" : defValue;
 
         public int GetInt(int index, int defValue) => Value(index) is string s ? ResourceTable.EnumValue(names[index], s) : defValue;
-
-        public int GetInteger(int index, int defValue) => GetInt(index, defValue);
-
-        public float GetDimension(int index, float defValue) => Value(index) != null ? resources.ToPixels(raw[index]) : defValue;
 
         public int GetDimensionPixelSize(int index, int defValue) => Value(index) != null ? Resources.PixelSize(resources.ToPixels(raw[index])) : defValue;
 

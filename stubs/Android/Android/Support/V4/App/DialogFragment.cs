@@ -21,11 +21,9 @@ namespace Android.Support.V4.App
 
         public void SetStyle(int style, int theme) => this.theme = theme;
 
-        public virtual Android.App.Dialog OnCreateDialog(Bundle savedInstanceState) => new Android.App.Dialog(Activity, theme);
-
         internal override void BeforeCreateView()
         {
-            Dialog = OnCreateDialog(null);
+            Dialog = new Android.App.Dialog(Activity, theme);
             Dialog.DismissEvent += (s, e) => { if (IsAdded) FragmentManager.BeginTransaction().Remove(this).CommitAllowingStateLoss(); };
         }
 

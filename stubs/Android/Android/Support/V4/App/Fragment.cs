@@ -28,7 +28,6 @@ namespace Android.Support.V4.App
         public string Tag { get; internal set; }
         public int Id => container?.Id ?? 0;
         public bool IsAdded => Activity != null && state > Initial;
-        public bool IsResumed => state == Resumed;
         public virtual bool UserVisibleHint { get; set; } = true;
 
         public virtual void OnAttach(Context context) { }

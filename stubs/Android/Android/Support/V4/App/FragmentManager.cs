@@ -18,13 +18,7 @@ namespace Android.Support.V4.App
 
         internal FragmentManager(FragmentActivity activity) { this.activity = activity; }
 
-        public IList<Fragment> Fragments => added.ToList();
-
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
-
-        public Fragment FindFragmentByTag(string tag) => added.FirstOrDefault(f => f.Tag == tag);
-
-        public Fragment FindFragmentById(int id) => added.LastOrDefault(f => f.Id == id);
 
         public bool ExecutePendingTransactions()
         {

@@ -54,8 +54,6 @@ namespace Android.Support.V4.View
             set => SetCurrentItem(value, false);
         }
 
-        public int OffscreenPageLimit { get; set; } = 1;
-
         public void AddOnPageChangeListener(IOnPageChangeListener listener) => listeners.Add(listener);
 
         public void RemoveOnPageChangeListener(IOnPageChangeListener listener) => listeners.Remove(listener);

@@ -32,7 +32,5 @@ namespace Android.Support.V7.App
             get => Toolbar.Title;
             set => Toolbar.Title = value;
         }
-
-        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => Toolbar.ShowNavigation(showHomeAsUp);
     }
 }

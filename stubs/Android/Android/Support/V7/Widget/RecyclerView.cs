@@ -80,19 +80,9 @@ namespace Android.Support.V7.Widget
             RequestLayout();
         }
 
-        public ViewHolder GetChildViewHolder(Android.Views.View child) => holders.FirstOrDefault(h => h.ItemView == child);
-
-        public int GetChildAdapterPosition(Android.Views.View child) => GetChildViewHolder(child)?.AdapterPosition ?? NoPosition;
+        public int GetChildAdapterPosition(Android.Views.View child) => holders.FirstOrDefault(h => h.ItemView == child)?.AdapterPosition ?? NoPosition;
 
         public ViewHolder FindViewHolderForAdapterPosition(int position) => position >= 0 && position < holders.Count ? holders[position] : null;
-
-        public void ScrollToPosition(int position)
-        {
-            first = Math.Max(0, Math.Min(position, holders.Count - 1));
-            DispatchScrolled(0, 0);
-        }
-
-        public void SmoothScrollToPosition(int position) => ScrollToPosition(position);
 
         /// <summary>The device flings the list to its end.</summary>
         internal void ScrollToEnd()
@@ -235,15 +225,11 @@ namespace Android.Support.V7.Widget
             public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
             public abstract void OnBindViewHolder(ViewHolder holder, int position);
             public virtual int GetItemViewType(int position) => 0;
-            public virtual long GetItemId(int position) => NoPosition;
 
             public void NotifyDataSetChanged() => DataSetChanged?.Invoke();
             public void NotifyItemChanged(int position) => DataSetChanged?.Invoke();
-            public void NotifyItemInserted(int position) => DataSetChanged?.Invoke();
             public void NotifyItemRemoved(int position) => DataSetChanged?.Invoke();
             public void NotifyItemRangeInserted(int positionStart, int itemCount) => DataSetChanged?.Invoke();
-            public void NotifyItemRangeChanged(int positionStart, int itemCount) => DataSetChanged?.Invoke();
-            public void NotifyItemRangeRemoved(int positionStart, int itemCount) => DataSetChanged?.Invoke();
         }
 
         public abstract class ViewHolder : Java.Lang.Object
@@ -257,7 +243,6 @@ namespace Android.Support.V7.Widget
 
             public Android.Views.View ItemView { get; }
             public int AdapterPosition { get; internal set; } = NoPosition;
-            public int LayoutPosition => AdapterPosition;
             public int ItemViewType { get; internal set; }
         }
 
