@@ -2,7 +2,6 @@ using Android.App;
 using Android.Widget;
 using Android.Views;
 using System;
-using Helper.Mobile.IO;
 using Helper.Mobile.Android.App.Dialog;
 using Android.Text;
 using Helper.Mobile.ViewBind;

@@ -478,8 +478,8 @@ namespace Helper.Mobile.Android.App
             {
                 base.UserVisibleHint = value;
                 // Fires for pager visibility; each time the page is shown, tasks are reloaded
-                // unless a fetch is pending.
-                if (value)
+                // unless a fetch is pending. Before the view exists OnViewCreated does this.
+                if (value && IsViewCreated)
                 {
                     if (!mIsFindHelper)
                     {

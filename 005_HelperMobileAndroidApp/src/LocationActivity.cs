@@ -10,7 +10,6 @@ using Android.Views;
 using Android.Widget;
 using Com.Amap.Api.Services.Core;
 using Com.Amap.Api.Services.Poisearch;
-using Helper.Diagnotstics;
 using Helper.Mobile.Android.App.Adapter;
 using Helper.Mobile.Android.App.Widget;
 using Helper.Mobile.Location;
@@ -140,7 +139,7 @@ namespace Helper.Mobile.Android.App
                         mQuery.PageNum = mPageIndex;
                         mPoiSearch.SearchPOIAsyn();
                     }
-                    else mRecyclerView.NotifyLoadCompleted(flag: false, complete: true);
+                    else mRecyclerView.NotifyLoadCompleted(hasMore: false, isSuccess: true);
                 }
             };
 
@@ -227,7 +226,7 @@ namespace Helper.Mobile.Android.App
                     OnSearchResult(e.P0);
                     break;
                 default:
-                    mRecyclerView.NotifyLoadCompleted(flag: true, complete: false);
+                    mRecyclerView.NotifyLoadCompleted(hasMore: true, isSuccess: false);
                     break;
             }
         }
@@ -249,7 +248,7 @@ namespace Helper.Mobile.Android.App
             if (result?.Query == null)
             {
                 mAdapter.NotifyDataSetChanged();
-                mRecyclerView.NotifyLoadCompleted(flag: false, complete: true);
+                mRecyclerView.NotifyLoadCompleted(hasMore: false, isSuccess: true);
                 return;
             }
 
@@ -263,7 +262,7 @@ namespace Helper.Mobile.Android.App
                 if (pois == null || pois.Count == 0)
                 {
                     mAdapter.NotifyDataSetChanged();
-                    mRecyclerView.NotifyLoadCompleted(flag: false, complete: true);
+                    mRecyclerView.NotifyLoadCompleted(hasMore: false, isSuccess: true);
                 }
                 else
                 {
@@ -273,7 +272,7 @@ namespace Helper.Mobile.Android.App
                     mAdapter.NotifyItemRangeInserted(positionStart, pois.Count);
                     // A page shorter than SEARCH_PAGE_SIZE (for example 13 of 20) means there is
                     // nothing more to load.
-                    mRecyclerView.NotifyLoadCompleted(flag: pois.Count >= SEARCH_PAGE_SIZE, complete: true);
+                    mRecyclerView.NotifyLoadCompleted(hasMore: pois.Count >= SEARCH_PAGE_SIZE, isSuccess: true);
                 }
             }
         }

@@ -45,6 +45,11 @@ namespace Helper.Mobile.Android.App
 
 
 
+        public static void Start(Activity activity)
+        {
+            Start(activity, null);
+        }
+
         /// <summary>
         /// The original intent is carried along so it can be opened after a successful login of an
         /// existing user.

@@ -6,7 +6,6 @@ using Android.OS;
 using Android.Views;
 
 using Helper;
-using Helper.Extensions;
 using Helper.Mobile.Message;
 using Helper.Mobile.ViewBind;
 using Helper.Mobile.Android.App;

@@ -69,7 +69,7 @@ namespace Helper.Mobile.Android.App
         // __MAX_WAIT_TIME milliseconds in total, counting database and token time.
         private void Startup()
         {
-            LocationService.StartService(ApplicationContext);
+            Location.LocationService.StartService(ApplicationContext);
 
             Stopwatch watch = Stopwatch.StartNew();
 

@@ -114,6 +114,8 @@ namespace Helper.Server
                     int status;
                     lock (_lock) status = Push.Handle(req.HttpMethod, path, req.QueryString["clientid"], body, out json);
                     result = Reply(ctx, status, "application/json; charset=utf-8", json);
+                    if (status == 200 && json == "[]")
+                        return;   // the device's push stand-in polls every second: an empty fetch is not logged
                 }
                 else if (req.HttpMethod == "GET" && path.StartsWith("/files/"))
                     result = ServeFile(ctx, path.Substring(7));

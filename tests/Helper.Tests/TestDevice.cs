@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using Android.App;
+using Android.Host;
 using Helper.Mobile.User;
 using Xunit;
 
@@ -29,10 +30,16 @@ namespace Helper.Tests
 
         public static Helper.Server.ServiceHost Server => server.Value;
 
-        /// <summary>A device that starts for the first time: an empty data folder, no signed-in user in memory.</summary>
+        /// <summary>A device that starts for the first time: an empty data folder, no signed-in user in memory. An app left
+        /// open by an earlier test is closed first, on its own device.</summary>
         public static void Fresh()
         {
             _ = Server;
+            if (AppHost.Activities.Count > 0)
+            {
+                AppHost.Run(() => { foreach (var a in AppHost.Activities) a.Finish(); });
+                AppHost.WaitIdle();
+            }
             Application.DataDir = NewDir("device");
             Restart();
         }

@@ -12,7 +12,6 @@ using Helper.Mobile.Image;
 using Helper.Mobile.ViewBind;
 using AndroidUri = Android.Net.Uri;
 using D = System.Diagnostics.Debug;
-using AndroidFile = global::Helper.Mobile.Android.Environment.AndroidFile;
 
 namespace Helper.Mobile.Android.App.Image
 {

@@ -7,11 +7,9 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Helper;
-using Helper.Mobile.Android.Image;
 using Helper.Mobile.ViewBind;
 using Helper.Mobile.Image;
 using AndroidUri = Android.Net.Uri;
-using AndroidFile = Helper.Mobile.Android.Environment.AndroidFile;
 
 namespace Helper.Mobile.Android.App.Image
 {

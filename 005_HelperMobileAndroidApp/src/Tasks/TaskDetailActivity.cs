@@ -510,7 +510,7 @@ namespace Helper.Mobile.Android.App.Tasks
                 mLocation.Latitude,
                 mLocation.Longitude);
 
-            mTvAddress.Text = string.Format("{0}(距您约{1})", mTask.City, distance.FormatDistance());
+            mTvAddress.Text = string.Format("{0}(距您约{1})", mTask.City, AppUtils.FormatDistance(distance));
         }
 
         #endregion 界面布局
@@ -565,10 +565,10 @@ namespace Helper.Mobile.Android.App.Tasks
         private void OnViewClick(object sender, EventArgs e)
         {
             // A sender that is not a View maps to -1 and matches no case. The retry button reports
-            // the id mBtnError.
+            // the id btn_retry.
             switch ((sender as View)?.Id ?? -1)
             {
-                case Resource.Id.mBtnError:
+                case Resource.Id.btn_retry:
                     FetchTask();
                     break;
 

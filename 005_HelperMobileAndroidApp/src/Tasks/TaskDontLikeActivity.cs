@@ -10,7 +10,6 @@ using Helper;
 using Helper.Mobile.Android.App.Dialog;
 using Helper.Mobile.Android.App.Widget;
 using Helper.Mobile.Message;
-using Helper.Mobile.Network;
 using Helper.Mobile.User;
 using Helper.Mobile.ViewBind;
 using AlertDialog = Helper.Mobile.Android.App.Dialog.AlertDialog;

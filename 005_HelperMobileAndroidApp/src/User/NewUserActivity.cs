@@ -6,7 +6,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Helper.Http;
 using Helper.Mobile.Location;
 using Helper.Mobile.Android.App.Adapter;
 using Helper.Mobile.Android.App.Dialog;

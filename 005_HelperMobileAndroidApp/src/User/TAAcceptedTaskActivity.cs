@@ -12,7 +12,6 @@ using Helper.Mobile.User;
 using Android.Widget;
 using Android.Graphics;
 using Android.Support.V7.Widget;
-using Android.Support.V7.Widget.Helper;
 using Android.Graphics.Drawables;
 using Android.Content;
 using Android.Views;

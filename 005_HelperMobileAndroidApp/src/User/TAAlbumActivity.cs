@@ -10,7 +10,6 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
 using Helper;
-using Helper.Http;
 using Helper.Mobile.Android.App.Adapter;
 using Helper.Mobile.Android.App.Dialog;
 using Helper.Mobile.Android.App.Image;

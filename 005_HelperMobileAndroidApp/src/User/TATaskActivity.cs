@@ -7,7 +7,6 @@ using Android.OS;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
-using Helper.Http;
 using Helper.Mobile.Android.App.Adapter;
 using Helper.Mobile.Android.App.Tasks;
 using Helper.Mobile.Android.App.Widget;

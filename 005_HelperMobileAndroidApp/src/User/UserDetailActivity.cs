@@ -13,7 +13,6 @@ using Helper.Mobile.Android.App.Image;
 using Helper.Mobile.Android.App.Widget;
 using Helper.Mobile.Image;
 using Helper.Mobile.Message;
-using Helper.Mobile.Network;
 using Helper.Mobile.Tasks;
 using Helper.Mobile.User;
 using Helper.Mobile.ViewBind;

@@ -1,6 +1,6 @@
 // Stands in for Xamarin.Android's Android.App.Activity: a screen. The activity host (Android.Host.AppHost) creates it from an
 // intent and runs its lifecycle (OnCreate, OnStart, OnResume, OnPause, OnStop, OnDestroy) on the UI thread as it is started,
-// covered, uncovered and finished; it keeps its window, title, options menu, result and permission requests.
+// covered, uncovered, finished and recreated; it keeps its window, title, options menu, result and permission requests.
 using System;
 using Android.Content;
 using Android.Content.PM;
@@ -99,6 +99,8 @@ namespace Android.App
             IsFinishing = true;
             AppHost.Finish(this);
         }
+
+        public void Recreate() => AppHost.Recreate(this);
 
         public void SetResult([GeneratedEnum] Result resultCode) => SetResult(resultCode, null);
 

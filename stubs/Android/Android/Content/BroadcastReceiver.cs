@@ -1,5 +1,5 @@
-// Stands in for Xamarin.Android's Android.Content.BroadcastReceiver and BroadcastReceiverAttribute (a manifest receiver; the
-// push stand-in makes it and calls OnReceive with the broadcast).
+// Stands in for Xamarin.Android's Android.Content.BroadcastReceiver and BroadcastReceiverAttribute (a manifest receiver; for a
+// broadcast sent with Context.SendBroadcast, e.g. by the push stand-in, the activity host makes it and calls OnReceive).
 using System;
 using Android.Runtime;
 

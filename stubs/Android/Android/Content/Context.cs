@@ -23,6 +23,8 @@ namespace Android.Content
 
         public virtual string PackageName => PackageManager.Manifest.Attribute("package")?.Value;
 
+        public virtual Context ApplicationContext => App.Application.Context;
+
         public virtual PackageManager PackageManager => PackageManager.Instance;
 
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
@@ -59,6 +61,9 @@ namespace Android.Content
 
         /// <summary>Started by the activity host (the UI stand-in, Android.Host.AppHost), from no activity.</summary>
         public virtual void StartActivity(Intent intent) => Host.AppHost.StartActivity(null, intent, -1);
+
+        /// <summary>Delivered by the activity host to the app's receivers whose [IntentFilter] names the action, on the main thread.</summary>
+        public virtual void SendBroadcast(Intent intent) => Host.AppHost.Broadcast(this, intent);
 
         /// <summary>The application's theme (its [Application(Theme)] style, else AppTheme).</summary>
         public virtual Resources.Theme Theme => Resources.NewTheme(Host.AppHost.AppTheme);

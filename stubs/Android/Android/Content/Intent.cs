@@ -11,6 +11,7 @@ namespace Android.Content
     public class Intent : Java.Lang.Object, IParcelable
     {
         public const string ActionDial = "android.intent.action.DIAL";
+        public const string ActionView = "android.intent.action.VIEW";
 
         readonly Dictionary<string, object> extras = new Dictionary<string, object>();
 
@@ -20,26 +21,35 @@ namespace Android.Content
 
         public Intent(string action, Net.Uri uri) { Action = action; Data = uri; }
 
-        public Intent(Context packageContext, Type type) { ComponentType = type; }
+        public Intent(Context packageContext, System.Type type) { ComponentType = type; }
 
         /// <summary>The activity class an explicit intent names (the UI stand-in's host starts it).</summary>
-        internal Type ComponentType { get; set; }
+        internal System.Type ComponentType { get; set; }
 
         public string Action { get; set; }
         public Net.Uri Data { get; private set; }
+        public string Type { get; private set; }
         public ActivityFlags Flags { get; private set; }
 
         public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
+        public Intent SetDataAndType(Net.Uri data, string type) { Data = data; Type = type; return this; }
 
         public Intent PutExtra(string name, string value) => Put(name, value);
         public Intent PutExtra(string name, int value) => Put(name, value);
         public Intent PutExtra(string name, byte[] value) => Put(name, value);
         public Intent PutExtra(string name, IParcelable value) => Put(name, value);
+        public Intent PutExtra(string name, bool value) => Put(name, value);
+        public Intent PutExtra(string name, string[] value) => Put(name, value);
+        public Intent PutStringArrayListExtra(string name, IList<string> value) => Put(name, value);
 
         public string GetStringExtra(string name) => Get(name) as string;
         public int GetIntExtra(string name, int defaultValue) => Get(name) is int i ? i : defaultValue;
         public byte[] GetByteArrayExtra(string name) => Get(name) as byte[];
+        public bool GetBooleanExtra(string name, bool defaultValue) => Get(name) is bool b ? b : defaultValue;
+        public string[] GetStringArrayExtra(string name) => Get(name) as string[];
+        public IList<string> GetStringArrayListExtra(string name) => Get(name) as IList<string>;
+        public Java.Lang.Object GetParcelableExtra(string name) => Get(name) as Java.Lang.Object;
 
         Intent Put(string name, object value)
         {
@@ -62,7 +72,7 @@ namespace Android.Content
 
         public override string ToString()
         {
-            lock (extras) return $"Intent {{ act={Action} dat={Data} flg=0x{(int)Flags:x} extras={string.Join(", ", extras.Keys)} }}";
+            lock (extras) return $"Intent {{ act={Action} dat={Data} typ={Type} flg=0x{(int)Flags:x} extras={string.Join(", ", extras.Keys)} }}";
         }
     }
 

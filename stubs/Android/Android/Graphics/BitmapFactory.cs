@@ -1,5 +1,5 @@
-// Stands in for Xamarin.Android's Android.Graphics.BitmapFactory and BitmapFactory.Options: decodes an image file (bounds only,
-// or down-sampled by a power of two), with System.Drawing; an unreadable file gives null and -1 bounds, as on Android.
+// Stands in for Xamarin.Android's Android.Graphics.BitmapFactory and BitmapFactory.Options: decodes an image file or app resource
+// (bounds only, or down-sampled by a power of two), with System.Drawing; an unreadable file gives null and -1 bounds, as on Android.
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -11,6 +11,9 @@ namespace Android.Graphics
     public class BitmapFactory : Java.Lang.Object
     {
         public static Bitmap DecodeFile(string pathName) => DecodeFile(pathName, null);
+
+        /// <summary>Decodes a drawable or mipmap of the app (its file under Resources/); null when there is none.</summary>
+        public static Bitmap DecodeResource(Content.Res.Resources res, int id) => Host.ResourceTable.File(id) is string f ? DecodeFile(f) : null;
 
         public static Bitmap DecodeFile(string pathName, Options opts)
         {

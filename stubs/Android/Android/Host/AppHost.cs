@@ -129,6 +129,15 @@ namespace Android.Host
             return assemblies.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } });
         }
 
+        /// <summary>Makes each of the app's [BroadcastReceiver] classes whose [IntentFilter] names the intent's action and gives it
+        /// the intent, after the current message.</summary>
+        internal static void Broadcast(Context context, Intent intent)
+        {
+            foreach (var t in app == null ? new System.Type[0] : AppTypes().Where(t => typeof(BroadcastReceiver).IsAssignableFrom(t) && t.GetCustomAttribute<BroadcastReceiverAttribute>() != null
+                && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action))))
+                Looper.MainLooper.Enqueue(() => ((BroadcastReceiver)Create(t)).OnReceive(context, intent), 0, null);
+        }
+
         static object Create(System.Type type)
         {
             var plain = type.GetConstructor(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, System.Type.EmptyTypes, null);
@@ -340,6 +349,33 @@ namespace Android.Host
             a.PerformNewIntent(intent);
             Resume(a);
         }
+
+        /// <summary>Activity.Recreate: after the current message the activity is destroyed and a new instance of its class, with its
+        /// intent, takes its place.</summary>
+        internal static void Recreate(Activity a) => Looper.MainLooper.Enqueue(() =>
+        {
+            lock (stack) if (a.IsFinishing || !stack.Contains(a)) return;
+            var created = (Activity)Create(a.GetType());
+            created.Intent = a.Intent;
+            created.RequestCode = a.RequestCode;
+            created.ResultTo = a.ResultTo;
+            created.ThemeStyle = a.ThemeStyle;
+            var resumed = a.state == Activity.State.Resumed;
+            if (resumed) a.PerformPause();
+            if (a.state == Activity.State.Paused || a.state == Activity.State.Started) a.PerformStop();
+            a.PerformDestroy();
+            lock (stack)
+            {
+                stack[stack.IndexOf(a)] = created;
+                dialogs.RemoveAll(d => d.OwnerActivity == a);
+                popups.RemoveAll(p => p.ContentView.Context == a);
+                if (KeyboardView?.Context == a) KeyboardView = null;
+            }
+            created.PerformCreate();
+            if (!created.IsFinishing) created.PerformStart();
+            if (resumed && !created.IsFinishing) created.PerformResume();
+            RequestLayout();
+        }, 0, null);
 
         static void Resume(Activity a)
         {
