@@ -1,10 +1,7 @@
 // Push messages through the app as it starts on the device: the push stand-in registers with the service replacement and
 // RemoteNotifyReceiver gets the client id and the queued messages as the SDK's broadcasts.
 using System;
-using System.Collections.Concurrent;
-using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Android.App;
 using Android.Host;
 using Com.Valbedor.Sdk;
@@ -21,15 +18,6 @@ namespace Helper.Tests
     {
         public PushTests() => TestDevice.Fresh();
 
-        static Response Wait(Action<Action<Response>> call)
-        {
-            var results = new BlockingCollection<Response>();
-            call(results.Add);
-            Assert.True(results.TryTake(out var r, 10000));
-            Assert.True(r.IsSuccess, r.ErrorMessage);
-            return r;
-        }
-
         [Fact]
         public void TheAppKeepsItsClientIdAndStoresAndShowsASystemNotice()
         {
@@ -41,11 +29,8 @@ namespace Helper.Tests
             AppHost.Answer(true);   // the start-up screen then sets up the database
             Assert.True(AppHost.WaitFor(() => !(AppHost.CurrentActivity is StartupActivity)));
 
-            const string phone = "13900000101";
-            var sent = Wait(done => UserToken.GetLoginCheckCode(phone, done));
-            var sms = File.ReadAllLines(Path.Combine(TestDevice.Server.DataDir, "outbox.txt")).Last(l => l.Contains(" " + phone + " "));
-            Wait(done => UserToken.Login(phone, Regex.Match(sms, @"验证码是(\d+)").Groups[1].Value, sent.ResponseText.ToGuid(), done));
-            Wait(done => UserToken.CurrentToken.BindClientId(clientId, done));   // login binds it without waiting
+            TestDevice.SignIn("13900000101");
+            Assert.True(TestDevice.Wait(done => UserToken.CurrentToken.BindClientId(clientId, done)).IsSuccess);   // login binds it without waiting
 
             TestDevice.Server.Notify("系统维护", "今晚十点系统维护");
             Assert.True(AppHost.WaitFor(() => NotificationManager.Posted.Any(n => n.Key == 1 && n.Value.ToString() == "系统维护: 今晚十点系统维护")));

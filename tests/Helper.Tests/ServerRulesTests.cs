@@ -43,30 +43,15 @@ namespace Helper.Tests
             TestDevice.Restart();
         }
 
-        static Response Wait(Action<Action<Response>> call)
-        {
-            var results = new BlockingCollection<Response>();
-            call(results.Add);
-            Assert.True(results.TryTake(out var r, 10000));
-            return r;
-        }
+        static Response Wait(Action<Action<Response>> call) => TestDevice.Wait(call);
 
-        /// <summary>Asks for a code as the login screen does; the code is read from the service's SMS outbox.</summary>
-        static (string Code, Guid Id) SendCode(string phone)
-        {
-            var sent = Wait(done => UserToken.GetLoginCheckCode(phone, done));
-            Assert.True(sent.IsSuccess, sent.ErrorMessage);
-            var sms = File.ReadAllLines(Path.Combine(TestDevice.Server.DataDir, "outbox.txt")).Last(l => l.Contains(" " + phone + " "));
-            return (Regex.Match(sms, @"验证码是(\d+)").Groups[1].Value, sent.ResponseText.ToGuid());
-        }
+        static (string Code, Guid Id) SendCode(string phone) => TestDevice.SendCode(phone);
 
         /// <summary>Signs in on this device, whose push SDK gave it pushId (kept where RemoteNotifyReceiver keeps it), and waits for the binding.</summary>
         static UserToken SignIn(string phone, string pushId = "")
         {
             AppContext.SetLocalStorage(Constants.KEY_PUSH_CLIENT_ID, pushId);
-            var (code, id) = SendCode(phone);
-            var login = Wait(done => UserToken.Login(phone, code, id, done));
-            Assert.True(login.IsSuccess, login.ErrorMessage);
+            TestDevice.SignIn(phone);
             // Login binds the id without waiting; binding the same id again waits for it
             Assert.True(Wait(done => UserToken.CurrentToken.BindClientId(pushId, done)).IsSuccess);
             return UserToken.CurrentToken;

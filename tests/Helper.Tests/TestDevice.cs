@@ -1,12 +1,17 @@
 // Test helpers: the service replacement in-process (HELPER_SERVER points at it before the app's Constants are read: call
 // Fresh from a test class's constructor, not from a method that names Constants) and a fresh device per test.
 using System;
+using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Android.App;
 using Android.Host;
+using Helper.Mobile;
+using Helper.Mobile.Android.App;
 using Helper.Mobile.User;
 using Xunit;
 
@@ -46,6 +51,46 @@ namespace Helper.Tests
 
         /// <summary>The app starts again on the same device: what it keeps in memory is gone.</summary>
         public static void Restart() => typeof(UserToken).GetField("_token", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+
+        /// <summary>Calls an app method that answers through a callback, and waits for the answer.</summary>
+        public static Response Wait(Action<Action<Response>> call)
+        {
+            var results = new BlockingCollection<Response>();
+            call(results.Add);
+            Assert.True(results.TryTake(out var r, 10000));
+            return r;
+        }
+
+        /// <summary>Asks for a code as the login screen does; the code is read from the service's SMS outbox.</summary>
+        public static (string Code, Guid Id) SendCode(string phone)
+        {
+            var sent = Wait(done => UserToken.GetLoginCheckCode(phone, done));
+            Assert.True(sent.IsSuccess, sent.ErrorMessage);
+            return (OutboxCode(phone), sent.ResponseText.ToGuid());
+        }
+
+        /// <summary>The last check code the service "sent" to a phone.</summary>
+        public static string OutboxCode(string phone) => Regex.Match(File.ReadAllLines(Path.Combine(Server.DataDir, "outbox.txt"))
+            .Last(l => l.Contains(" " + phone + " ")), @"验证码是(\d+)").Groups[1].Value;
+
+        /// <summary>Signs in on this device through the app's UserToken, as the login screen does.</summary>
+        public static UserToken SignIn(string phone)
+        {
+            var (code, id) = SendCode(phone);
+            var login = Wait(done => UserToken.Login(phone, code, id, done));
+            Assert.True(login.IsSuccess, login.ErrorMessage);
+            return UserToken.CurrentToken;
+        }
+
+        /// <summary>The app starts on the device: the permission prompt is allowed, and the main screen (or, for a signed-in
+        /// user with no gender yet, the new-user screen) follows.</summary>
+        public static void StartApp()
+        {
+            AppHost.Start(typeof(MainActivity).Assembly);
+            Assert.True(AppHost.WaitFor(() => AppHost.Prompt != null));
+            AppHost.Answer(true);
+            Assert.True(AppHost.WaitFor(() => !(AppHost.CurrentActivity is StartupActivity)));
+        }
 
         static string NewDir(string name) => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "helper-tests", name + "-" + Guid.NewGuid().ToString("N"))).FullName;
     }
