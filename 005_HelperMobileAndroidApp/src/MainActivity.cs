@@ -26,6 +26,7 @@ namespace Helper.Mobile.Android.App
     /// It is also open to a logged-out user; the screens that need a login ask for it.
     /// </summary>
     [Activity(Label = "@string/app_name", LaunchMode = LaunchMode.SingleTask, ScreenOrientation = ScreenOrientation.Portrait)]
+    [IntentFilter(new[] { Constants.NOTIFICATION_ACTION }, Categories = new[] { "android.intent.category.DEFAULT" })]
     [ContentView(Resource.Layout.main)]
     public class MainActivity : BaseActivity, ILocalNotifyReceiver
     {
@@ -99,6 +100,8 @@ namespace Helper.Mobile.Android.App
                                          LocalNotification.SYNC_MESSAGE_SYSTEM,
                                          LocalNotification.SYNC_MESSAGE_TASK);
             SyncMessage();
+            if (savedInstanceState == null && Intent.Action == Constants.NOTIFICATION_ACTION)
+                OpenNotification(Intent);
         }
 
         protected override void OnResume()
@@ -121,6 +124,9 @@ namespace Helper.Mobile.Android.App
                     mDrawerLayout.CloseDrawers();
                     mViewPager.CurrentItem = 0;
                     break;
+                case Constants.NOTIFICATION_ACTION:
+                    OpenNotification(intent);
+                    break;
             }
         }
 
@@ -134,6 +140,25 @@ namespace Helper.Mobile.Android.App
         {
             mDrawerLayout.CloseDrawers();
             StartActivity(new Intent(this, type));
+        }
+
+        /// <summary>
+        /// 点击通知：系统消息打开消息列表，任务消息打开它的任务（该消息随之已读）
+        /// </summary>
+        void OpenNotification(Intent intent)
+        {
+            var type = intent.GetStringExtra(Constants.NOTIFICATION_MESSAGE_TYPE);
+            if (type == nameof(PushMsg.MessageType.NOTIFY))
+            {
+                OpenScreen(typeof(MsgActivity));
+                return;
+            }
+            var msgId = intent.GetStringExtra(Constants.NOTIFICATION_MESSAGE_ID).ToGuid();
+            var taskId = UserTaskNotify.GetTaskId(msgId);
+            if (taskId == Guid.Empty)
+                return;
+            UserTaskNotify.UpdateReadState(true, msgId);
+            TaskDetailActivity.Start(this, taskId, type == nameof(PushMsg.MessageType.TASK_COMMENT) ? TaskDetailActivity.TabIndex.Comment : TaskDetailActivity.TabIndex.Accepter);
         }
 
         /// <summary>

@@ -220,9 +220,9 @@ namespace Helper.Mobile.Message
         private static void ShowNotification(int notifyId, MessageType msgType, Guid msgId, string content = "请查阅您的消息", string title = "您有一条新的消息")
         {
             var notifyIntent = new Intent();
-            notifyIntent.SetAction("notificatoin.action.com.valbezo123");
-            notifyIntent.PutExtra("notificatoin.message.type", msgType.ToString());
-            notifyIntent.PutExtra("notificatoin.message.id", msgId.ToString());
+            notifyIntent.SetAction(Constants.NOTIFICATION_ACTION);
+            notifyIntent.PutExtra(Constants.NOTIFICATION_MESSAGE_TYPE, msgType.ToString());
+            notifyIntent.PutExtra(Constants.NOTIFICATION_MESSAGE_ID, msgId.ToString());
             AppUtils.ShowNotification(notifyId, title, content, notifyIntent);
         }
 

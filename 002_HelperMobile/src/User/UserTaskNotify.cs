@@ -32,6 +32,16 @@ namespace Helper.Mobile.User
             });
         }
 
+        /// <summary>
+        /// 消息所属的任务，本地没有该消息时为Guid.Empty
+        /// </summary>
+        public static Guid GetTaskId(Guid id)
+        {
+            return Database.ExecuteScalar(string.Format("select TaskId from {0} where Id=@Id and UserId=@UserId", TABLE_NAME),
+                new SqliteParameter("@Id", id.ToString()),
+                new SqliteParameter("@UserId", UserToken.CurrentToken.Id.ToString())).ToGuid();
+        }
+
         public static void UpdateReadState(bool isRead, params Guid[] msgIds)
         {
             // An empty id list returns early, before the local read broadcast is sent.
