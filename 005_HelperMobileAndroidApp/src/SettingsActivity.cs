@@ -160,8 +160,8 @@ namespace Helper.Mobile.Android.App
 
             mDialogFontSize.Show ();
             // The checked item is set after Show, reversing the same mapping so the dialog opens
-            // on the stored size; a stored value other than "1" selects 大号.
-            mDialogFontSize.CheckedId = AppSettings.FontSize == "1" ? 0 : 1;
+            // on the stored size; a stored value other than "0" selects 正常, as the label shows.
+            mDialogFontSize.CheckedId = "0" == AppSettings.FontSize ? 1 : 0;
         }
 
         private void ClearCache ()

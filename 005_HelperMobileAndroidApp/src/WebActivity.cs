@@ -52,6 +52,7 @@ namespace Helper.Mobile.Android.App
 
             mWebView.KeyPress += (o, e) =>
             {
+                e.Handled = false;
                 if (e.Event.Action == KeyEventActions.Down)
                 {
                     // Back moves through the page history first and only reaches the activity once

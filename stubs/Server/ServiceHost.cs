@@ -1,4 +1,4 @@
-// Part of the replacement of the task-help service: the HTTP host (envelope, sign-in check, uploads, files, web page).
+// Part of the replacement of the task-help service: the HTTP host (envelope, sign-in check, uploads, files, web pages).
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -119,8 +119,8 @@ namespace Helper.Server
                 }
                 else if (req.HttpMethod == "GET" && path.StartsWith("/files/"))
                     result = ServeFile(ctx, path.Substring(7));
-                else if (path.TrimEnd('/') == "/webview/aboutus")
-                    result = Reply(ctx, 200, "text/html; charset=utf-8", AboutUs);
+                else if (Pages.TryGetValue(path.TrimEnd('/'), out var page))
+                    result = Reply(ctx, 200, "text/html; charset=utf-8", page);
                 else if (req.HttpMethod == "POST" && _routes.TryGetValue(path.TrimEnd('/'), out route))
                     result = Api(ctx, route, ref who);
                 else
@@ -223,8 +223,15 @@ namespace Helper.Server
             lock (_lock) S.Version = new { Code = code, Name = name, Url = url };
         }
 
-        const string AboutUs = "<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>关于我们</title></head><body>"
-            + "<h1>关于我们</h1><p>发布您需要帮忙的事，附近的人接单帮您完成；您也可以接下附近的呼叫，帮助别人。</p></body></html>";
+        /// <summary>The web pages (about us, and the agreement it links to).</summary>
+        static readonly Dictionary<string, string> Pages = new Dictionary<string, string>
+        {
+            ["/webview/aboutus"] = "<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>关于我们</title></head><body>"
+                + "<h1>关于我们</h1><p>发布您需要帮忙的事，附近的人接单帮您完成；您也可以接下附近的呼叫，帮助别人。</p>"
+                + "<p>客服电话：<a href=\"tel:4008001234\">400-800-1234</a></p><p><a href=\"/webview/agreement/\">用户协议</a></p></body></html>",
+            ["/webview/agreement"] = "<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>用户协议</title></head><body>"
+                + "<h1>用户协议</h1><p>发布的呼叫须真实合法；接单后请按约定完成。</p></body></html>",
+        };
 
         static JObject ParseJson(string text)
         {
