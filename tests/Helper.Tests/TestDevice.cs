@@ -50,7 +50,11 @@ namespace Helper.Tests
         }
 
         /// <summary>The app starts again on the same device: what it keeps in memory is gone.</summary>
-        public static void Restart() => typeof(UserToken).GetField("_token", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        public static void Restart()
+        {
+            typeof(UserToken).GetField("_token", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(Helper.Mobile.Location.LocationManager).GetField("_cacheTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.MinValue);
+        }
 
         /// <summary>Calls an app method that answers through a callback, and waits for the answer.</summary>
         public static Response Wait(Action<Action<Response>> call)

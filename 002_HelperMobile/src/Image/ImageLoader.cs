@@ -134,8 +134,15 @@ namespace Helper.Mobile.Image
                 {
                     var temp = file + "." + Guid.NewGuid().ToString("N");
                     File.WriteAllBytes(temp, await response.Body.ReadAsByteArrayAsync());
-                    File.Copy(temp, file, true);
-                    File.Delete(temp);
+                    // 同一图片可能同时被多个ImageView下载：整个文件一次移入缓存，先下载完的保留，读取者不会读到写了一半的文件
+                    try
+                    {
+                        File.Move(temp, file);
+                    }
+                    catch (IOException) when (File.Exists(file))
+                    {
+                        File.Delete(temp);
+                    }
                     return null;
                 }
                 catch (IOException)
