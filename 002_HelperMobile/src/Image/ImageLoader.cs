@@ -61,6 +61,12 @@ namespace Helper.Mobile.Image
                 callback?.Invoke(null, "图片地址为空");
                 return;
             }
+            // 本地文件（如相册里刚上传的照片）直接读取
+            if (File.Exists(url))
+            {
+                Local(imageView, url, imageWidth, imageHeight, callback);
+                return;
+            }
             var key = ParseImageUrl(url, imageWidth, imageHeight);
             if (Memory(imageView, key, null, callback))
             {
