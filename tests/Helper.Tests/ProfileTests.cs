@@ -11,6 +11,7 @@ using Android.App;
 using Android.Graphics;
 using Android.Host;
 using Android.Widget;
+using Com.Amap.Api.Location;
 using Helper.Mobile;
 using Helper.Mobile.Android.App;
 using Helper.Mobile.Android.App.Image;
@@ -39,8 +40,13 @@ namespace Helper.Tests
         }
 
         readonly int rows = AppHost.VisibleRows;
+        readonly AMapLocation place = AMapLocationClient.DeviceLocation;
 
-        public void Dispose() => AppHost.VisibleRows = rows;
+        public void Dispose()
+        {
+            AppHost.VisibleRows = rows;
+            AMapLocationClient.DeviceLocation = place;
+        }
 
         static async Task<Response> Ok(Request request)
         {
@@ -65,7 +71,7 @@ namespace Helper.Tests
         {
             var request = new NewTaskRequest(Constants.SERVER_TASK_NEW)
             {
-                Location = new LocationInfo { AdCode = "110105", Address = "北京市朝阳区建国门外大街1号", AddressTitle = "国贸大厦", Latitude = 39.9096, Longitude = 116.4597 },
+                Location = new LocationInfo { AdCode = "310104", Address = "上海市徐汇区肇嘉浜路1号", AddressTitle = "徐家汇公园", Latitude = 31.1937, Longitude = 121.4389 },
                 Title = title,
                 Content = "谁有空帮个忙",
                 Expires = 1440
@@ -332,6 +338,8 @@ namespace Helper.Tests
         [Fact]
         public async Task DislikedTagsShowTheirCountsHereAndADeletedOneGoesFromServiceAndDevice()
         {
+            // this device is where the tasks are (an area other tests leave alone)
+            AMapLocationClient.DeviceLocation = new AMapLocation { Latitude = 31.1937, Longitude = 121.4389, Province = "上海市", City = "上海市", CityCode = "021", District = "徐汇区", AdCode = "310104", Street = "肇嘉浜路", StreetNum = "1号", PoiName = "徐家汇公园" };
             await User("13600100008", "老赵");
             await Post("帮忙搬家");
             await Post("帮忙搬家");
