@@ -190,7 +190,7 @@ namespace Helper.Tests
             AppHost.WaitIdle();   // the city item opens the picker once the location has come
             Tap("ib_user_city");
             Assert.True(On<CityActivity>());
-            Tap("\"上海市 - shanghai\"");
+            Tap("\"上海市 - Shanghai\"");
             Assert.True(On<PersonInfoActivity>());
             Assert.True(Shows("ib_user_city/text", "上海市"));
             Assert.True(AppHost.WaitFor(() => UserToken.CurrentToken.City == "上海市"));
