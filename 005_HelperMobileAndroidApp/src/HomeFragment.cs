@@ -446,6 +446,12 @@ namespace Helper.Mobile.Android.App
                 CheckTaskMsg();
                 if (UserToken.CurrentToken.IsValid)
                 {
+                    // The service finds helpers for a signed-in user only, so a search made before
+                    // the login is made again.
+                    if (mLocationInfo != null && mLocationInfo.IsValid)
+                    {
+                        FindHelper();
+                    }
                     if (!mIsFetchTask && this.UserVisibleHint)
                     {
                         FetchTask(LoadAction.Refresh);
@@ -559,6 +565,7 @@ namespace Helper.Mobile.Android.App
                     mTasks.Insert(0, data);
                     Activity.RunOnUiThread(() =>
                         {
+                            mEmptyView.Visibility = ViewStates.Gone;
                             mTaskAdapter.NotifyDataSetChanged();
                         });
                     break;
@@ -570,8 +577,9 @@ namespace Helper.Mobile.Android.App
                         return;
                     }
 
-                    // An extended task takes its new creation time and moves to the top.
+                    // An extended task takes its new creation time and expiry, and moves to the top.
                     task.DateCreated = extra.Get<DateTime>(Constants.EXTRA_TIME);
+                    task.Expires = extra.Get<int>(Constants.EXTRA_VALUE);
                     mTasks.Remove(task);
                     mTasks.Insert(0, task);
                     mTaskAdapter.NotifyDataSetChanged();

@@ -36,7 +36,6 @@ namespace Helper.Mobile.Android.App.User
             mTasks = new List<UserAcceptedTask>();
             mAdapter = new Adapter(this, mTasks);
             mLvTask.Adapter = mAdapter;
-            mLvTask.EmptyView = mEmptyView;
             BindViewEvents();
             FetchTask(LoadAction.Refresh);
         }
@@ -80,6 +79,7 @@ namespace Helper.Mobile.Android.App.User
                     mTasks.AddRange(r.ToObject<List<UserAcceptedTask>>());
                     mAdapter.NotifyDataSetChanged();
                     mLvTask.Visibility = ViewStates.Visible;
+                    mLvTask.EmptyView = mEmptyView;
                     mLvTask.NotifyLoadCompleted(mTasks.Count < r.TotalRowCount, true);
                 });
             });
