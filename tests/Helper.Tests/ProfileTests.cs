@@ -71,7 +71,7 @@ namespace Helper.Tests
         {
             var request = new NewTaskRequest(Constants.SERVER_TASK_NEW)
             {
-                Location = new LocationInfo { AdCode = "310104", Address = "上海市徐汇区肇嘉浜路1号", AddressTitle = "徐家汇公园", Latitude = 31.1937, Longitude = 121.4389 },
+                Location = new LocationInfo { AdCode = "310101", Address = "上海市黄浦区南京东路1号", AddressTitle = "南京路步行街", Latitude = 31.2374, Longitude = 121.4799 },
                 Title = title,
                 Content = "谁有空帮个忙",
                 Expires = 1440
@@ -339,7 +339,7 @@ namespace Helper.Tests
         public async Task DislikedTagsShowTheirCountsHereAndADeletedOneGoesFromServiceAndDevice()
         {
             // this device is where the tasks are (an area other tests leave alone)
-            AMapLocationClient.DeviceLocation = new AMapLocation { Latitude = 31.1937, Longitude = 121.4389, Province = "上海市", City = "上海市", CityCode = "021", District = "徐汇区", AdCode = "310104", Street = "肇嘉浜路", StreetNum = "1号", PoiName = "徐家汇公园" };
+            AMapLocationClient.DeviceLocation = new AMapLocation { Latitude = 31.2374, Longitude = 121.4799, Province = "上海市", City = "上海市", CityCode = "021", District = "黄浦区", AdCode = "310101", Street = "南京东路", StreetNum = "1号", PoiName = "南京路步行街" };
             await User("13600100008", "老赵");
             await Post("帮忙搬家");
             await Post("帮忙搬家");
