@@ -38,6 +38,7 @@ namespace Helper.Tests
             TestDevice.SignIn(phone);   // a user with a profile, then logged out
             Assert.True(TestDevice.Wait(done => new NewUserRequest(Constants.SERVER_USER_NEWUSER) { NickName = "老王", Gender = Genders.Man }.PostAsync(done)).IsSuccess);
             TestDevice.Wait(done => UserToken.Logout(() => done(null)));
+            TestDevice.StartApp();   // the app starts again logged out, with no request of the signed-in user still under way
 
             AppHost.Tap(AppHost.Find("ActionUser"));
             AppHost.Tap(AppHost.Find("Settings"));
