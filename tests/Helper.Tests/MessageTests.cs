@@ -42,15 +42,7 @@ namespace Helper.Tests
 
         void ILocalNotifyReceiver.OnNotifyReceive(string action, NotifyExtra extra) => nearby++;
 
-        /// <summary>A device with its database set up (as the app's start-up does) and no one signed in.</summary>
-        static void NewDevice()
-        {
-            TestDevice.Fresh();
-            var started = new BlockingCollection<string>();
-            Database.CheckAndInitialize(started.Add);
-            Assert.True(started.TryTake(out var error, 10000));
-            Assert.Equal("", error);
-        }
+        static void NewDevice() => TestDevice.NewDevice();
 
         /// <summary>Another user, signed in on a device of his own: the client his requests go out with.</summary>
         static ClientInfo Other(string phone)

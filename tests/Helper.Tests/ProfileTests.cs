@@ -30,14 +30,7 @@ namespace Helper.Tests
 {
     public class ProfileTests : IDisposable
     {
-        public ProfileTests()
-        {
-            TestDevice.Fresh();
-            var started = new BlockingCollection<string>();
-            Database.CheckAndInitialize(started.Add);   // as the app's start-up does before login
-            Assert.True(started.TryTake(out var error, 10000));
-            Assert.Equal("", error);
-        }
+        public ProfileTests() => TestDevice.NewDevice();
 
         readonly int rows = AppHost.VisibleRows;
         readonly AMapLocation place = AMapLocationClient.DeviceLocation;

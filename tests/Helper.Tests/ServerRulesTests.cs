@@ -28,14 +28,7 @@ namespace Helper.Tests
     {
         public ServerRulesTests() => NewDevice();
 
-        static void NewDevice()
-        {
-            TestDevice.Fresh();
-            var started = new BlockingCollection<string>();
-            Database.CheckAndInitialize(started.Add);   // as the app's start-up does before login
-            Assert.True(started.TryTake(out var error, 10000));
-            Assert.Equal("", error);
-        }
+        static void NewDevice() => TestDevice.NewDevice();
 
         static void BackTo(string device)
         {

@@ -344,10 +344,7 @@ namespace Helper.Tests
         /// <summary>Another user, signed in on a device of his own where the app set up its database.</summary>
         static UserToken Other(string phone)
         {
-            TestDevice.Fresh();
-            var started = new BlockingCollection<string>();
-            Database.CheckAndInitialize(started.Add);
-            Assert.True(started.TryTake(out _, 10000));
+            TestDevice.NewDevice();
             return TestDevice.SignIn(phone);
         }
 

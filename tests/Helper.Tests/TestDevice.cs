@@ -49,6 +49,17 @@ namespace Helper.Tests
             Restart();
         }
 
+        /// <summary>A fresh device where the app's start-up has set up its database, and no one signed in (a login needs the
+        /// tables).</summary>
+        public static void NewDevice()
+        {
+            Fresh();
+            var started = new BlockingCollection<string>();
+            Helper.Mobile.Data.Database.CheckAndInitialize(started.Add);
+            Assert.True(started.TryTake(out var error, 10000));
+            Assert.Equal("", error);
+        }
+
         /// <summary>The app starts again on the same device: what it keeps in memory is gone.</summary>
         public static void Restart()
         {
