@@ -34,11 +34,11 @@ namespace Helper.Tests
         public void AScreenThatNeedsLoginOpensAfterLoginWithTheOutboxCode()
         {
             const string phone = "13700070101";
-            TestDevice.StartApp();
-            TestDevice.SignIn(phone);   // a user with a profile, then logged out
+            TestDevice.NewDevice();
+            TestDevice.SignIn(phone);   // a user with a profile, then logged out, before the app starts
             Assert.True(TestDevice.Wait(done => new NewUserRequest(Constants.SERVER_USER_NEWUSER) { NickName = "老王", Gender = Genders.Man }.PostAsync(done)).IsSuccess);
             TestDevice.Wait(done => UserToken.Logout(() => done(null)));
-            TestDevice.StartApp();   // the app starts again logged out, with no request of the signed-in user still under way
+            TestDevice.StartApp();
 
             AppHost.Tap(AppHost.Find("ActionUser"));
             AppHost.Tap(AppHost.Find("Settings"));
@@ -58,8 +58,8 @@ namespace Helper.Tests
         [Fact]
         public void ANewUsersProfileIsCommittedAndTheMainScreenFollows()
         {
-            TestDevice.StartApp();
-            TestDevice.SignIn("13700070102");
+            TestDevice.NewDevice();
+            TestDevice.SignIn("13700070102");   // before the app starts, so no request of a logged-out app is under way
             TestDevice.Restart();
             TestDevice.StartApp();
             Assert.IsType<NewUserActivity>(AppHost.CurrentActivity);
