@@ -87,15 +87,10 @@ namespace Helper.Tests
         {
             TestDevice.StartApp();
             var user = TestDevice.SignIn("13700090104");
-            var task = new NewTaskRequest(Constants.SERVER_TASK_NEW)
-            {
-                Location = new LocationInfo { AdCode = "110108", Address = "北京市海淀区颐和园路5号", AddressTitle = "北京大学", Latitude = 39.992787, Longitude = 116.310316 },
-                Title = "排队",
-                Content = "帮我在校门口排个队",
-                Expires = 1440
-            };
-            Assert.True((await task.PostAsyncWait()).IsSuccess);
-            AppHost.Run(() => TaskDetailActivity.Start(AppHost.CurrentActivity, task.Id));
+            var task = await TestDevice.PostTask(
+                new LocationInfo { AdCode = "110108", Address = "北京市海淀区颐和园路5号", AddressTitle = "北京大学", Latitude = 39.992787, Longitude = 116.310316 },
+                "排队", "帮我在校门口排个队");
+            AppHost.Run(() => TaskDetailActivity.Start(AppHost.CurrentActivity, task));
             Assert.True(AppHost.WaitFor(() => (AppHost.Find("mTvAddress") as TextView)?.Text.Length > 0));
             AppHost.Tap(AppHost.Find("mTvAddress"));
             Assert.True(AppHost.WaitFor(() => (AppHost.Find("mapView") as MapView)?.Map.Markers.Count == 1));

@@ -68,24 +68,11 @@ namespace Helper.Tests
             Assert.True(TestDevice.Wait(done => UserToken.CurrentToken.BindClientId(AppContext.GetLocalStorage(Constants.KEY_PUSH_CLIENT_ID), done)).IsSuccess);
         }
 
-        static async Task Ok(Request request)
-        {
-            var r = await request.PostAsyncWait();
-            Assert.True(r.IsSuccess, r.ErrorMessage);
-        }
+        static Task<Response> Ok(Request request) => TestDevice.Ok(request);
 
-        static async Task<Guid> Post(string title)
-        {
-            var request = new NewTaskRequest(Constants.SERVER_TASK_NEW)
-            {
-                Location = new LocationInfo { AdCode = "110114", Address = "北京市昌平区回龙观西大街", AddressTitle = "回龙观", Latitude = 40.07, Longitude = 116.33 },
-                Title = title,
-                Content = "周六上午需要两个人",
-                Expires = 1440
-            };
-            await Ok(request);
-            return request.Id;
-        }
+        static Task<Guid> Post(string title) => TestDevice.PostTask(
+            new LocationInfo { AdCode = "110114", Address = "北京市昌平区回龙观西大街", AddressTitle = "回龙观", Latitude = 40.07, Longitude = 116.33 },
+            title, "周六上午需要两个人");
 
         static string Posted(int id) => NotificationManager.Posted.FirstOrDefault(n => n.Key == id).Value?.ToString();
 

@@ -41,12 +41,7 @@ namespace Helper.Tests
             AMapLocationClient.DeviceLocation = place;
         }
 
-        static async Task<Response> Ok(Request request)
-        {
-            var r = await request.PostAsyncWait();
-            Assert.True(r.IsSuccess, r.ErrorMessage);
-            return r;
-        }
+        static Task<Response> Ok(Request request) => TestDevice.Ok(request);
 
         /// <summary>Signs a user in on this device with a finished first profile, as the new-user screen leaves it.</summary>
         static async Task<UserToken> User(string phone, string nick)
@@ -60,18 +55,9 @@ namespace Helper.Tests
             return token;
         }
 
-        static async Task<Guid> Post(string title)
-        {
-            var request = new NewTaskRequest(Constants.SERVER_TASK_NEW)
-            {
-                Location = new LocationInfo { AdCode = "310101", Address = "上海市黄浦区南京东路1号", AddressTitle = "南京路步行街", Latitude = 31.2374, Longitude = 121.4799 },
-                Title = title,
-                Content = "谁有空帮个忙",
-                Expires = 1440
-            };
-            await Ok(request);
-            return request.Id;
-        }
+        static Task<Guid> Post(string title) => TestDevice.PostTask(
+            new LocationInfo { AdCode = "310101", Address = "上海市黄浦区南京东路1号", AddressTitle = "南京路步行街", Latitude = 31.2374, Longitude = 121.4799 },
+            title, "谁有空帮个忙");
 
         /// <summary>The app starts signed in and the user opens a screen from the drawer.</summary>
         static void FromDrawer(string item)

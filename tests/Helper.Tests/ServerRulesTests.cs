@@ -50,32 +50,17 @@ namespace Helper.Tests
             return UserToken.CurrentToken;
         }
 
-        static async Task<Guid> Post(string title, string adCode)
-        {
-            var request = new NewTaskRequest(Constants.SERVER_TASK_NEW)
-            {
-                Location = new LocationInfo { AdCode = adCode, Address = "北京市东城区王府井大街", AddressTitle = "王府井", Latitude = 39.91, Longitude = 116.41 },
-                Title = title,
-                Content = "今天下午谁有空帮个忙",
-                Expires = 1440
-            };
-            var r = await request.PostAsyncWait();
-            Assert.True(r.IsSuccess, r.ErrorMessage);
-            return request.Id;
-        }
+        static Task<Guid> Post(string title, string adCode) => TestDevice.PostTask(
+            new LocationInfo { AdCode = adCode, Address = "北京市东城区王府井大街", AddressTitle = "王府井", Latitude = 39.91, Longitude = 116.41 },
+            title, "今天下午谁有空帮个忙");
 
         static async Task<Guid[]> List(string adCode)
         {
-            var r = await new TaskRequest(Constants.SERVER_TASK_LIST) { AdCode = adCode, StartRowIndex = 0, MaxRowNum = 10 }.PostAsyncWait();
-            Assert.True(r.IsSuccess, r.ErrorMessage);
+            var r = await Ok(new TaskRequest(Constants.SERVER_TASK_LIST) { AdCode = adCode, StartRowIndex = 0, MaxRowNum = 10 });
             return r.ToObject<List<Helper.Mobile.Tasks.Task>>().Select(t => t.Id).ToArray();
         }
 
-        static async Task Ok(Request request)
-        {
-            var r = await request.PostAsyncWait();
-            Assert.True(r.IsSuccess, r.ErrorMessage);
-        }
+        static Task<Response> Ok(Request request) => TestDevice.Ok(request);
 
         static string PushService(string path, string body = null)
         {

@@ -37,25 +37,11 @@ namespace Helper.Tests
             return TestDevice.SignIn(phone);
         }
 
-        static Guid Post(string title)
-        {
-            var request = new NewTaskRequest(Constants.SERVER_TASK_NEW)
-            {
-                Location = new LocationInfo { AdCode = "110101", Address = "北京市东城区东长安街", AddressTitle = "东单", Latitude = 39.908, Longitude = 116.418 },
-                Title = title,
-                Content = title + "，今天下午",
-                Expires = 1440
-            };
-            Ok(request);
-            return request.Id;
-        }
+        static Guid Post(string title) => TestDevice.PostTask(
+            new LocationInfo { AdCode = "110101", Address = "北京市东城区东长安街", AddressTitle = "东单", Latitude = 39.908, Longitude = 116.418 },
+            title, title + "，今天下午").Result;
 
-        static Response Ok(Request request)
-        {
-            var r = request.PostAsyncWait().Result;
-            Assert.True(r.IsSuccess, r.ErrorMessage);
-            return r;
-        }
+        static Response Ok(Request request) => TestDevice.Ok(request).Result;
 
         static Task Fetch(Guid id) => Ok(new Request<Guid>(Constants.SERVER_TASK_DETAIL, id)).ToObject<Task>();
 

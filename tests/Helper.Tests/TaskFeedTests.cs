@@ -352,21 +352,12 @@ namespace Helper.Tests
         static Response Call(UserToken user, Request request)
         {
             request.Client = new ClientInfo(user);
-            var r = request.PostAsyncWait().Result;
-            Assert.True(r.IsSuccess, r.ErrorMessage);
-            return r;
+            return TestDevice.Ok(request).Result;
         }
 
-        static Guid Post(UserToken user, string title, int expires = 1440)
-        {
-            var request = new NewTaskRequest(Constants.SERVER_TASK_NEW)
-            {
-                Title = title, Content = "谁有空帮个忙", Expires = expires,
-                Location = new LocationInfo { AdCode = "310104", Address = "上海市徐汇区肇嘉浜路889号", AddressTitle = "徐家汇公园", Latitude = 31.1955, Longitude = 121.44342 },
-            };
-            Call(user, request);
-            return request.Id;
-        }
+        static Guid Post(UserToken user, string title, int expires = 1440) => TestDevice.PostTask(
+            new LocationInfo { AdCode = "310104", Address = "上海市徐汇区肇嘉浜路889号", AddressTitle = "徐家汇公园", Latitude = 31.1955, Longitude = 121.44342 },
+            title, "谁有空帮个忙", expires, user).Result;
 
         /// <summary>Waits for what the screen should come to; the screen goes into the message of a failure.</summary>
         static void Until(Func<bool> condition) => Assert.True(AppHost.WaitFor(condition), AppHost.Render() + string.Join("\n", AppHost.Errors));

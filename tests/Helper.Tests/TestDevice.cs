@@ -8,10 +8,13 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Host;
 using Helper.Mobile;
 using Helper.Mobile.Android.App;
+using Helper.Mobile.Location;
+using Helper.Mobile.Tasks;
 using Helper.Mobile.User;
 using Xunit;
 
@@ -105,6 +108,24 @@ namespace Helper.Tests
             Assert.True(AppHost.WaitFor(() => AppHost.Prompt != null));
             AppHost.Answer(true);
             Assert.True(AppHost.WaitFor(() => !(AppHost.CurrentActivity is StartupActivity)));
+        }
+
+        /// <summary>Sends a request that has to succeed, and gives the answer.</summary>
+        public static async Task<Response> Ok(Request request)
+        {
+            var r = await request.PostAsyncWait();
+            Assert.True(r.IsSuccess, r.ErrorMessage);
+            return r;
+        }
+
+        /// <summary>Posts a task at a place, as the signed-in user or the one given.</summary>
+        public static async Task<Guid> PostTask(LocationInfo place, string title, string content, int expires = 1440, UserToken user = null)
+        {
+            var request = new NewTaskRequest(Constants.SERVER_TASK_NEW) { Location = place, Title = title, Content = content, Expires = expires };
+            if (user != null)
+                request.Client = new ClientInfo(user);
+            await Ok(request);
+            return request.Id;
         }
 
         static string NewDir(string name) => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "helper-tests", name + "-" + Guid.NewGuid().ToString("N"))).FullName;
