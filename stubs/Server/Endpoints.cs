@@ -14,6 +14,9 @@ namespace Helper.Server
         /// <summary>Points an accepter earns for an offer.</summary>
         public const int ACCEPT_POINTS = 10;
 
+        /// <summary>Chinese, letters and digits only: titles and nicknames.</summary>
+        const string WORDS = @"^[\u4E00-\u9FA5\uF900-\uFA2D\w\d]+$";
+
         static Exception Fail(string message) => new ServiceError(message);
 
         /// <summary>Open routes also run without a valid token; the others answer UnLogin then.</summary>
@@ -225,7 +228,7 @@ namespace Helper.Server
                 var loc = c.Q["Location"] as JObject;
                 if (string.IsNullOrEmpty(title))
                     throw Fail("请输入找人帮您做什么");
-                if (!Regex.IsMatch(title, @"^[\u4E00-\u9FA5\uF900-\uFA2D\w\d]+$"))
+                if (!Regex.IsMatch(title, WORDS))
                     throw Fail("找人做什么只能是中文、英文或数字");
                 if (string.IsNullOrEmpty(content))
                     throw Fail("请输入需求描述");
@@ -380,7 +383,7 @@ namespace Helper.Server
             name = name?.Trim();
             if (string.IsNullOrEmpty(name))
                 throw Fail("请输入昵称");
-            if (!Regex.IsMatch(name, @"^[\u4E00-\u9FA5\uF900-\uFA2D\w\d]+$"))
+            if (!Regex.IsMatch(name, WORDS))
                 throw Fail("昵称格式不正确");
             return name;
         }
