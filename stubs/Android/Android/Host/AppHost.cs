@@ -50,7 +50,7 @@ namespace Android.Host
         static readonly List<Intent> externals = new List<Intent>();
         static readonly Queue<PermissionPrompt> prompts = new Queue<PermissionPrompt>();
         static readonly HashSet<string> granted = new HashSet<string>(), denied = new HashSet<string>();
-        static Assembly app;
+        static List<System.Type> appTypes;
         static volatile bool dirty;
         static int work, rendered;
 
@@ -86,7 +86,6 @@ namespace Android.Host
 
         public static void Start(Assembly appAssembly)
         {
-            app = appAssembly;
             Run(() =>
             {
                 foreach (var a in Activities.Reverse()) Remove(a, true);
@@ -99,7 +98,7 @@ namespace Android.Host
                 CurrentToast = null;
                 Closed = false;
                 ResourceIdManager.UpdateIdValues();
-                var appTypes = AppTypes().ToList();
+                appTypes = AppTypes(appAssembly).ToList();
                 var appType = appTypes.FirstOrDefault(t => t.GetCustomAttribute<ApplicationAttribute>() != null && typeof(Application).IsAssignableFrom(t));
                 var theme = ResourceTable.Reference(appType?.GetCustomAttribute<ApplicationAttribute>().Theme);
                 if (theme != null) AppTheme = theme.Value.name;
@@ -112,8 +111,8 @@ namespace Android.Host
             });
         }
 
-        /// <summary>The app's types and those of the assemblies it references that build on Mono.Android.</summary>
-        static IEnumerable<System.Type> AppTypes()
+        /// <summary>The app's types and those of the assemblies it references that build on Mono.Android (read once a start).</summary>
+        static IEnumerable<System.Type> AppTypes(Assembly app)
         {
             var mono = typeof(Activity).Assembly.GetName().Name;
             var assemblies = new List<Assembly> { app };
@@ -133,7 +132,7 @@ namespace Android.Host
         /// the intent, after the current message.</summary>
         internal static void Broadcast(Context context, Intent intent)
         {
-            foreach (var t in app == null ? new System.Type[0] : AppTypes().Where(t => typeof(BroadcastReceiver).IsAssignableFrom(t) && t.GetCustomAttribute<BroadcastReceiverAttribute>() != null
+            foreach (var t in (appTypes ?? new List<System.Type>()).Where(t => typeof(BroadcastReceiver).IsAssignableFrom(t) && t.GetCustomAttribute<BroadcastReceiverAttribute>() != null
                 && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action))))
                 Looper.MainLooper.Enqueue(() => ((BroadcastReceiver)Create(t)).OnReceive(context, intent), 0, null);
         }
@@ -287,7 +286,7 @@ namespace Android.Host
 
         static void Launch(Activity caller, Intent intent, int requestCode)
         {
-            var type = intent.ComponentType ?? (intent.Action == null ? null : AppTypes().FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t)
+            var type = intent.ComponentType ?? (intent.Action == null ? null : appTypes.FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t)
                 && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action))));
             if (type == null)
             {
