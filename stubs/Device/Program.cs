@@ -30,7 +30,7 @@ namespace Helper.Device
                 var value = i + 1 < args.Length ? args[i + 1] : null;
                 if (args[i] == "--data" && value != null) data = value;
                 else if (args[i] == "--server" && value != null) Environment.SetEnvironmentVariable("HELPER_SERVER", value);   // before the app's Constants load
-                else if (args[i] == "--location" && value != null && (value == "none" || Place(value) != null)) AMapLocationClient.DeviceLocation = Place(value);
+                else if (args[i] == "--location" && value != null && (value == "none" || AMapLocationClient.At(value) != null)) AMapLocationClient.DeviceLocation = AMapLocationClient.At(value);
                 else
                 {
                     Console.WriteLine("usage: mono Device.exe [--data <folder>] [--server <url>] [--location <POI name of pois.tsv|none>]");
@@ -107,18 +107,6 @@ namespace Helper.Device
         }
 
         static Android.Views.View View(string path) => AppHost.Find(path) ?? throw new InvalidOperationException("No view " + path + " on the screen");
-
-        /// <summary>The device's position at a place of the POI data: its address and coordinates.</summary>
-        static AMapLocation Place(string name)
-        {
-            var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "pois.tsv");
-            var p = File.ReadLines(file).Select(l => l.Split('\t')).FirstOrDefault(f => f[0] == name);
-            return p == null ? null : new AMapLocation
-            {
-                PoiName = p[0], Street = p[2], Province = p[3], City = p[4], CityCode = p[5], District = p[6], AdCode = p[7],
-                Latitude = double.Parse(p[8]), Longitude = double.Parse(p[9]),
-            };
-        }
 
         /// <summary>The camera app: writes a picture to the output the app asked for.</summary>
         static Tuple<Result, Intent> Camera(Intent intent)

@@ -61,7 +61,7 @@ namespace Sdk.Amap
             return new PoiResult(query, (found.Count + query.PageSize - 1) / query.PageSize, found.Skip(query.PageNum * query.PageSize).Take(query.PageSize).ToList());
         }
 
-        static List<(PoiItem Item, string Type)> Pois()
+        internal static List<(PoiItem Item, string Type)> Pois()
         {
             lock (typeof(PoiSearch))
             {
