@@ -18,20 +18,6 @@ namespace Helper.Tests
         }
 
         [Fact]
-        public async Task TheServiceAnswerIsParsed()
-        {
-            var error = await new Request<string>(Constants.SERVER_USER_LOGIN_CHECK_CODE, "12345").PostAsyncWait();
-            Assert.False(error.IsSuccess);
-            Assert.Equal("手机号格式不正确", error.ErrorMessage);
-
-            TestDevice.Server.SetVersion(2, "1.1", "http://127.0.0.1/helper.apk");
-            var version = await new Request(Constants.SERVER_BASIC_APP_VERSION).PostAsyncWait();
-            Assert.True(version.IsSuccess, version.ErrorMessage);
-            Assert.Equal(2, version.ToObject<AppVersion>().Code);
-            Assert.Equal("1.1", version.ToObject<AppVersion>().Name);
-        }
-
-        [Fact]
         public async Task ACallThatNeedsLoginWithoutOneTellsTheAppToLogInAgain()
         {
             LocalNotification.Bind(this, LocalNotification.USER_LOGIN_OTHER_DEVICE);

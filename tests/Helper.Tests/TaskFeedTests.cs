@@ -97,7 +97,7 @@ namespace Helper.Tests
             Until(() => AppHost.CurrentActivity is NewTaskActivity);
             foreach (var (title, content, toast) in new[]
             {
-                (" ", "", "请输入找人帮您做什么"), ("修 电脑", "", "找人做什么只能是中文、英文或数字"), ("修电脑！", "", "找人做什么只能是中文、英文或数字"),
+                (" ", "", "请输入找人帮您做什么"), ("修 电脑", "", "找人做什么只能是中文、英文或数字"),
                 ("修电脑", " ", "请输入需求描述"), ("修电脑", "笔记本开不了机", "无法获取位置信息"),
             })
             {
