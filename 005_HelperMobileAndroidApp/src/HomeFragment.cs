@@ -446,12 +446,6 @@ namespace Helper.Mobile.Android.App
                 CheckTaskMsg();
                 if (UserToken.CurrentToken.IsValid)
                 {
-                    // The service finds helpers for a signed-in user only, so a search made before
-                    // the login is made again.
-                    if (mLocationInfo != null && mLocationInfo.IsValid)
-                    {
-                        FindHelper();
-                    }
                     if (!mIsFetchTask && this.UserVisibleHint)
                     {
                         FetchTask(LoadAction.Refresh);

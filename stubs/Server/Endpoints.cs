@@ -249,11 +249,11 @@ namespace Helper.Server
                         Send(u, MessageType.TASK_NEW, new { UserId = me.Id, Title = title });
                 return new { t.Id, t.DateCreated, CityName = t.City };
             });
-            Add("/task/", false, c =>
+            Add("/task/", true, c =>
             {
                 var me = c.User;
                 var code = c.S("AdCode");
-                return c.Page(Newest(S.Tasks.Where(t => t.AdCode == code && !me.Blacks.ContainsKey(t.UserId) && !me.BadTags.Any(b => b.Tag == t.Title))))
+                return c.Page(Newest(S.Tasks.Where(t => t.AdCode == code && (me == null || !me.Blacks.ContainsKey(t.UserId) && !me.BadTags.Any(b => b.Tag == t.Title)))))
                     .Select(t => TaskJson(t, me));
             });
             Add("/task/detail/", false, c =>
@@ -323,10 +323,11 @@ namespace Helper.Server
                 t.DateCreated = DateTime.Now;
                 return t.DateCreated.ToString("yyyy-MM-dd HH:mm:ss.fffffff");
             });
-            Add("/task/findhelper/", false, c =>
+            Add("/task/findhelper/", true, c =>
             {
                 double lat = c.D("Latitude"), lng = c.D("Longitude");
-                return c.Page(S.Users.Where(u => u.LocationTime != null && u != c.User).OrderBy(u => Distance(lat, lng, u.Latitude, u.Longitude)))
+                var code = c.S("AdCode");
+                return c.Page(S.Users.Where(u => u.LocationTime != null && u.AdCode == code && u != c.User).OrderBy(u => Distance(lat, lng, u.Latitude, u.Longitude)))
                     .Select(u => new { UserId = u.Id, UserNickName = u.NickName, UserImageUrl = u.ImageUrl, UserGender = u.Gender, u.Latitude, u.Longitude, u.Address, LastLocationTime = u.LocationTime });
             });
             Add("/task/tag-count/", false, c =>
@@ -449,7 +450,7 @@ namespace Helper.Server
             bool mine = owner == viewer;
             return UserBase(t).With(new
             {
-                UserPhone = t.AccepterId == viewer.Id ? owner.Phone : null,
+                UserPhone = viewer != null && t.AccepterId == viewer.Id ? owner.Phone : null,
                 t.Gender, t.AgeMin, t.AgeMax, t.City, t.AddressTitle, t.Address, t.Latitude, t.Longitude, t.Images,
                 Comments = Enumerable.Reverse(t.Comments).Select(x => new
                 {
@@ -465,7 +466,7 @@ namespace Helper.Server
                         o.DateCreated, o.Amount, o.Content, u.Latitude, u.Longitude, u.Address
                     };
                 }),
-                IsSelfAccepted = t.Offers.Any(o => o.UserId == viewer.Id),
+                IsSelfAccepted = t.Offers.Any(o => o.UserId == viewer?.Id),
                 CommentNum = t.Comments.Count,
                 AccepterNum = t.Offers.Count,
                 BadCount = S.Users.Count(u => u.BadTags.Any(b => b.Tag == t.Title) || u.Blacks.ContainsKey(t.UserId))

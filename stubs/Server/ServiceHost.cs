@@ -204,14 +204,17 @@ namespace Helper.Server
             Console.WriteLine("  push {0} -> {1} {2}", type, to.Phone, queued ? "queued for " + to.ClientId : "(no push client)");
         }
 
-        /// <summary>A system notice (NOTIFY, Web type opening the about page) to every user.</summary>
-        public void Notify(string title, string content)
+        /// <summary>A system notice (NOTIFY) to every user: a link that is a task id opens that task (TaskComment type), another
+        /// one that page, none the about page (Web type); with a picture address the notice shows the picture.</summary>
+        public void Notify(string title, string content, string link = null, string imageUrl = null)
         {
+            Guid taskId;
+            bool task = Guid.TryParse(link, out taskId);
             lock (_lock)
             {
                 foreach (var u in S.Users)
                 {
-                    var msg = new { Id = Guid.NewGuid(), Type = NotifyType.Web, Title = title, Content = content, ImageUrl = (string)null, Tag = BaseUrl + "/webview/aboutus/", Time = DateTime.Now };
+                    var msg = new { Id = Guid.NewGuid(), Type = task ? NotifyType.TaskComment : NotifyType.Web, Title = title, Content = content, ImageUrl = imageUrl, Tag = task ? taskId.ToString() : link ?? BaseUrl + "/webview/aboutus/", Time = DateTime.Now };
                     Send(u, MessageType.NOTIFY, msg, msg.Id, msg);
                 }
             }

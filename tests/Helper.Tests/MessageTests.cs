@@ -70,9 +70,9 @@ namespace Helper.Tests
 
         static Task<Response> Ok(Request request) => TestDevice.Ok(request);
 
-        static Task<Guid> Post(string title) => TestDevice.PostTask(
-            new LocationInfo { AdCode = "110114", Address = "北京市昌平区回龙观西大街", AddressTitle = "回龙观", Latitude = 40.07, Longitude = 116.33 },
-            title, "周六上午需要两个人");
+        static readonly LocationInfo Place = new LocationInfo { AdCode = "110114", Address = "北京市昌平区回龙观西大街", AddressTitle = "回龙观", Latitude = 40.07, Longitude = 116.33 };
+
+        static Task<Guid> Post(string title) => TestDevice.PostTask(Place, title, "周六上午需要两个人");
 
         static string Posted(int id) => NotificationManager.Posted.FirstOrDefault(n => n.Key == id).Value?.ToString();
 
@@ -151,6 +151,26 @@ namespace Helper.Tests
             AppHost.Tap(AppHost.Find("confirm"));
             Assert.NotNull(AppHost.Find("tv_empty"));
             Assert.Empty(Stored());
+        }
+
+        [Fact]
+        public async Task ASystemNoticeOfATaskShowsItsPictureAndOpensTheTask()
+        {
+            await SignedIn("13500120311");
+            var picture = System.IO.Path.Combine(Application.DataDir, "tree.png");
+            using (var bitmap = new System.Drawing.Bitmap(400, 300))
+                bitmap.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+            var task = new NewTaskRequest(Constants.SERVER_TASK_NEW) { Location = Place, Title = "植树", Content = "周六上午需要两个人", Expires = 1440 };
+            task.AddImage(picture);
+            await Ok(task);
+            Start();
+            TestDevice.Server.Notify("植树节", "一起去植树", task.Id.ToString(), task.Images[0].ImageUrl);
+            Assert.True(AppHost.WaitFor(() => Posted(1) == "植树节: 一起去植树"));
+
+            AppHost.TapNotification(1);
+            Assert.True(AppHost.WaitFor(() => (AppHost.Find("list_view#0/iv_image") as ImageView)?.Drawable != null));
+            AppHost.Tap(AppHost.Find("list_view#0"));
+            Assert.True(AppHost.WaitFor(() => AppHost.CurrentActivity is TaskDetailActivity d && d.Intent.GetStringExtra(Constants.EXTRA_ID) == task.Id.ToString()));
         }
 
         [Fact]

@@ -250,6 +250,7 @@ namespace Helper.Tests
             Tap("mTvWaiting");
             Tap("\"1小时\"");
             Assert.True(AppHost.WaitFor(() => Text("mTvWaiting")?.StartsWith("呼叫等待 (00:5") == true));
+            Assert.Equal(("刚刚", "剩余59分钟"), (Text("mTvTime"), Text("mTvRemainTime")));
             Assert.NotNull(AppHost.Find("mBottomView"));
             Assert.False(Fetch(id).IsExpired);
         }

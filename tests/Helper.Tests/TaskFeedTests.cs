@@ -110,17 +110,18 @@ namespace Helper.Tests
         }
 
         [Fact]
-        public void AfterLoginBothTabsLoadWithoutARetry()
+        public void ALoggedOutStartShowsTheHelpersNearbyAndTheFeed()
         {
+            var poster = Other("13800080121");
+            Call(poster, new LocationRequest(Constants.SERVER_USER_LOCATION)
+            { AdCode = "310104", Address = "上海市徐汇区肇嘉浜路889号", AddressTitle = "徐家汇公园", Latitude = 31.1955, Longitude = 121.44342 });
+            Post(poster, "取快递");
+            TestDevice.Fresh();
             TestDevice.StartApp();
-            Until(() => Text("lv_home#0/tv_empty_view") == "请先登录");   // the service finds helpers for users only
+            Until(() => Regex.IsMatch(Text("lv_home#0/tv_help_num") ?? "", @"^附近有[1-9]\d*人为您提供服务$"));
             Tap("\"任务\"");
-            Until(() => Text("view_error/tv_text") == "请先登录");
-            TestDevice.SignIn("13800080121");
-            Until(() => AppHost.Find("view_error") == null && AppHost.Find("layout_loading") == null);
-            Tap("\"呼叫\"");
-            Until(() => Regex.IsMatch(Text("lv_home#0/tv_help_num"), @"^附近有\d+人为您提供服务$"));
-            Assert.Null(AppHost.Find("login_view"));
+            Until(() => Items<Task>("list_view").Any(t => t.Title == "取快递"));
+            Assert.False(UserToken.CurrentToken.IsValid);
         }
 
         [Fact]

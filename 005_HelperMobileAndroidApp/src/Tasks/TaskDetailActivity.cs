@@ -672,9 +672,11 @@ namespace Helper.Mobile.Android.App.Tasks
                             mTask.Expires = minutes;
 
                             // Refresh the bottom bar before the countdown, because an expired task
-                            // hides the bar and a newly extended one shows it again.
+                            // hides the bar and a newly extended one shows it again; then the time
+                            // and remaining-time texts.
                             UpdateBottomViewState();
                             UpdateWaiting();
+                            UpdateTaskAssignState();
 
                             LocalNotification.Send("local.task.expand.expires",
                                 new NotifyExtra()

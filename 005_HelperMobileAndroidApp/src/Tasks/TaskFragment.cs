@@ -349,14 +349,6 @@ namespace Helper.Mobile.Android.App.Tasks
 			}
 		}
 
-		/// <summary>
-		/// The service gives the feed to a signed-in user only, so it loads again when the user logs in or out.
-		/// </summary>
-		internal override void OnUserTokenChanged()
-		{
-			Activity.RunOnUiThread(() => Fetch(LoadAction.Init));
-		}
-
 		public override bool OnKeyDown([GeneratedEnum] Keycode keyCode, KeyEvent e)
 		{
 			//还没创建视图先调用父类OnKeyDown方法会crash
