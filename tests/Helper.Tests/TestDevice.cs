@@ -100,13 +100,13 @@ namespace Helper.Tests
             return UserToken.CurrentToken;
         }
 
-        /// <summary>The app starts on the device: the permission prompt is allowed, and the main screen (or, for a signed-in
-        /// user with no gender yet, the new-user screen) follows.</summary>
+        /// <summary>The app starts on the device: the permission prompt (on the device's first start) is allowed, and the main
+        /// screen (or, for a signed-in user with no gender yet, the new-user screen) follows.</summary>
         public static void StartApp()
         {
             AppHost.Start(typeof(MainActivity).Assembly);
-            Assert.True(AppHost.WaitFor(() => AppHost.Prompt != null));
-            AppHost.Answer(true);
+            Assert.True(AppHost.WaitFor(() => AppHost.Prompt != null || !(AppHost.CurrentActivity is StartupActivity)));
+            if (AppHost.Prompt != null) AppHost.Answer(true);
             Assert.True(AppHost.WaitFor(() => !(AppHost.CurrentActivity is StartupActivity)));
         }
 

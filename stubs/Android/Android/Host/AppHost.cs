@@ -4,7 +4,8 @@
 //   Start(appAssembly)        loads the resource designer, makes the [Application] class (from the app or the assemblies it
 //                             references) and runs its OnCreate, then starts the MAIN/LAUNCHER activity; all on the UI thread.
 //                             A new start is a fresh install to the host: an earlier run's activities are destroyed, and its
-//                             dialogs, toasts, prompts, permission grants and crashes dropped.
+//                             dialogs, toasts, prompts and crashes dropped. Permission grants and denials last: they are kept in
+//                             the device's data folder (runtime-permissions) and read again at each start.
 //   Run(action) / Run(func)   runs code on the UI thread and waits for it (exceptions go back to the caller).
 //   WaitIdle(timeout)         waits until the app is idle: no UI message due within QuietMillis, none run for QuietMillis, and
 //                             no background work registered with BeginWork; true when idle before the timeout. Work the app
@@ -25,6 +26,7 @@
 //   (ActivityCompat, ContextCompat), ExternalHandler (answers an external activity started for a result), BeginWork.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -91,7 +93,7 @@ namespace Android.Host
                 foreach (var a in Activities.Reverse()) Remove(a, true);
                 lock (stack)
                 {
-                    dialogs.Clear(); popups.Clear(); prompts.Clear(); toasts.Clear(); errors.Clear(); externals.Clear(); granted.Clear(); denied.Clear();
+                    dialogs.Clear(); popups.Clear(); prompts.Clear(); toasts.Clear(); errors.Clear(); externals.Clear(); ReadGrants();
                     rendered = 0;
                 }
                 KeyboardView = null;
@@ -447,6 +449,17 @@ namespace Android.Host
             "android.permission.RECORD_AUDIO", "android.permission.READ_CONTACTS",
         };
 
+        static string GrantsFile => Path.Combine(Application.DataDir, "runtime-permissions");
+
+        /// <summary>The grants and denials the user gave on this device (its data folder), one "granted|denied name" a line.</summary>
+        static void ReadGrants()
+        {
+            granted.Clear(); denied.Clear();
+            if (!File.Exists(GrantsFile)) return;
+            foreach (var w in File.ReadAllLines(GrantsFile).Select(l => l.Split(' ')).Where(w => w.Length == 2))
+                (w[0] == "granted" ? granted : denied).Add(w[1]);
+        }
+
         /// <summary>Granted: declared in the manifest and, for a dangerous permission, allowed by the user.</summary>
         public static Permission CheckPermission(string permission)
         {
@@ -475,7 +488,7 @@ namespace Android.Host
         static void Deliver(Activity activity, string[] permissions, int requestCode)
             => activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(CheckPermission).ToArray());
 
-        /// <summary>The user answers the current permission prompt.</summary>
+        /// <summary>The user answers the current permission prompt; the device keeps the answer.</summary>
         public static void Answer(bool allow) => Act(() =>
         {
             PermissionPrompt p;
@@ -484,6 +497,8 @@ namespace Android.Host
                 if (prompts.Count == 0) throw new UserError("No permission prompt");
                 p = prompts.Dequeue();
                 foreach (var name in p.Asked) (allow ? granted : denied).Add(name);
+                Directory.CreateDirectory(Application.DataDir);
+                File.WriteAllLines(GrantsFile, granted.Select(n => "granted " + n).Concat(denied.Select(n => "denied " + n)));
             }
             Deliver(p.Activity, p.Permissions, p.RequestCode);
         });
