@@ -19,7 +19,7 @@ namespace Android.Graphics
         {
             try
             {
-                using (var stream = File.OpenRead(pathName))
+                using (var stream = new FileStream(pathName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))   // Android locks no file
                 using (var image = System.Drawing.Image.FromStream(stream, false, false))
                 {
                     if (opts != null && opts.InJustDecodeBounds)
