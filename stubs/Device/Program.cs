@@ -20,7 +20,8 @@ namespace Helper.Device
     static class Program
     {
         const string Help = "commands: tap <id|list#row|list#row/id|\"text\"> | long <id> | type <id> <text> | check <id> [off] | menu <item id|title>"
-            + " | back | allow | deny | notifications | tapnotification <n> | scroll <id> | refresh <id> | link <id> <text|url> | show | wait [ms] | quit | help";
+            + " | back | allow | deny | notifications | tapnotification <n> | scroll <id> (a list to its end, a pager to its next page)"
+            + " | refresh <id> | link <id> <text|url> | show | wait [ms] | quit | help";
 
         static int Main(string[] args)
         {

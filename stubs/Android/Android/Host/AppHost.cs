@@ -661,7 +661,7 @@ namespace Android.Host
             }
         });
 
-        /// <summary>Flings a list (list view, recycler view, scroll view) to its end.</summary>
+        /// <summary>Flings a list (list view, recycler view, scroll view) to its end; swipes a view pager to its next page.</summary>
         public static void ScrollToEnd(View view) => Act(() =>
         {
             Reach(view);
@@ -669,6 +669,7 @@ namespace Android.Host
             {
                 case AbsListView l: l.ScrollToRow(int.MaxValue); break;
                 case RecyclerView r: r.ScrollToEnd(); break;
+                case Support.V4.View.ViewPager p: p.SetCurrentItem(p.CurrentItem + 1, true); break;   // a swipe: the next page
                 default: view.ScrollTo(0, int.MaxValue / 2); break;
             }
         });
