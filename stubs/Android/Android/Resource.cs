@@ -1,35 +1,38 @@
-// Stands in for Xamarin.Android's Android.Resource (android.R): the framework's resource ids the app names.
+// Stands in for Xamarin.Android's Android.Resource (android.R): the framework's resource ids the app names. The numbers are the
+// stand-in's own: one range a type (attr, color, id) counted from 0x20000000, which no app id uses (an app's are 0x7f……).
 namespace Android
 {
     public sealed class Resource
     {
+        internal const int AttributeBase = 0x20010000, ColorBase = 0x20020000, IdBase = 0x20030000;
+
         public sealed class Attribute
         {
-            public const int ActivityCloseEnterAnimation = 16842938;
-            public const int ActivityCloseExitAnimation = 16842939;
-            public const int ActivityOpenEnterAnimation = 16842936;
-            public const int ActivityOpenExitAnimation = 16842937;
-            public const int Text = 16843087;
-            public const int TextColor = 16842904;
-            public const int TextSize = 16842901;
-            public const int WindowAnimationStyle = 16842926;
+            public const int ActivityCloseEnterAnimation = AttributeBase + 1;
+            public const int ActivityCloseExitAnimation = AttributeBase + 2;
+            public const int ActivityOpenEnterAnimation = AttributeBase + 3;
+            public const int ActivityOpenExitAnimation = AttributeBase + 4;
+            public const int Text = AttributeBase + 5;
+            public const int TextColor = AttributeBase + 6;
+            public const int TextSize = AttributeBase + 7;
+            public const int WindowAnimationStyle = AttributeBase + 8;
         }
 
         public sealed class Color
         {
-            public const int Black = 17170444;
-            public const int HoloBlueBright = 17170459;
-            public const int HoloBlueLight = 17170450;
-            public const int HoloGreenLight = 17170452;
-            public const int HoloOrangeLight = 17170456;
-            public const int HoloRedLight = 17170454;
-            public const int Transparent = 17170445;
-            public const int White = 17170443;
+            public const int Black = ColorBase + 1;
+            public const int HoloBlueBright = ColorBase + 2;
+            public const int HoloBlueLight = ColorBase + 3;
+            public const int HoloGreenLight = ColorBase + 4;
+            public const int HoloOrangeLight = ColorBase + 5;
+            public const int HoloRedLight = ColorBase + 6;
+            public const int Transparent = ColorBase + 7;
+            public const int White = ColorBase + 8;
         }
 
         public sealed class Id
         {
-            public const int Home = 16908332;
+            public const int Home = IdBase + 1;
         }
     }
 }

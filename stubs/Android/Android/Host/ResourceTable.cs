@@ -183,6 +183,7 @@ namespace Android.Host
             return value;
         }
 
+        /// <summary>The framework's colours, in the stand-in's own shades.</summary>
         static string AndroidValue(string type, string name)
         {
             if (type != "color") return null;
@@ -191,11 +192,11 @@ namespace Android.Host
                 case "transparent": return "#00000000";
                 case "white": return "#ffffffff";
                 case "black": return "#ff000000";
-                case "holo_blue_bright": return "#ff00ddff";
-                case "holo_blue_light": return "#ff33b5e5";
-                case "holo_green_light": return "#ff99cc00";
-                case "holo_orange_light": return "#ffffbb33";
-                case "holo_red_light": return "#ffff4444";
+                case "holo_blue_bright": return "#ff0080ff";
+                case "holo_blue_light": return "#ff4090ff";
+                case "holo_green_light": return "#ff40b040";
+                case "holo_orange_light": return "#ffff9900";
+                case "holo_red_light": return "#ffff3030";
             }
             return null;
         }

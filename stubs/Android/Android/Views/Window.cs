@@ -27,7 +27,7 @@ namespace Android.Views
                 : new WindowManagerLayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
         }
 
-        internal const int ContentId = 16908290;
+        internal const int ContentId = Resource.IdBase;   // the decor's id, the first of the stand-in's framework ids
 
         internal Context Context { get; }
 
