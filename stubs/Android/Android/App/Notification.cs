@@ -42,6 +42,6 @@ namespace Android.App
     [Flags]
     public enum NotificationDefaults
     {
-        All = -1,
+        All,
     }
 }

@@ -20,6 +20,6 @@ namespace Android.App
     [Flags]
     public enum PendingIntentFlags
     {
-        UpdateCurrent = 0x08000000,
+        UpdateCurrent,
     }
 }

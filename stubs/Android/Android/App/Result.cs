@@ -3,7 +3,7 @@ namespace Android.App
 {
     public enum Result
     {
-        Canceled = 0,
-        Ok = -1,
+        Canceled,
+        Ok = -1,   // the app's TakeCamera (002) checks a camera result against -1
     }
 }

@@ -24,7 +24,7 @@ namespace Android.Content
 
     public enum FileCreationMode
     {
-        Private = 0,
+        Private,
     }
 
     sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences

@@ -79,7 +79,7 @@ namespace Android.Content
     [Flags]
     public enum ActivityFlags
     {
-        ClearTop = 0x04000000,
-        NewTask = 0x10000000,
+        ClearTop = 1,
+        NewTask = 2,
     }
 }

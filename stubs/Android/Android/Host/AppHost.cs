@@ -302,7 +302,7 @@ namespace Android.Host
             }
             var mode = ActivityInfo(type)?.LaunchMode ?? LaunchMode.Multiple;
             var clearTop = (intent.Flags & ActivityFlags.ClearTop) != 0;
-            var singleTop = mode == LaunchMode.SingleTop || ((int)intent.Flags & 0x20000000) != 0;
+            var singleTop = mode == LaunchMode.SingleTop;
             List<Activity> live;
             lock (stack) live = stack.Where(a => !a.IsFinishing).ToList();
             var existing = mode == LaunchMode.SingleTask || mode == LaunchMode.SingleInstance || clearTop ? live.LastOrDefault(a => a.GetType() == type) : null;

@@ -21,6 +21,6 @@ namespace Android.OS
     [Flags]
     public enum ParcelableWriteFlags
     {
-        None = 0,
+        None,
     }
 }

@@ -3,8 +3,8 @@ namespace Android.Runtime
 {
     public enum JniHandleOwnership
     {
-        DoNotTransfer = 0,
-        TransferLocalRef = 1,
-        TransferGlobalRef = 2,
+        DoNotTransfer,
+        TransferLocalRef,
+        TransferGlobalRef,
     }
 }

@@ -22,7 +22,7 @@ namespace Android.Text
             return lines;
         }
 
-        public enum Alignment { AlignNormal = 0, AlignOpposite = 1, AlignCenter = 2 }
+        public enum Alignment { AlignNormal, AlignOpposite, AlignCenter }
     }
 
     public class StaticLayout : Layout

@@ -11,7 +11,7 @@ namespace Android.Text
     {
     }
 
-    public enum SpanTypes { ExclusiveExclusive = 33, ExclusiveInclusive = 34, InclusiveExclusive = 17, InclusiveInclusive = 18 }
+    public enum SpanTypes { ExclusiveExclusive, ExclusiveInclusive, InclusiveExclusive, InclusiveInclusive }
 
     public class SpannedString : Object, ISpanned
     {

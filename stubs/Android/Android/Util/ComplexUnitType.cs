@@ -1,5 +1,5 @@
 // Stands in for Android.Util.ComplexUnitType: the unit of a dimension.
 namespace Android.Util
 {
-    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2, Pt = 3, In = 4, Mm = 5 }
+    public enum ComplexUnitType { Px, Dip, Sp, Pt, In, Mm }
 }

@@ -6,8 +6,8 @@ namespace Android.Views
     [Flags]
     public enum GravityFlags
     {
-        NoGravity = 0, CenterHorizontal = 1, Left = 3, Right = 5, CenterVertical = 16, Center = 17, Top = 48, Bottom = 80,
-        FillHorizontal = 7, FillVertical = 112, Fill = 119, Start = 8388611, End = 8388613,
+        NoGravity = 0, Left = 1, Right = 2, Top = 4, Bottom = 8, CenterHorizontal = 16, CenterVertical = 32, Center = CenterHorizontal | CenterVertical,
+        FillHorizontal = 64, FillVertical = 128, Fill = FillHorizontal | FillVertical, Start = 256, End = 512,
     }
 
     internal static class GravityFlagsParser

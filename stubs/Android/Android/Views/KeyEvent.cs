@@ -3,9 +3,9 @@ using Android.Runtime;
 
 namespace Android.Views
 {
-    public enum KeyEventActions { Down = 0, Up = 1 }
+    public enum KeyEventActions { Down, Up }
 
-    public enum Keycode { Unknown = 0, Home = 3, Back = 4, Call = 5, Enter = 66, Del = 67, Menu = 82, Search = 84 }
+    public enum Keycode { Unknown, Home, Back, Call, Enter, Del, Menu, Search }
 
     public class KeyEvent : Java.Lang.Object
     {

@@ -4,7 +4,7 @@ using Android.Runtime;
 
 namespace Android.Views
 {
-    public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3, Outside = 4 }
+    public enum MotionEventActions { Down, Up, Move, Cancel, Outside }
 
     public sealed class MotionEvent : Java.Lang.Object
     {

@@ -22,9 +22,9 @@ namespace Android.Views
         void RequestLayout();
     }
 
-    public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
+    public enum ViewStates { Visible, Invisible, Gone }
 
-    public enum MeasureSpecMode { Unspecified = 0, Exactly = 1073741824, AtMost = -2147483648 }
+    public enum MeasureSpecMode { Unspecified, Exactly, AtMost }   // MeasureSpec keeps the mode in a spec's top two bits
 
     public class View : Java.Lang.Object
     {
@@ -370,10 +370,10 @@ namespace Android.Views
 
         public static class MeasureSpec
         {
-            const int ModeMask = 0x3 << 30;
+            const int ModeShift = 30, ModeMask = 0x3 << ModeShift;
 
-            public static int MakeMeasureSpec(int size, MeasureSpecMode mode) => (size & ~ModeMask) | ((int)mode & ModeMask);
-            public static MeasureSpecMode GetMode(int measureSpec) => (MeasureSpecMode)(measureSpec & ModeMask);
+            public static int MakeMeasureSpec(int size, MeasureSpecMode mode) => (size & ~ModeMask) | ((int)mode << ModeShift);
+            public static MeasureSpecMode GetMode(int measureSpec) => (MeasureSpecMode)((uint)measureSpec >> ModeShift);
             public static int GetSize(int measureSpec) => measureSpec & ~ModeMask;
         }
 

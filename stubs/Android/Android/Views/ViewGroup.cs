@@ -10,7 +10,7 @@ using Android.Util;
 
 namespace Android.Views
 {
-    public enum DescendantFocusability { BeforeDescendants = 131072, AfterDescendants = 262144, BlockDescendants = 393216 }
+    public enum DescendantFocusability { BeforeDescendants, AfterDescendants, BlockDescendants }
 
     public abstract class ViewGroup : View, IViewParent
     {

@@ -9,10 +9,10 @@ using Android.Widget;
 namespace Android.Views
 {
     [Flags]
-    public enum WindowManagerFlags { Fullscreen = 1024, TranslucentStatus = 67108864, TranslucentNavigation = 134217728 }
+    public enum WindowManagerFlags { Fullscreen = 1, TranslucentStatus = 2, TranslucentNavigation = 4 }
 
     [Flags]
-    public enum SoftInput { StateUnspecified = 0, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, AdjustResize = 16, AdjustPan = 32 }
+    public enum SoftInput { StateUnspecified = 0, StateHidden = 1, StateAlwaysHidden = 2, StateVisible = 4, AdjustResize = 8, AdjustPan = 16 }
 
     public class Window : Java.Lang.Object, IBinder
     {

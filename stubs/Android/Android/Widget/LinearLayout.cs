@@ -9,7 +9,7 @@ using Android.Views;
 
 namespace Android.Widget
 {
-    public enum Orientation { Horizontal = 0, Vertical = 1 }
+    public enum Orientation { Horizontal, Vertical }
 
     public class LinearLayout : ViewGroup
     {

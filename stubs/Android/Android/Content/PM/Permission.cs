@@ -3,7 +3,7 @@ namespace Android.Content.PM
 {
     public enum Permission
     {
-        Denied = -1,
-        Granted = 0,
+        Denied,
+        Granted,
     }
 }

@@ -7,7 +7,7 @@ using Android.Runtime;
 
 namespace Android.Views.Animations
 {
-    public enum Dimension { Absolute = 0, RelativeToSelf = 1, RelativeToParent = 2 }
+    public enum Dimension { Absolute, RelativeToSelf, RelativeToParent }
 
     public interface IInterpolator : IJavaObject
     {

@@ -3,7 +3,7 @@ namespace Android.Support.V4.View
 {
     public sealed class GravityCompat : Java.Lang.Object
     {
-        public const int Start = 8388611;
-        public const int End = 8388613;
+        public const int Start = (int)Views.GravityFlags.Start;
+        public const int End = (int)Views.GravityFlags.End;
     }
 }

@@ -29,12 +29,12 @@ namespace Android.Support.V4.Widget
         static int Edge(Android.Views.View v)
         {
             var g = (int)((v.LayoutParameters as LayoutParams)?.Gravity ?? 0);
-            if ((g & (int)GravityFlags.Start) == (int)GravityFlags.Start || (g & 7) == (int)GravityFlags.Left) return (int)GravityFlags.Start;
-            if ((g & (int)GravityFlags.End) == (int)GravityFlags.End || (g & 7) == (int)GravityFlags.Right) return (int)GravityFlags.End;
+            if ((g & (int)(GravityFlags.Start | GravityFlags.Left)) != 0) return (int)GravityFlags.Start;
+            if ((g & (int)(GravityFlags.End | GravityFlags.Right)) != 0) return (int)GravityFlags.End;
             return 0;
         }
 
-        Android.Views.View Drawer(int gravity) => Children.FirstOrDefault(c => Edge(c) != 0 && (Edge(c) == gravity || gravity == 3 && Edge(c) == (int)GravityFlags.Start || gravity == 5 && Edge(c) == (int)GravityFlags.End));
+        Android.Views.View Drawer(int gravity) => Children.FirstOrDefault(c => Edge(c) != 0 && (Edge(c) == gravity || gravity == (int)GravityFlags.Left && Edge(c) == (int)GravityFlags.Start || gravity == (int)GravityFlags.Right && Edge(c) == (int)GravityFlags.End));
 
         internal override bool ShowsChild(Android.Views.View child) => Edge(child) == 0 || open.Contains(child);
 
