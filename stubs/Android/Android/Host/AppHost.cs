@@ -56,14 +56,11 @@ namespace Android.Host
         static volatile bool dirty;
         static int work, rendered;
 
-        /// <summary>The app's Resources folder; null: the one next to the app's assembly.</summary>
-        public static string ResourcesDir { get; set; }
-
         /// <summary>How many list rows one screen shows.</summary>
         public static int VisibleRows { get; set; } = 8;
 
         /// <summary>How long the app must be quiet to count as idle.</summary>
-        public static int QuietMillis { get; set; } = 500;
+        const int QuietMillis = 500;
 
         /// <summary>Answers an intent no activity of the app handles, started for a result (e.g. the camera); null: canceled.</summary>
         public static Func<Intent, Tuple<Result, Intent>> ExternalHandler { get; set; }
@@ -136,7 +133,7 @@ namespace Android.Host
         {
             foreach (var t in (appTypes ?? new List<System.Type>()).Where(t => typeof(BroadcastReceiver).IsAssignableFrom(t) && t.GetCustomAttribute<BroadcastReceiverAttribute>() != null
                 && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action))))
-                Looper.MainLooper.Enqueue(() => ((BroadcastReceiver)Create(t)).OnReceive(context, intent), 0, null);
+                Looper.MainLooper.Enqueue(() => ((BroadcastReceiver)Create(t)).OnReceive(context, intent), 0);
         }
 
         static object Create(System.Type type)
@@ -165,7 +162,7 @@ namespace Android.Host
                     try { result = func(); }
                     catch (Exception e) { error = e; }
                     finally { done.Set(); }
-                }, 0, null);
+                }, 0);
                 done.Wait();
             }
             if (error is UserError) throw new InvalidOperationException(error.Message);
@@ -282,9 +279,9 @@ namespace Android.Host
 
         /// <summary>Starts the activity an intent names, after the current message (as Android does).</summary>
         internal static void StartActivity(Activity caller, Intent intent, int requestCode)
-            => Looper.MainLooper.Enqueue(() => Launch(caller, intent, requestCode), 0, null);
+            => Looper.MainLooper.Enqueue(() => Launch(caller, intent, requestCode), 0);
 
-        internal static void Finish(Activity a) => Looper.MainLooper.Enqueue(() => Remove(a), 0, null);
+        internal static void Finish(Activity a) => Looper.MainLooper.Enqueue(() => Remove(a), 0);
 
         static void Launch(Activity caller, Intent intent, int requestCode)
         {
@@ -376,7 +373,7 @@ namespace Android.Host
             if (!created.IsFinishing) created.PerformStart();
             if (resumed && !created.IsFinishing) created.PerformResume();
             RequestLayout();
-        }, 0, null);
+        }, 0);
 
         static void Resume(Activity a)
         {
@@ -482,7 +479,7 @@ namespace Android.Host
                 var ask = permissions.Where(p => PackageManager.RequestedPermissions.Contains(p) && CheckPermission(p) == Permission.Denied).ToArray();
                 if (ask.Length == 0) Deliver(activity, permissions, requestCode);
                 else lock (stack) prompts.Enqueue(new PermissionPrompt(activity, permissions, ask, requestCode));
-            }, 0, null);
+            }, 0);
         }
 
         static void Deliver(Activity activity, string[] permissions, int requestCode)

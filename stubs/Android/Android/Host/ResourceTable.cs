@@ -28,10 +28,10 @@ namespace Android.Host
         static readonly Dictionary<string, int> androidIds = new Dictionary<string, int>();
         static string dir;
 
-        /// <summary>The Resources folder: AppHost.ResourcesDir, else the one next to the assembly that holds the designer (or the program).</summary>
+        /// <summary>The Resources folder: the one next to the assembly that holds the designer (or the program).</summary>
         internal static string Dir
         {
-            get { Load(); return AppHost.ResourcesDir ?? dir ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources"); }
+            get { Load(); return dir ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources"); }
         }
 
         static void Load()

@@ -11,10 +11,8 @@ namespace Android.OS
 
         public Handler(Looper looper) { this.looper = looper; }
 
-        public bool Post(Action action) { looper.Enqueue(action, 0, this); return true; }
+        public bool Post(Action action) { looper.Enqueue(action, 0); return true; }
 
-        public bool PostDelayed(Action action, long delayMillis) { looper.Enqueue(action, delayMillis, this); return true; }
-
-        public void RemoveCallbacks(Action action) => looper.Remove(this, action);
+        public bool PostDelayed(Action action, long delayMillis) { looper.Enqueue(action, delayMillis); return true; }
     }
 }

@@ -16,7 +16,6 @@ namespace Android.OS
         {
             public long When, Seq;
             public Action Action;
-            public object Token;
         }
 
         static readonly object gate = new object();
@@ -51,7 +50,7 @@ namespace Android.OS
                         main.Loop();
                     }) { IsBackground = true, Name = "main" };
                     main = new Looper(thread);
-                    JavaVM.PostToMainThread = action => main.Enqueue(action, 0, null);
+                    JavaVM.PostToMainThread = action => main.Enqueue(action, 0);
                     thread.Start();
                     started.Wait();
                     return main;
@@ -63,18 +62,13 @@ namespace Android.OS
 
         internal bool IsCurrent => Thread == System.Threading.Thread.CurrentThread;
 
-        internal void Enqueue(Action action, long delayMillis, object token)
+        internal void Enqueue(Action action, long delayMillis)
         {
             lock (queue)
             {
-                queue.Add(new Message { When = Now + Math.Max(0, delayMillis), Seq = seq++, Action = action, Token = token });
+                queue.Add(new Message { When = Now + Math.Max(0, delayMillis), Seq = seq++, Action = action });
                 Monitor.PulseAll(queue);
             }
-        }
-
-        internal void Remove(object token, Action action)
-        {
-            lock (queue) queue.RemoveAll(m => (token == null || m.Token == token) && (action == null || m.Action == action));
         }
 
         /// <summary>Whether a message is waiting that is due within the given time.</summary>
@@ -125,7 +119,7 @@ namespace Android.OS
         {
             readonly Looper looper;
             public LooperContext(Looper looper) { this.looper = looper; }
-            public override void Post(SendOrPostCallback d, object state) => looper.Enqueue(() => d(state), 0, null);
+            public override void Post(SendOrPostCallback d, object state) => looper.Enqueue(() => d(state), 0);
             public override void Send(SendOrPostCallback d, object state)
             {
                 if (looper.IsCurrent) d(state);

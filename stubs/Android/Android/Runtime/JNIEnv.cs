@@ -97,9 +97,6 @@ namespace Android.Runtime
 
         public static IntPtr CallStaticObjectMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => JavaVM.CallStatic(jclass, jmethod, parms).l;
         public static IntPtr CallStaticObjectMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => CallStaticObjectMethod(jclass, jmethod, Args(jmethod, parms));
-        public static bool CallStaticBooleanMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => JavaVM.CallStatic(jclass, jmethod, parms).z != 0;
-        public static int CallStaticIntMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => JavaVM.CallStatic(jclass, jmethod, parms).i;
-        public static void CallStaticVoidMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => JavaVM.CallStatic(jclass, jmethod, parms);
 
         // ---- construction: Start creates the Java object (Finish has nothing left to do) ----
 

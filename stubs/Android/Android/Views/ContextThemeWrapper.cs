@@ -18,11 +18,5 @@ namespace Android.Views
         internal string ThemeStyle { get; set; }
 
         public override Resources.Theme Theme => ThemeStyle == null ? base.Theme : theme ?? (theme = Resources.NewTheme(ThemeStyle));
-
-        public void SetTheme(int resid)
-        {
-            ThemeStyle = Host.ResourceTable.Name(resid)?.name;
-            theme = null;
-        }
     }
 }

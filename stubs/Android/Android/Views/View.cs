@@ -215,7 +215,7 @@ namespace Android.Views
             return true;
         }
 
-        /// <summary>A key event for the focused view: its KeyPress handlers, then OnKeyDown/OnKeyUp.</summary>
+        /// <summary>A key event for the focused view: its KeyPress handlers, then OnKeyDown for a key going down.</summary>
         public virtual bool DispatchKeyEvent(KeyEvent e)
         {
             if (KeyPress != null && enabled)
@@ -224,12 +224,10 @@ namespace Android.Views
                 KeyPress(this, args);
                 if (args.Handled) return true;
             }
-            return e.Action == KeyEventActions.Down ? OnKeyDown(e.KeyCode, e) : OnKeyUp(e.KeyCode, e);
+            return e.Action == KeyEventActions.Down && OnKeyDown(e.KeyCode, e);
         }
 
         public virtual bool OnKeyDown([GeneratedEnum] Keycode keyCode, KeyEvent e) => false;
-
-        public virtual bool OnKeyUp([GeneratedEnum] Keycode keyCode, KeyEvent e) => false;
 
         // ---- focus ----
 
@@ -299,12 +297,11 @@ namespace Android.Views
 
         public void Layout(int l, int t, int r, int b)
         {
-            int ol = Left, ot = Top, or = Right, ob = Bottom;
-            var changed = l != ol || t != ot || r != or || b != ob;
+            var changed = l != Left || t != Top || r != Right || b != Bottom;
             Left = l; Top = t; Right = r; Bottom = b;
             OnLayout(changed, l, t, r, b);
             LayoutRequested = false;
-            if (changed) LayoutChange?.Invoke(this, new LayoutChangeEventArgs(l, t, r, b, ol, ot, or, ob));
+            if (changed) LayoutChange?.Invoke(this, new LayoutChangeEventArgs(l, t, r, b));
         }
 
         protected virtual void OnLayout(bool changed, int left, int top, int right, int bottom) { }
@@ -360,8 +357,6 @@ namespace Android.Views
 
         public bool PostDelayed(Action action, long delayMillis) => MainHandler.PostDelayed(action, delayMillis);
 
-        public bool RemoveCallbacks(Action action) { MainHandler.RemoveCallbacks(action); return true; }
-
         public void StartAnimation(Animation animation) => animation.Start();
 
         public override string ToString() => GetType().Name + (ResourceTable.IdName(Id) is string n ? "#" + n : "");
@@ -400,18 +395,11 @@ namespace Android.Views
 
         public class LayoutChangeEventArgs : EventArgs
         {
-            public LayoutChangeEventArgs(int left, int top, int right, int bottom, int oldLeft, int oldTop, int oldRight, int oldBottom)
-            {
-                Left = left; Top = top; Right = right; Bottom = bottom; OldLeft = oldLeft; OldTop = oldTop; OldRight = oldRight; OldBottom = oldBottom;
-            }
+            public LayoutChangeEventArgs(int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
             public int Left { get; }
             public int Top { get; }
             public int Right { get; }
             public int Bottom { get; }
-            public int OldLeft { get; }
-            public int OldTop { get; }
-            public int OldRight { get; }
-            public int OldBottom { get; }
         }
 
         public class BaseSavedState : AbsSavedState

@@ -42,8 +42,6 @@ namespace Android.Widget
         public virtual bool IsEnabled(int position) => true;
 
         public virtual void NotifyDataSetChanged() => DataSetChanged?.Invoke();
-
-        public virtual void NotifyDataSetInvalidated() => DataSetChanged?.Invoke();
     }
 
     public abstract class BaseAdapter<T> : BaseAdapter

@@ -8,9 +8,6 @@ namespace Android.Support.V4.View
 {
     public abstract class PagerAdapter : Java.Lang.Object
     {
-        public const int PositionUnchanged = -1;
-        public const int PositionNone = -2;
-
         protected PagerAdapter() { }
 
         protected PagerAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
@@ -30,8 +27,6 @@ namespace Android.Support.V4.View
         public virtual void StartUpdate(ViewGroup container) { }
 
         public virtual void FinishUpdate(ViewGroup container) { }
-
-        public virtual int GetItemPosition(Java.Lang.Object @object) => PositionUnchanged;
 
         public virtual ICharSequence GetPageTitleFormatted(int position) => null;
 

@@ -68,8 +68,6 @@ namespace Android.Support.V7.Widget
 
         public void AddOnScrollListener(OnScrollListener listener) => scrollListeners.Add(listener);
 
-        public void RemoveOnScrollListener(OnScrollListener listener) => scrollListeners.Remove(listener);
-
         public virtual void OnScrollStateChanged(int state) { }
 
         public virtual void OnScrolled(int dx, int dy) { }
