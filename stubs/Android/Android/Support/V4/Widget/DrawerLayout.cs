@@ -26,19 +26,10 @@ namespace Android.Support.V4.Widget
 
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
 
-        static int Edge(Android.Views.View v)
-        {
-            var g = (int)((v.LayoutParameters as LayoutParams)?.Gravity ?? 0);
-            if ((g & (int)(GravityFlags.Start | GravityFlags.Left)) != 0) return (int)GravityFlags.Start;
-            if ((g & (int)(GravityFlags.End | GravityFlags.Right)) != 0) return (int)GravityFlags.End;
-            return 0;
-        }
+        static bool IsDrawer(Android.Views.View v)
+            => v.LayoutParameters is LayoutParams p && (p.Gravity & (GravityFlags.Start | GravityFlags.End | GravityFlags.Left | GravityFlags.Right)) != 0;
 
-        Android.Views.View Drawer(int gravity) => Children.FirstOrDefault(c => Edge(c) != 0 && (Edge(c) == gravity || gravity == (int)GravityFlags.Left && Edge(c) == (int)GravityFlags.Start || gravity == (int)GravityFlags.Right && Edge(c) == (int)GravityFlags.End));
-
-        internal override bool ShowsChild(Android.Views.View child) => Edge(child) == 0 || open.Contains(child);
-
-        public void OpenDrawer(int gravity) => OpenDrawer(Drawer(gravity) ?? throw new ArgumentException("No drawer view found with gravity " + gravity));
+        internal override bool ShowsChild(Android.Views.View child) => !IsDrawer(child) || open.Contains(child);
 
         public void OpenDrawer(Android.Views.View drawerView)
         {
@@ -46,8 +37,6 @@ namespace Android.Support.V4.Widget
             RequestLayout();
             DrawerOpened?.Invoke(this, new DrawerOpenedEventArgs(drawerView));
         }
-
-        public void CloseDrawer(int gravity) => CloseDrawer(Drawer(gravity) ?? throw new ArgumentException("No drawer view found with gravity " + gravity));
 
         public void CloseDrawer(Android.Views.View drawerView)
         {
@@ -60,8 +49,6 @@ namespace Android.Support.V4.Widget
         {
             foreach (var d in open.ToList()) CloseDrawer(d);
         }
-
-        public bool IsDrawerOpen(int drawerGravity) => Drawer(drawerGravity) is Android.Views.View d && open.Contains(d);
 
         public bool IsDrawerOpen(Android.Views.View drawer) => open.Contains(drawer);
 
