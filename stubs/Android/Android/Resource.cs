@@ -20,14 +20,12 @@ namespace Android
 
         public sealed class Color
         {
-            public const int Black = ColorBase + 1;
-            public const int HoloBlueBright = ColorBase + 2;
-            public const int HoloBlueLight = ColorBase + 3;
-            public const int HoloGreenLight = ColorBase + 4;
-            public const int HoloOrangeLight = ColorBase + 5;
-            public const int HoloRedLight = ColorBase + 6;
-            public const int Transparent = ColorBase + 7;
-            public const int White = ColorBase + 8;
+            public const int HoloBlueBright = ColorBase + 1;
+            public const int HoloBlueLight = ColorBase + 2;
+            public const int HoloGreenLight = ColorBase + 3;
+            public const int HoloOrangeLight = ColorBase + 4;
+            public const int HoloRedLight = ColorBase + 5;
+            public const int Transparent = ColorBase + 6;
         }
 
         public sealed class Id

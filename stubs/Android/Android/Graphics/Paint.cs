@@ -27,8 +27,8 @@ namespace Android.Graphics
             bounds.Set(0, -(int)TextSize, (int)MeasureText(text.Substring(start, end - start)), 0);
         }
 
-        public enum Align { Left, Center, Right }
+        public enum Align { Center }
 
-        public enum Style { Fill, Stroke, FillAndStroke }
+        public enum Style { Fill }
     }
 }

@@ -3,7 +3,7 @@ namespace Android.Graphics
 {
     public class PorterDuff : Java.Lang.Object
     {
-        public enum Mode { Clear, Src, Dst, SrcOver, DstOver, SrcIn, DstIn, SrcOut, DstOut, SrcAtop, DstAtop, Xor, Darken, Lighten, Multiply, Screen }
+        public enum Mode { SrcAtop, Multiply }
     }
 
     public class ColorFilter : Java.Lang.Object

@@ -190,8 +190,6 @@ namespace Android.Host
             switch (name)
             {
                 case "transparent": return "#00000000";
-                case "white": return "#ffffffff";
-                case "black": return "#ff000000";
                 case "holo_blue_bright": return "#ff0080ff";
                 case "holo_blue_light": return "#ff4090ff";
                 case "holo_green_light": return "#ff40b040";

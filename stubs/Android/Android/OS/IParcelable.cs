@@ -21,6 +21,5 @@ namespace Android.OS
     [Flags]
     public enum ParcelableWriteFlags
     {
-        None,
     }
 }

@@ -5,6 +5,5 @@ namespace Android.Runtime
     {
         DoNotTransfer,
         TransferLocalRef,
-        TransferGlobalRef,
     }
 }

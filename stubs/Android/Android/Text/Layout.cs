@@ -22,7 +22,7 @@ namespace Android.Text
             return lines;
         }
 
-        public enum Alignment { AlignNormal, AlignOpposite, AlignCenter }
+        public enum Alignment { AlignNormal }
     }
 
     public class StaticLayout : Layout

@@ -11,7 +11,7 @@ namespace Android.Text
     {
     }
 
-    public enum SpanTypes { ExclusiveExclusive, ExclusiveInclusive, InclusiveExclusive, InclusiveInclusive }
+    public enum SpanTypes { ExclusiveExclusive }
 
     public class SpannedString : Object, ISpanned
     {

@@ -1,5 +1,5 @@
 // Stands in for Android.Util.ComplexUnitType: the unit of a dimension.
 namespace Android.Util
 {
-    public enum ComplexUnitType { Px, Dip, Sp, Pt, In, Mm }
+    public enum ComplexUnitType { Px, Dip, Sp }
 }

@@ -6,8 +6,8 @@ namespace Android.Views
     [Flags]
     public enum GravityFlags
     {
-        NoGravity = 0, Left = 1, Right = 2, Top = 4, Bottom = 8, CenterHorizontal = 16, CenterVertical = 32, Center = CenterHorizontal | CenterVertical,
-        FillHorizontal = 64, FillVertical = 128, Fill = FillHorizontal | FillVertical, Start = 256, End = 512,
+        Left = 1, Right = 2, Top = 4, Bottom = 8, CenterHorizontal = 16, CenterVertical = 32, Center = CenterHorizontal | CenterVertical,
+        Start = 64, End = 128,
     }
 
     internal static class GravityFlagsParser

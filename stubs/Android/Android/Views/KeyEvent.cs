@@ -1,11 +1,11 @@
-// Stands in for Android.Views.KeyEvent, KeyEventActions and Keycode: a key the device presses (Back, Enter, ...).
+// Stands in for Android.Views.KeyEvent, KeyEventActions and Keycode: a key the device presses (Back).
 using Android.Runtime;
 
 namespace Android.Views
 {
     public enum KeyEventActions { Down, Up }
 
-    public enum Keycode { Unknown, Home, Back, Call, Enter, Del, Menu, Search }
+    public enum Keycode { Back }
 
     public class KeyEvent : Java.Lang.Object
     {

@@ -4,7 +4,7 @@ using Android.Runtime;
 
 namespace Android.Views
 {
-    public enum MotionEventActions { Down, Up, Move, Cancel, Outside }
+    public enum MotionEventActions { Down, Up, Cancel, Outside }
 
     public sealed class MotionEvent : Java.Lang.Object
     {

@@ -10,7 +10,7 @@ using Android.Util;
 
 namespace Android.Views
 {
-    public enum DescendantFocusability { BeforeDescendants, AfterDescendants, BlockDescendants }
+    public enum DescendantFocusability { BeforeDescendants, BlockDescendants }
 
     public abstract class ViewGroup : View, IViewParent
     {

@@ -9,10 +9,10 @@ using Android.Widget;
 namespace Android.Views
 {
     [Flags]
-    public enum WindowManagerFlags { Fullscreen = 1, TranslucentStatus = 2, TranslucentNavigation = 4 }
+    public enum WindowManagerFlags { TranslucentStatus = 1, TranslucentNavigation = 2 }
 
     [Flags]
-    public enum SoftInput { StateUnspecified = 0, StateHidden = 1, StateAlwaysHidden = 2, StateVisible = 4, AdjustResize = 8, AdjustPan = 16 }
+    public enum SoftInput { StateHidden = 1, AdjustResize = 2, AdjustPan = 4 }
 
     public class Window : Java.Lang.Object, IBinder
     {

@@ -14,7 +14,7 @@ using Android.Views;
 
 namespace Android.Widget
 {
-    public enum ScrollState { Idle, TouchScroll, Fling }   // Idle first: the app counts 0 as idle
+    public enum ScrollState { Idle, TouchScroll }   // Idle first: the app counts 0 as idle
 
     public abstract class AdapterView : ViewGroup
     {

@@ -52,7 +52,7 @@ namespace Android.Widget
 
         internal override int ContentHeight(int widthMeasureSpec) => (Drawable?.MinimumHeight ?? 0) + PaddingTop + PaddingBottom;
 
-        public enum ScaleType { CenterCrop, Center, CenterInside, FitCenter, FitEnd, FitStart, FitXy, Matrix }
+        public enum ScaleType { CenterCrop }
     }
 
     public class ImageButton : ImageView

@@ -11,8 +11,7 @@ namespace Android.Widget
 {
     public enum LayoutRules
     {
-        LeftOf = 0, RightOf = 1, Above = 2, Below = 3, AlignBaseline = 4, AlignLeft = 5, AlignTop = 6, AlignRight = 7, AlignBottom = 8,
-        AlignParentLeft = 9, AlignParentTop = 10, AlignParentRight = 11, AlignParentBottom = 12, CenterInParent = 13, CenterHorizontal = 14, CenterVertical = 15,
+        AlignParentLeft, AlignParentTop, AlignParentRight, AlignParentBottom, CenterInParent,
     }
 
     public class RelativeLayout : ViewGroup

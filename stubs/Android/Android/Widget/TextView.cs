@@ -121,6 +121,6 @@ namespace Android.Widget
             return (int)(lines * Paint.TextSize * 1.2f) + PaddingTop + PaddingBottom;
         }
 
-        public enum BufferType { Normal, Spannable, Editable }
+        public enum BufferType { Normal }
     }
 }

@@ -3,5 +3,5 @@ namespace Android.Content.PM
 {
     public enum LaunchMode { Multiple, SingleTop, SingleTask, SingleInstance }
 
-    public enum ScreenOrientation { Unspecified, Landscape, Portrait }
+    public enum ScreenOrientation { Portrait }
 }

@@ -7,7 +7,7 @@ using Android.Runtime;
 
 namespace Android.Views.Animations
 {
-    public enum Dimension { Absolute, RelativeToSelf, RelativeToParent }
+    public enum Dimension { RelativeToSelf }
 
     public interface IInterpolator : IJavaObject
     {
