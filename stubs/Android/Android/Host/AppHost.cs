@@ -4,7 +4,8 @@
 //   Start(appAssembly)        loads the resource designer, makes the [Application] class (from the app or the assemblies it
 //                             references) and runs its OnCreate, then starts the MAIN/LAUNCHER activity; all on the UI thread.
 //                             A new start is a fresh install to the host: an earlier run's activities are destroyed, and its
-//                             dialogs, toasts, prompts, permission grants and crashes dropped.
+//                             dialogs, toasts, prompts and crashes dropped. Permission grants and denials last: they are kept in
+//                             the device's data folder (runtime-permissions) and read again at each start.
 //   Run(action) / Run(func)   runs code on the UI thread and waits for it (exceptions go back to the caller).
 //   WaitIdle(timeout)         waits until the app is idle: no UI message due within QuietMillis, none run for QuietMillis, and
 //                             no background work registered with BeginWork; true when idle before the timeout. Work the app
@@ -25,6 +26,7 @@
 //   (ActivityCompat, ContextCompat), ExternalHandler (answers an external activity started for a result), BeginWork.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -54,14 +56,11 @@ namespace Android.Host
         static volatile bool dirty;
         static int work, rendered;
 
-        /// <summary>The app's Resources folder; null: the one next to the app's assembly.</summary>
-        public static string ResourcesDir { get; set; }
-
         /// <summary>How many list rows one screen shows.</summary>
         public static int VisibleRows { get; set; } = 8;
 
         /// <summary>How long the app must be quiet to count as idle.</summary>
-        public static int QuietMillis { get; set; } = 500;
+        const int QuietMillis = 500;
 
         /// <summary>Answers an intent no activity of the app handles, started for a result (e.g. the camera); null: canceled.</summary>
         public static Func<Intent, Tuple<Result, Intent>> ExternalHandler { get; set; }
@@ -91,7 +90,7 @@ namespace Android.Host
                 foreach (var a in Activities.Reverse()) Remove(a, true);
                 lock (stack)
                 {
-                    dialogs.Clear(); popups.Clear(); prompts.Clear(); toasts.Clear(); errors.Clear(); externals.Clear(); granted.Clear(); denied.Clear();
+                    dialogs.Clear(); popups.Clear(); prompts.Clear(); toasts.Clear(); errors.Clear(); externals.Clear(); ReadGrants();
                     rendered = 0;
                 }
                 KeyboardView = null;
@@ -134,7 +133,7 @@ namespace Android.Host
         {
             foreach (var t in (appTypes ?? new List<System.Type>()).Where(t => typeof(BroadcastReceiver).IsAssignableFrom(t) && t.GetCustomAttribute<BroadcastReceiverAttribute>() != null
                 && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action))))
-                Looper.MainLooper.Enqueue(() => ((BroadcastReceiver)Create(t)).OnReceive(context, intent), 0, null);
+                Looper.MainLooper.Enqueue(() => ((BroadcastReceiver)Create(t)).OnReceive(context, intent), 0);
         }
 
         static object Create(System.Type type)
@@ -163,7 +162,7 @@ namespace Android.Host
                     try { result = func(); }
                     catch (Exception e) { error = e; }
                     finally { done.Set(); }
-                }, 0, null);
+                }, 0);
                 done.Wait();
             }
             if (error is UserError) throw new InvalidOperationException(error.Message);
@@ -280,9 +279,9 @@ namespace Android.Host
 
         /// <summary>Starts the activity an intent names, after the current message (as Android does).</summary>
         internal static void StartActivity(Activity caller, Intent intent, int requestCode)
-            => Looper.MainLooper.Enqueue(() => Launch(caller, intent, requestCode), 0, null);
+            => Looper.MainLooper.Enqueue(() => Launch(caller, intent, requestCode), 0);
 
-        internal static void Finish(Activity a) => Looper.MainLooper.Enqueue(() => Remove(a), 0, null);
+        internal static void Finish(Activity a) => Looper.MainLooper.Enqueue(() => Remove(a), 0);
 
         static void Launch(Activity caller, Intent intent, int requestCode)
         {
@@ -300,7 +299,7 @@ namespace Android.Host
             }
             var mode = ActivityInfo(type)?.LaunchMode ?? LaunchMode.Multiple;
             var clearTop = (intent.Flags & ActivityFlags.ClearTop) != 0;
-            var singleTop = mode == LaunchMode.SingleTop || ((int)intent.Flags & 0x20000000) != 0;
+            var singleTop = mode == LaunchMode.SingleTop;
             List<Activity> live;
             lock (stack) live = stack.Where(a => !a.IsFinishing).ToList();
             var existing = mode == LaunchMode.SingleTask || mode == LaunchMode.SingleInstance || clearTop ? live.LastOrDefault(a => a.GetType() == type) : null;
@@ -374,7 +373,7 @@ namespace Android.Host
             if (!created.IsFinishing) created.PerformStart();
             if (resumed && !created.IsFinishing) created.PerformResume();
             RequestLayout();
-        }, 0, null);
+        }, 0);
 
         static void Resume(Activity a)
         {
@@ -447,6 +446,17 @@ namespace Android.Host
             "android.permission.RECORD_AUDIO", "android.permission.READ_CONTACTS",
         };
 
+        static string GrantsFile => Path.Combine(Application.DataDir, "runtime-permissions");
+
+        /// <summary>The grants and denials the user gave on this device (its data folder), one "granted|denied name" a line.</summary>
+        static void ReadGrants()
+        {
+            granted.Clear(); denied.Clear();
+            if (!File.Exists(GrantsFile)) return;
+            foreach (var w in File.ReadAllLines(GrantsFile).Select(l => l.Split(' ')).Where(w => w.Length == 2))
+                (w[0] == "granted" ? granted : denied).Add(w[1]);
+        }
+
         /// <summary>Granted: declared in the manifest and, for a dangerous permission, allowed by the user.</summary>
         public static Permission CheckPermission(string permission)
         {
@@ -469,13 +479,13 @@ namespace Android.Host
                 var ask = permissions.Where(p => PackageManager.RequestedPermissions.Contains(p) && CheckPermission(p) == Permission.Denied).ToArray();
                 if (ask.Length == 0) Deliver(activity, permissions, requestCode);
                 else lock (stack) prompts.Enqueue(new PermissionPrompt(activity, permissions, ask, requestCode));
-            }, 0, null);
+            }, 0);
         }
 
         static void Deliver(Activity activity, string[] permissions, int requestCode)
             => activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(CheckPermission).ToArray());
 
-        /// <summary>The user answers the current permission prompt.</summary>
+        /// <summary>The user answers the current permission prompt; the device keeps the answer.</summary>
         public static void Answer(bool allow) => Act(() =>
         {
             PermissionPrompt p;
@@ -484,6 +494,8 @@ namespace Android.Host
                 if (prompts.Count == 0) throw new UserError("No permission prompt");
                 p = prompts.Dequeue();
                 foreach (var name in p.Asked) (allow ? granted : denied).Add(name);
+                Directory.CreateDirectory(Application.DataDir);
+                File.WriteAllLines(GrantsFile, granted.Select(n => "granted " + n).Concat(denied.Select(n => "denied " + n)));
             }
             Deliver(p.Activity, p.Permissions, p.RequestCode);
         });
@@ -646,7 +658,7 @@ namespace Android.Host
             }
         });
 
-        /// <summary>Flings a list (list view, recycler view, scroll view) to its end.</summary>
+        /// <summary>Flings a list (list view, recycler view, scroll view) to its end; swipes a view pager to its next page.</summary>
         public static void ScrollToEnd(View view) => Act(() =>
         {
             Reach(view);
@@ -654,6 +666,7 @@ namespace Android.Host
             {
                 case AbsListView l: l.ScrollToRow(int.MaxValue); break;
                 case RecyclerView r: r.ScrollToEnd(); break;
+                case Support.V4.View.ViewPager p: p.SetCurrentItem(p.CurrentItem + 1, true); break;   // a swipe: the next page
                 default: view.ScrollTo(0, int.MaxValue / 2); break;
             }
         });

@@ -28,10 +28,10 @@ namespace Android.Host
         static readonly Dictionary<string, int> androidIds = new Dictionary<string, int>();
         static string dir;
 
-        /// <summary>The Resources folder: AppHost.ResourcesDir, else the one next to the assembly that holds the designer (or the program).</summary>
+        /// <summary>The Resources folder: the one next to the assembly that holds the designer (or the program).</summary>
         internal static string Dir
         {
-            get { Load(); return AppHost.ResourcesDir ?? dir ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources"); }
+            get { Load(); return dir ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources"); }
         }
 
         static void Load()
@@ -183,19 +183,18 @@ namespace Android.Host
             return value;
         }
 
+        /// <summary>The framework's colours, in the stand-in's own shades.</summary>
         static string AndroidValue(string type, string name)
         {
             if (type != "color") return null;
             switch (name)
             {
                 case "transparent": return "#00000000";
-                case "white": return "#ffffffff";
-                case "black": return "#ff000000";
-                case "holo_blue_bright": return "#ff00ddff";
-                case "holo_blue_light": return "#ff33b5e5";
-                case "holo_green_light": return "#ff99cc00";
-                case "holo_orange_light": return "#ffffbb33";
-                case "holo_red_light": return "#ffff4444";
+                case "holo_blue_bright": return "#ff0080ff";
+                case "holo_blue_light": return "#ff4090ff";
+                case "holo_green_light": return "#ff40b040";
+                case "holo_orange_light": return "#ffff9900";
+                case "holo_red_light": return "#ffff3030";
             }
             return null;
         }

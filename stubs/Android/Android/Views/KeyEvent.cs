@@ -1,11 +1,11 @@
-// Stands in for Android.Views.KeyEvent, KeyEventActions and Keycode: a key the device presses (Back, Enter, ...).
+// Stands in for Android.Views.KeyEvent, KeyEventActions and Keycode: a key the device presses (Back).
 using Android.Runtime;
 
 namespace Android.Views
 {
-    public enum KeyEventActions { Down = 0, Up = 1 }
+    public enum KeyEventActions { Down, Up }
 
-    public enum Keycode { Unknown = 0, Home = 3, Back = 4, Call = 5, Enter = 66, Del = 67, Menu = 82, Search = 84 }
+    public enum Keycode { Back }
 
     public class KeyEvent : Java.Lang.Object
     {

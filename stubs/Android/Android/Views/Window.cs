@@ -9,10 +9,10 @@ using Android.Widget;
 namespace Android.Views
 {
     [Flags]
-    public enum WindowManagerFlags { Fullscreen = 1024, TranslucentStatus = 67108864, TranslucentNavigation = 134217728 }
+    public enum WindowManagerFlags { TranslucentStatus = 1, TranslucentNavigation = 2 }
 
     [Flags]
-    public enum SoftInput { StateUnspecified = 0, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, AdjustResize = 16, AdjustPan = 32 }
+    public enum SoftInput { StateHidden = 1, AdjustResize = 2, AdjustPan = 4 }
 
     public class Window : Java.Lang.Object, IBinder
     {
@@ -27,7 +27,7 @@ namespace Android.Views
                 : new WindowManagerLayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
         }
 
-        internal const int ContentId = 16908290;
+        internal const int ContentId = Resource.IdBase;   // the decor's id, the first of the stand-in's framework ids
 
         internal Context Context { get; }
 
