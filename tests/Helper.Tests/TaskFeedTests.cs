@@ -113,8 +113,7 @@ namespace Helper.Tests
         public void ALoggedOutStartShowsTheHelpersNearbyAndTheFeed()
         {
             var poster = Other("13800080121");
-            Call(poster, new LocationRequest(Constants.SERVER_USER_LOCATION)
-            { AdCode = "310104", Address = "上海市徐汇区肇嘉浜路889号", AddressTitle = "徐家汇公园", Latitude = 31.1955, Longitude = 121.44342 });
+            Locate(poster);
             Post(poster, "取快递");
             TestDevice.Fresh();
             TestDevice.StartApp();
@@ -257,8 +256,7 @@ namespace Helper.Tests
         {
             Other("13800080180");
             foreach (var n in Enumerable.Range(0, 21))
-                Call(TestDevice.SignIn("138000808" + n.ToString("D2")), new LocationRequest(Constants.SERVER_USER_LOCATION)
-                { AdCode = "310104", Address = "上海市徐汇区肇嘉浜路889号", AddressTitle = "徐家汇公园", Latitude = 31.1955, Longitude = 121.44342 });
+                Locate(TestDevice.SignIn("138000808" + n.ToString("D2")));
             AMapLocationClient.DeviceLocation.Latitude = 31.19594;   // the user looks from 港汇恒隆广场, 500 m away
             AMapLocationClient.DeviceLocation.Longitude = 121.43796;
             Open("13800080189");
@@ -355,6 +353,10 @@ namespace Helper.Tests
             request.Client = new ClientInfo(user);
             return TestDevice.Ok(request).Result;
         }
+
+        /// <summary>The user's last position, as his app posts it: 徐家汇公园.</summary>
+        static void Locate(UserToken user) => Call(user, new LocationRequest(Constants.SERVER_USER_LOCATION)
+        { AdCode = "310104", Address = "上海市徐汇区肇嘉浜路889号", AddressTitle = "徐家汇公园", Latitude = 31.1955, Longitude = 121.44342 });
 
         static Guid Post(UserToken user, string title, int expires = 1440) => TestDevice.PostTask(
             new LocationInfo { AdCode = "310104", Address = "上海市徐汇区肇嘉浜路889号", AddressTitle = "徐家汇公园", Latitude = 31.1955, Longitude = 121.44342 },
