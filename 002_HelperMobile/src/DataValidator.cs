@@ -53,8 +53,8 @@ namespace Helper.Mobile
             {
                 return false;
             }
-            // Requires "1", then a digit 3–9, then nine more digits at the start.
-            return RegexMatch(phone, @"^1[3-9][0-9]{9}");
+            // Requires "1", then a digit 3–9, then nine more digits, and nothing else.
+            return RegexMatch(phone, @"^1[3-9][0-9]{9}$");
         }
 
         ///<summary>

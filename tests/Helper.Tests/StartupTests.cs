@@ -46,6 +46,10 @@ namespace Helper.Tests
             AppHost.Type(AppHost.Find("mEtPhone"), "1370007010");
             AppHost.Tap(AppHost.Find("mBtnCheckCode"));
             Assert.Equal("手机号格式不正确", AppHost.CurrentToast);
+            AppHost.ClearToast();
+            AppHost.Type(AppHost.Find("mEtPhone"), phone + "2");   // one digit too many
+            AppHost.Tap(AppHost.Find("mBtnCheckCode"));
+            Assert.Equal("手机号格式不正确", AppHost.CurrentToast);
             AppHost.Type(AppHost.Find("mEtPhone"), phone);
             AppHost.Tap(AppHost.Find("mBtnCheckCode"));
             Assert.True(AppHost.WaitFor(() => AppHost.CurrentToast == "验证码已发送到您的手机"));
