@@ -31,7 +31,7 @@ namespace Helper.Tests
 {
     public class MessageTests : ILocalNotifyReceiver
     {
-        int nearby;
+        int heard;
 
         public MessageTests()
         {
@@ -40,7 +40,7 @@ namespace Helper.Tests
                 AppUtils.ClearNotification(NotificationManager.Posted.Select(n => n.Key).ToArray());
         }
 
-        void ILocalNotifyReceiver.OnNotifyReceive(string action, NotifyExtra extra) => nearby++;
+        void ILocalNotifyReceiver.OnNotifyReceive(string action, NotifyExtra extra) => heard++;
 
         static void NewDevice() => TestDevice.NewDevice();
 
@@ -195,14 +195,14 @@ namespace Helper.Tests
             }
             Assert.True(AppHost.WaitFor(() => AppHost.Find("tv_new_task") != null));
             LocalNotification.UnBind(this);
-            Assert.Equal(1, nearby);
+            Assert.Equal(1, heard);
         }
 
         [Fact]
         public async Task WhatWasMissedWhileTheAppWasOffIsFetchedAtStartAndCounted()
         {
             var helper = Other("13500120501");
-            await SignedIn("13500120502");
+            var me = await SignedIn("13500120502");
             var task = await Post("取快递");
             await Ok(new TaskAcceptRequest(Constants.SERVER_TASK_ACCEPT) { Client = helper, TaskId = task, Amount = -1, Content = "我顺路" });
             TestDevice.Server.Notify("系统维护", "今晚十点系统维护");
@@ -212,6 +212,18 @@ namespace Helper.Tests
             AppHost.Tap(AppHost.Find("ActionUser"));
             Assert.True(AppHost.WaitFor(() => Text("BadgeMsg") == "1"));
             Assert.Empty(NotificationManager.Posted);
+
+            // read on the device, then answered again by the service (as when a receipt was lost): they stay read
+            NotifyMessage.UpdateReadState();
+            UserTaskNotify.UpdateReadState(true, UserTaskNotify.GetUnReadMsgId(true).ToArray());
+            TaskDetailTests.Service.User(me.Id).Notices.ForEach(n => n.Received = false);
+            LocalNotification.Bind(this, LocalNotification.SYNC_MESSAGE_SYSTEM, LocalNotification.SYNC_MESSAGE_TASK);
+            NotifyMessage.SyncMessage();
+            UserTaskNotify.SyncMessage();
+            Assert.True(AppHost.WaitFor(() => heard == 2));
+            LocalNotification.UnBind(this);
+            Assert.Equal((0, 0), (NotifyMessage.CountUnReadMsg(), UserTaskNotify.CountUnReadMsg(true)));
+            Assert.True(Stored().Single().IsRead);
         }
     }
 }

@@ -69,7 +69,7 @@ namespace Helper.Tests
         static bool Shows(string path, string text) => AppHost.WaitFor(() => Text(path) == text);
 
         /// <summary>The service's state: time passes there when a task is made older.</summary>
-        static State Service => (State)typeof(ServiceHost).GetField("S", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(TestDevice.Server);
+        internal static State Service => (State)typeof(ServiceHost).GetField("S", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(TestDevice.Server);
 
         /// <summary>Hears the app's local events.</summary>
         sealed class Heard : ILocalNotifyReceiver, IDisposable

@@ -50,8 +50,6 @@ namespace Helper.Mobile.Message
                 {
                     while (reader.Read())
                     {
-                        // IsRead is not read back from the row. Every returned item reports false,
-                        // whatever is stored.
                         var item = new NotifyMessage();
                         item.Id = DataConverter.ToGuid(Database.GetString(reader, "Id"));
                         item.Type = (NotifyType)Database.GetInt(reader, "Type");
@@ -62,6 +60,7 @@ namespace Helper.Mobile.Message
                         // Time is stored as "yyyy-MM-dd HH:mm:ss" text, so ordering by Time desc
                         // sorts correctly as a string.
                         item.Time = DataConverter.ToDateTime(Database.GetString(reader, "Time"));
+                        item.IsRead = Database.GetBoolean(reader, "IsRead");
                         datas.Add(item);
                     }
                 }
@@ -134,9 +133,9 @@ namespace Helper.Mobile.Message
                     return;
                 }
                 string uid = UserToken.CurrentToken.Id.ToString();
-                // Sync uses replace, so a row already stored is overwritten and its IsRead is
-                // reset to 0 (unread).
-                string sql = string.Format("replace into {0}({1}) values(@Id, @UserId, @Type, @Title, @Content, @ImageUrl, @Tag, @Time, @IsRead);", TABLE_NAME, TABLE_FIELD);
+                // Sync adds only the rows not stored yet, so a message already stored keeps its
+                // IsRead.
+                string sql = string.Format("insert or ignore into {0}({1}) values(@Id, @UserId, @Type, @Title, @Content, @ImageUrl, @Tag, @Time, @IsRead);", TABLE_NAME, TABLE_FIELD);
                 Database.ExecuteTransaction(cmd =>
                 {
                     cmd.CommandText = sql;

@@ -144,9 +144,9 @@ namespace Helper.Mobile.User
                     return;
 
                 var userId = UserToken.CurrentToken.Id.ToString();
-                // Replace here, unlike the insert in OnRemoteNotify, resets IsRead to 0 for
-                // messages that already exist locally.
-                var sql = string.Format("replace into {0}({1}) values(@Id, @UserId, @TaskId, @TaskUserId, @Type, @IsRead);", TABLE_NAME, TABLE_FIELD);
+                // Like the insert in OnRemoteNotify, messages that already exist locally are left
+                // as they are, so their IsRead stays.
+                var sql = string.Format("insert or ignore into {0}({1}) values(@Id, @UserId, @TaskId, @TaskUserId, @Type, @IsRead);", TABLE_NAME, TABLE_FIELD);
                 Database.ExecuteTransaction(cmd =>
                 {
                     cmd.CommandText = sql;
