@@ -84,16 +84,16 @@ namespace Helper.Mobile.Http
                         HttpClientHandler httpClientHandler = new HttpClientHandler();
                         if (httpClientHandler.SupportsAutomaticDecompression)
                             httpClientHandler.AutomaticDecompression = DecompressionMethods.GZip;
-                        HttpClient._client = new System.Net.Http.HttpClient(httpClientHandler);
+                        System.Net.Http.HttpClient client = new System.Net.Http.HttpClient(httpClientHandler);
+                        // These run once, on the client just built, and it is shared only after them,
+                        // so no request is under way when its headers and timeout are set.
+                        client.DefaultRequestHeaders.Add("Keep-Alive", "120");
+                        client.DefaultRequestHeaders.Add("Connection", "Keep-Alive");
+                        client.Timeout = new TimeSpan(0, 0, 10);
+                        // Accepts a server certificate only when there are no SSL policy errors.
+                        ServicePointManager.ServerCertificateValidationCallback += (RemoteCertificateValidationCallback)((o, cert, chain, err) => err == SslPolicyErrors.None);
+                        HttpClient._client = client;
                     }
-                    // These run on every call that enters the lock, not only the first, so headers
-                    // and the validation callback can be added again if two threads race past the
-                    // outer null check.
-                    HttpClient._client.DefaultRequestHeaders.Add("Keep-Alive", "120");
-                    HttpClient._client.DefaultRequestHeaders.Add("Connection", "Keep-Alive");
-                    HttpClient._client.Timeout = new TimeSpan(0, 0, 10);
-                    // Accepts a server certificate only when there are no SSL policy errors.
-                    ServicePointManager.ServerCertificateValidationCallback += (RemoteCertificateValidationCallback)((o, cert, chain, err) => err == SslPolicyErrors.None);
                 }
             }
             return HttpClient._client;
