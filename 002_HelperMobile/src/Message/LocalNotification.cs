@@ -195,21 +195,24 @@ namespace Helper.Mobile.Message
                 return;
             }
             List<ILocalNotifyReceiver> ls;
-            // Send takes no lock, so it can race with Bind and UnBind running on another thread.
-            if (Receivers.TryGetValue(action, out ls))
+            // Receivers are called on a copy, so a receiver may bind or unbind during its own
+            // callback without breaking the loop. The lookup and the copy take the lock of Bind
+            // and UnBind, which may run on another thread; the calls run outside it.
+            List<ILocalNotifyReceiver> temp = new List<ILocalNotifyReceiver>();
+            lock (Receivers)
             {
-                // Receivers are called on a copy, so a receiver may bind or unbind during its own
-                // callback without breaking the loop.
-                List<ILocalNotifyReceiver> temp = new List<ILocalNotifyReceiver>();
-                temp.AddRange(ls);
-                foreach (var receiver in temp)
+                if (_receivers.TryGetValue(action, out ls))
                 {
-                    if (receiver != null)
-                    {
-                        // Receivers run synchronously on the caller's thread, which is often a
-                        // push or network thread, not the UI thread.
-                        receiver.OnNotifyReceive(action, extra);
-                    }
+                    temp.AddRange(ls);
+                }
+            }
+            foreach (var receiver in temp)
+            {
+                if (receiver != null)
+                {
+                    // Receivers run synchronously on the caller's thread, which is often a
+                    // push or network thread, not the UI thread.
+                    receiver.OnNotifyReceive(action, extra);
                 }
             }
         }
