@@ -183,7 +183,7 @@ namespace Helper.Mobile
             var manager = Application.Context.GetSystemService(Context.NotificationService) as NotificationManager;
             //让该系统的该Activity始终处于被展示状态
             data.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
-            var pendingIntent = PendingIntent.GetActivity(Application.Context, 0, data, PendingIntentFlags.UpdateCurrent);
+            var pendingIntent = PendingIntent.GetActivity(Application.Context, id, data, PendingIntentFlags.UpdateCurrent);
             var builder = new Notification.Builder(Application.Context)
                .SetContentTitle(title)
                .SetContentText(content)
