@@ -82,7 +82,7 @@ namespace Helper.Mobile
                     build.AppendFormat("当前用户：{0}({1})", UserToken.CurrentToken.Phone, UserToken.CurrentToken.NickName).AppendLine();
                     build.AppendFormat("异常来源：{0}", ex.TargetSite).AppendLine();
                     build.AppendFormat("异常堆栈：{0}", ex.StackTrace).AppendLine();
-                    using (var outStream = File.Open(fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite))
+                    using (var outStream = File.Open(fileName, FileMode.Append, FileAccess.Write))
                     {
                         var log = build.ToString();
                         var bytes = Encoding.UTF8.GetBytes(log);
@@ -291,7 +291,7 @@ namespace Helper.Mobile
             }
             if (string.IsNullOrWhiteSpace(dir))
             {
-                dir = Application.Context.CacheDir.AbsolutePath;
+                dir = Path.Combine(Application.Context.CacheDir.AbsolutePath, name);
             }
             if (!Directory.Exists(dir))
             {

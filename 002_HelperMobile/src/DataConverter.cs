@@ -299,9 +299,10 @@ namespace Helper.Mobile
                 return defaultValue;
             }
             // Parsed as double, so decimal and exponent text are accepted, then truncated toward
-            // zero: "3.9" gives 3, "-2.5" gives -2 and "1e3" gives 1000.
+            // zero: "3.9" gives 3, "-2.5" gives -2 and "1e3" gives 1000. Text outside the int range
+            // gives the default.
             double value;
-            if (!double.TryParse(input, out value))
+            if (!double.TryParse(input, out value) || !(value > int.MinValue - 1.0 && value < int.MaxValue + 1.0))
             {
                 value = defaultValue;
             }

@@ -226,7 +226,7 @@ namespace Helper.Mobile.Message
             AppUtils.ShowNotification(notifyId, title, content, notifyIntent);
         }
 
-        private static void PostReceived(System.Guid id, MessageType type)
+        private static void PostReceived(System.Guid id, MessageType type, int retry = 0)
         {
             new MsgReceivedRequest(Constants.SERVER_BASIC_MESSAGE_RECEIVED)
             {
@@ -235,12 +235,13 @@ namespace Helper.Mobile.Message
             }
             .PostAsync(r =>
             {
-                // A failed receipt is retried every 5 seconds with no upper limit. Sleep blocks
-                // the thread that runs the callback.
-                if (!r.IsSuccess)
+                // A failed receipt is retried every 5 seconds, up to 10 times, and then given up:
+                // the message, not received, comes again with the next sync. Sleep blocks the
+                // thread that runs the callback.
+                if (!r.IsSuccess && retry < 10)
                 {
                     Thread.Sleep(5000);
-                    PostReceived(id, type);
+                    PostReceived(id, type, retry + 1);
                 }
             });
         }

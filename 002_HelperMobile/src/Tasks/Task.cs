@@ -38,6 +38,7 @@ namespace Helper.Mobile.Tasks
             IsSelfAccepted = parcel.ReadInt() == 1;
             CommentNum = parcel.ReadInt();
             AccepterNum = parcel.ReadInt();
+            BadCount = parcel.ReadInt();
         }
 
         /// <summary>
@@ -63,6 +64,7 @@ namespace Helper.Mobile.Tasks
             dest.WriteInt(IsSelfAccepted ? 1 : 0);
             dest.WriteInt(CommentNum);
             dest.WriteInt(AccepterNum);
+            dest.WriteInt(BadCount);
         }
 
         /// <summary>
