@@ -161,10 +161,17 @@ namespace Helper.Tests
             Tap("ib_user_birthday");
             Type("year", "1990");
             Type("month", "5");
-            Type("day", "20");
+            Type("day", "31");
             Tap("confirm");
-            Assert.True(Shows("ib_user_birthday/text", "1990-05-20"));
-            Assert.True(AppHost.WaitFor(() => UserToken.CurrentToken.Birthday == new DateTime(1990, 5, 20)));
+            Assert.True(Shows("ib_user_birthday/text", "1990-05-31"));
+            Assert.True(AppHost.WaitFor(() => UserToken.CurrentToken.Birthday == new DateTime(1990, 5, 31)));
+            // left at February, the picker opens again on the stored 31st
+            Tap("ib_user_birthday");
+            Type("month", "2");
+            Tap("cancel");
+            Tap("ib_user_birthday");
+            Tap("confirm");
+            Assert.Equal("1990-05-31", Text("ib_user_birthday/text"));
 
             AppHost.WaitIdle();   // the city item opens the picker once the location has come
             Tap("ib_user_city");
@@ -174,7 +181,7 @@ namespace Helper.Tests
             Assert.True(Shows("ib_user_city/text", "上海市"));
             Assert.True(AppHost.WaitFor(() => UserToken.CurrentToken.City == "上海市"));
             var fresh = (await Ok(new Request(Constants.SERVER_USER_CHECK_TOKEN))).ToObject<UserToken>();
-            Assert.Equal((new DateTime(1990, 5, 20), "上海市"), (fresh.Birthday, fresh.City));
+            Assert.Equal((new DateTime(1990, 5, 31), "上海市"), (fresh.Birthday, fresh.City));
         }
 
         [Fact]

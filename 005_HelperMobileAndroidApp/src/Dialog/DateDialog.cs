@@ -56,7 +56,7 @@ namespace Helper.Mobile.Android.App.Dialog
 
 
             mDay.MinValue = 1;
-            mDay.MaxValue = 31;
+            mDay.MaxValue = DateTime.DaysInMonth(now.Year, now.Month);
             mDay.DescendantFocusability = DescendantFocusability.BlockDescendants;
             mDay.Value = now.Day;
 
@@ -89,14 +89,11 @@ namespace Helper.Mobile.Android.App.Dialog
 
         /// <summary>
         /// Sets the last day of the selected month as the day picker's upper limit. For example,
-        /// February 2024 gives 1 Mar minus one day, which is 29.
+        /// February 2024 gives 29.
         /// </summary>
         private void OnValueChanged(object sender, NumberPicker.ValueChangeEventArgs e)
         {
-            DateTime date = new DateTime(mYear.Value, mMonth.Value, 1);
-            date = date.AddMonths(1).AddDays(-1);
-
-            mDay.MaxValue = date.Day;
+            mDay.MaxValue = DateTime.DaysInMonth(mYear.Value, mMonth.Value);
         }
 
         public DateTime DateValue
@@ -109,10 +106,11 @@ namespace Helper.Mobile.Android.App.Dialog
             {
                 mYear.Value = value.Year;
                 mMonth.Value = value.Month;
-                mDay.Value = value.Day;
 
-                // After setting a date, the day range is recomputed for its month.
+                // The day range is recomputed for the new month before the day is set, so the
+                // day is not clamped to the old month's length.
                 OnValueChanged(null, null);
+                mDay.Value = value.Day;
             }
         }
 
