@@ -131,6 +131,13 @@ namespace Helper.Tests
             Tap("btn_submit");
             Assert.True(Shows("mLvComment#0/mTvCommentContent", "回复" + helper.NickName + "：谢谢"));
             Assert.Equal(owner.Id, Fetch(id).Comments.First().UserId);
+
+            // sent as the owner leaves the screen: the answer comes after it is gone
+            AppHost.Type(AppHost.Find("et_content"), "几点到");
+            AppHost.Run(() => { Tap("btn_submit"); AppHost.Back(); });
+            AppHost.WaitIdle();
+            Assert.Equal("几点到", Fetch(id).Comments.First().Content);
+            Assert.Empty(AppHost.Errors);
         }
 
         [Fact]

@@ -94,7 +94,7 @@ namespace Helper.Mobile.Android.App.Widget
         {
             if (mComment != null)
             {
-                return mComment.UserId != UserToken.CurrentToken.Id ? mComment.Id : mTask.Id;
+                return mComment.UserId != UserToken.CurrentToken.Id ? mComment.Id : mTask?.Id ?? mComment.TaskId;
             }
             return mTask.Id;
         }
@@ -190,8 +190,8 @@ namespace Helper.Mobile.Android.App.Widget
                 return;
             }
 
-            // mTask must be set here; Show with only a comment leaves it null.
-            Guid taskId = mTask.Id;
+            // Show with only a comment leaves mTask null; the comment then names the task.
+            Guid taskId = mTask?.Id ?? mComment.TaskId;
             Guid? toUserId = (mComment != null && mComment.UserId != UserToken.CurrentToken.Id) ? mComment.UserId : (Guid?)null;
             Guid cacheId = GetCacheId();
             
@@ -238,7 +238,6 @@ namespace Helper.Mobile.Android.App.Widget
             if (mCommentCache != null)
             {
                 mCommentCache.Clear();
-                mCommentCache = null;
             }
             base.OnDetachedFromWindow();
         }
