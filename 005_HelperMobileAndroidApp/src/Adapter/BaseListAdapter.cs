@@ -62,8 +62,9 @@ namespace Helper.Mobile.Android.App.Adapter
                 // Tag keeps the holder with its recycled view. The else branch casts it back.
                 convertView.Tag = holder;
 
-                // Every created holder is kept for the adapter's lifetime. A recycled holder
-                // carries its latest position, so a lookup finds the view now showing that row.
+                // Every created holder is kept for the adapter's lifetime, in the order they were
+                // last bound. A recycled holder carries its latest position, so the last holder
+                // with a position is the view now showing that row.
                 mHolders.Add(holder);
 
                 this.OnViewCreated(holder, position);
@@ -72,6 +73,8 @@ namespace Helper.Mobile.Android.App.Adapter
             {
                 holder = (V)convertView.Tag;
                 holder.Position = position;
+                mHolders.Remove(holder);
+                mHolders.Add(holder);
             }
 
             this.OnBindViewHolder(holder, position);
@@ -81,8 +84,8 @@ namespace Helper.Mobile.Android.App.Adapter
 
         public V GetViewHolder(int position)
         {
-            // SingleOrDefault throws if two cached holders report the same position.
-            return this.mHolders.SingleOrDefault(x => x.Position == position);
+            // A scrapped holder may still report the position; the last bound one shows it.
+            return this.mHolders.LastOrDefault(x => x.Position == position);
         }
 
         public IList<V> GetViewHolders(int startPosition, int endPosition)
