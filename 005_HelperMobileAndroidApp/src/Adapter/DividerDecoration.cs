@@ -59,6 +59,11 @@ namespace Helper.Mobile.Android.App.Adapter
             {
                 outRect.Top = DividerHeight;
             }
+            if (this.Orientation == DividerOrientation.Vertical)
+            {
+                // A vertical bar takes its gap at the item's left side instead of its top.
+                outRect.Set(outRect.Top, 0, 0, 0);
+            }
         }
 
         public override void OnDraw(Canvas canvas, RecyclerView parent, RecyclerView.State state)
@@ -102,9 +107,9 @@ namespace Helper.Mobile.Android.App.Adapter
                 {
                     var layoutParams = (RecyclerView.LayoutParams)child.LayoutParameters;
 
-                    // The bar starts at the child's left edge plus its margin. For example, Left
-                    // 100 and margin 8 give x 108 to 108 + DividerHeight.
-                    var minX = child.Left + layoutParams.LeftMargin;
+                    // Each bar sits just right of its child. For example, Right 100 and margin 8
+                    // give x 108 to 108 + DividerHeight.
+                    var minX = child.Right + layoutParams.RightMargin;
                     var maxX = minX + this.DividerHeight;
                     canvas.DrawRect(minX, minY, maxX, maxY, this.mPaint);
                 }
