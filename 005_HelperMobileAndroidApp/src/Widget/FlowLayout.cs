@@ -62,9 +62,8 @@ namespace Helper.Mobile.Android.App.Widget
 
 		protected override void OnMeasure (int widthMeasureSpec, int heightMeasureSpec)
 		{
-			// The measured width is the spec size minus horizontal padding, and the same value is
-			// passed to SetMeasuredDimension, so the padding is not added back.
-			int maxWidth = MeasureSpec.GetSize (widthMeasureSpec) - PaddingLeft - PaddingRight;
+			// The measured width is the spec size, padding included, as OnLayout's width is.
+			int maxWidth = MeasureSpec.GetSize (widthMeasureSpec);
 			int left = PaddingLeft;
 			int top = PaddingTop;
 			int rowHeight = 0;
@@ -74,23 +73,19 @@ namespace Helper.Mobile.Android.App.Widget
 					continue;
 				}
 				AppUtils.MeasureView (child);
-				rowHeight = Math.Max (child.MeasuredHeight, rowHeight);
-				// The wrap test counts PaddingRight twice, once in maxWidth and once here, so a
-				// row wraps earlier than it does in OnLayout, which compares against the full
-				// width.
+				// The wrap test is the one OnLayout makes, against the full width.
 				if (left + child.MeasuredWidth + PaddingRight > maxWidth) {
-					if (i != 0 && left < maxWidth) {
-						left = PaddingLeft + child.MeasuredWidth + mHorizontalSpacing;
-					} else {
-						left = PaddingLeft;
-					}
+					left = PaddingLeft + child.MeasuredWidth + mHorizontalSpacing;
 					// The height of the row just finished is added before rowHeight is reset to
-					// the child that opens the next row.
-					top += mVerticalSpacing + rowHeight;
+					// the child that opens the next row; the first child opens no new row.
+					if (i != 0) {
+						top += mVerticalSpacing + rowHeight;
+					}
 					rowHeight = child.MeasuredHeight;
 				} else {
 					left += child.MeasuredWidth + mHorizontalSpacing;
 				}
+				rowHeight = Math.Max (child.MeasuredHeight, rowHeight);
 			}
 			// The total height is the top of the last row plus that row's tallest child plus
 			// bottom padding; with no visible children it is just the vertical padding.
@@ -109,7 +104,6 @@ namespace Helper.Mobile.Android.App.Widget
 				if (child.Visibility == ViewStates.Gone) {
 					continue;
 				}
-				rowHeight = Math.Max (child.MeasuredHeight, rowHeight);
 				// A child wider than the row still gets its own row at PaddingLeft and is not
 				// clipped here.
 				if (left + child.MeasuredWidth + PaddingRight > width) {
@@ -119,6 +113,7 @@ namespace Helper.Mobile.Android.App.Widget
 					}
 					rowHeight = child.MeasuredHeight;
 				}
+				rowHeight = Math.Max (child.MeasuredHeight, rowHeight);
 				child.Layout (left, top, left + child.MeasuredWidth, top + child.MeasuredHeight);
 				left += child.MeasuredWidth + mHorizontalSpacing;
 			}
@@ -130,9 +125,8 @@ namespace Helper.Mobile.Android.App.Widget
 			}
 			set {
 				mHorizontalSpacing = value;
-				// Changing the spacing only invalidates and does not request a new layout, so the
-				// new value is used at the next measure pass.
-				Invalidate ();
+				// Changing the spacing requests a new layout, so the children move at once.
+				RequestLayout ();
 			}
 		}
 
@@ -142,7 +136,7 @@ namespace Helper.Mobile.Android.App.Widget
 			}
 			set {
 				mVerticalSpacing = value;
-				Invalidate ();
+				RequestLayout ();
 			}
 		}
 	}
