@@ -40,8 +40,10 @@ namespace Helper.Mobile.Android.App.Widget
 		{
 		}
 
-		public LoadMoreListView(Context context, IAttributeSet attrs) : this(context, attrs, 0)
+		// The base's two-argument constructor keeps the theme's list view style, which 0 would drop.
+		public LoadMoreListView(Context context, IAttributeSet attrs) : base(context, attrs)
 		{
+			InitView ();
 		}
 
 		public LoadMoreListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
