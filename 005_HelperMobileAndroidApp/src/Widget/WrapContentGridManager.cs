@@ -63,10 +63,10 @@ namespace Helper.Mobile.Android.App.Widget
                     {
                         width = width + this.mMeasuredDimension[0];
                     }
-                    // The cross-axis size comes from item 0 alone.
+                    // The cross-axis size is item 0's times the span count, a full column.
                     if (i == 0)
                     {
-                        height = this.mMeasuredDimension[1];
+                        height = this.mMeasuredDimension[1] * this.SpanCount;
                     }
                 }
                 else
@@ -77,7 +77,7 @@ namespace Helper.Mobile.Android.App.Widget
                     }
                     if (i == 0)
                     {
-                        width = this.mMeasuredDimension[0];
+                        width = this.mMeasuredDimension[0] * this.SpanCount;
                     }
                 }
             }

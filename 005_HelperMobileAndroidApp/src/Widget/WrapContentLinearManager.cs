@@ -9,7 +9,7 @@ namespace Helper.Mobile.Android.App.Widget
 {
     /// <summary>
     /// Linear layout manager that sizes the RecyclerView to the sum of its items along the
-    /// orientation, capped at the parent's spec size.
+    /// orientation, capped at the parent's spec size unless that is Unspecified.
     /// </summary>
     public class WrapContentLinearManager : LinearLayoutManager
     {
@@ -80,9 +80,10 @@ namespace Helper.Mobile.Android.App.Widget
                 height = heightSize;
             }
 
-            // The result is capped at the spec size whatever the mode. With an Unspecified spec of
-            // size 0 this gives 0.
-            SetMeasuredDimension(width > widthSize ? widthSize : width, height > heightSize ? heightSize : height);
+            // The result is capped at the spec size unless the mode is Unspecified, whose size sets
+            // no limit (a scrolling parent passes 0).
+            SetMeasuredDimension(widthMode != MeasureSpecMode.Unspecified && width > widthSize ? widthSize : width,
+                heightMode != MeasureSpecMode.Unspecified && height > heightSize ? heightSize : height);
         }
 
         private void MeasureScrapChild(RecyclerView.Recycler recycler, int position, int widthSpec, int heightSpec, int[] measuredDimension)
