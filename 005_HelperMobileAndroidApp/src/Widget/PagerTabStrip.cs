@@ -192,8 +192,8 @@ namespace Helper.Mobile.Android.App.Widget
         protected override void OnRestoreInstanceState(IParcelable state)
         {
             SavedState savedState = state as SavedState;
-            base.OnRestoreInstanceState(state);
-            mCurrentIndex = savedState.CurrentIndex;
+            base.OnRestoreInstanceState(savedState?.SuperState ?? state);
+            mCurrentIndex = savedState?.CurrentIndex ?? mCurrentIndex;
             RequestLayout();
         }
 
@@ -726,7 +726,7 @@ namespace Helper.Mobile.Android.App.Widget
 
             public Java.Lang.Object[] NewArray(int size)
             {
-                return new SavedStateCreator[size];
+                return new SavedState[size];
             }
         }
     }

@@ -209,6 +209,8 @@ namespace Helper.Mobile.Android.App.Widget
 
 		private void OnLoadMoreErrorRetryClick(object sender, EventArgs e)
 		{
+			// The footer takes no second tap while the retry runs; a failed retry attaches it again.
+			((View)sender).Click -= OnLoadMoreErrorRetryClick;
 			var adapter = this.GetAdapter() as IAdapterX;
 			if (adapter != null && adapter.LoadMoreViewHolder != null)
 			{

@@ -172,8 +172,8 @@ namespace Helper.Mobile.Android.App.Widget
         /// </summary>
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
         {
-            int danger = (int)(mRectText.Width() * Math.Sin(45) + mRectText.Height()
-                    * Math.Sin(45));
+            int danger = (int)(mRectText.Width() * Math.Sin(Math.PI / 4) + mRectText.Height()
+                    * Math.Sin(Math.PI / 4));
             int width = danger + PaddingLeft + PaddingRight;
             int height = danger + PaddingTop + PaddingBottom;
             SetMeasuredDimension(width, height);
