@@ -136,6 +136,8 @@ namespace Helper.Mobile.Android.App.Widget
 
 		private void OnErroRetryClick (object sender, EventArgs e)
 		{
+			// A second tap during the retry starts nothing; a failed retry adds the handler back.
+			mViewLoading.Click -= OnErroRetryClick;
 			mCanLoadMore = false;
 			IsMoreLoading = true;
 			mProgress.Visibility = ViewStates.Visible;
