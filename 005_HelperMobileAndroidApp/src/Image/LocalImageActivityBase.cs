@@ -107,8 +107,8 @@ namespace Helper.Mobile.Android.App.Image
 
 			mLvAblum.Visibility = ViewStates.Gone;
 			mOverLayer.Visibility = ViewStates.Gone;
-			// The overlay's resting opacity, equal to the end value of mAnimOverLayerIn, so it
-			// does not jump once the fade-in finishes.
+			// The overlay's resting opacity. The fades run from 0 to 1 and back, which the view
+			// multiplies by this, so it does not jump once the fade-in finishes.
 			mOverLayer.Alpha = 0.85f;
 			mLvAblum.Adapter = mAlbumAdapter;
 
@@ -155,12 +155,12 @@ namespace Helper.Mobile.Android.App.Image
 			}
 
 			if (mAnimOverLayerIn == null) {
-				mAnimOverLayerIn = new AlphaAnimation (0f, 0.85f);
+				mAnimOverLayerIn = new AlphaAnimation (0f, 1f);
 				mAnimOverLayerIn.Duration = 300;
 			}
 
 			if (mAnimOverLayerOut == null) {
-				mAnimOverLayerOut = new AlphaAnimation (0.85f, 0f);
+				mAnimOverLayerOut = new AlphaAnimation (1f, 0f);
 				mAnimOverLayerOut.Duration = 300;
 				// The overlay is set to Gone only once the fade finishes, so it keeps catching
 				// taps until then.
@@ -217,19 +217,21 @@ namespace Helper.Mobile.Android.App.Image
 
 					//显示对应相册的图片到主界面
 					Task.Factory.StartNew(() => {
-						// The list is refilled on a worker thread while the adapter still holds
-						// it; only the notify call runs on the UI thread.
-						mImages.Clear();
+						// The album's pictures are picked out on a worker thread; the list the
+						// adapter holds is refilled, and notified, on the UI thread only.
+						var images = new List<LocalImageScanner.PhotoInfo>();
 						// Index 0 is the built-in "all photos" album; other indexes line up with
 						// mAlbums, which ScanImage fills in the same order.
-						if (e.Position == 0) mImages.AddRange(mAllImages);
+						if (e.Position == 0) images.AddRange(mAllImages);
 						else {
 							var data = mAlbums[e.Position];
 							var list = mAllImages.Where(x => x.AlbumName == data.Name);
-							mImages.AddRange(list);
+							images.AddRange(list);
 						}
 
 						RunOnUiThread(() => {
+							mImages.Clear();
+							mImages.AddRange(images);
 							mAdapter.NotifyDataSetChanged();
 							// CheckedIndex is updated before UpdateAblumSelected, which reads it
 							// to pick the album name and count to show.
