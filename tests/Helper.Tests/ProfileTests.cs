@@ -384,6 +384,34 @@ namespace Helper.Tests
         }
 
         [Fact]
+        public async Task BlacklistPagesOnAfterTheRowsLeftByADeleteAndAsksAgainForAFailedPage()
+        {
+            var blocked = new List<Guid>();
+            for (var i = 0; i < 23; i++) blocked.Add((await User("136001002" + i.ToString("00"), "用户" + i)).Id);
+            await User("13600100299", "小卫");
+            foreach (var id in blocked) await Ok(new DontLikeRequest(Constants.SERVER_USER_DONT_LIKE) { BlackUserId = id });
+            FromDrawer("UserBlacks");
+            Assert.True(Shows("User_BlackList_ListView#19/User_BlackList_Item_TextView", "用户3"));   // newest first, 20 a page
+            LongPress("User_BlackList_ListView#0");
+            Tap("User_BlackList_ListView#1");
+            AppHost.ChooseMenu("Actionbar_DeleteMenu");
+            Assert.True(Shows("User_BlackList_ListView#0/User_BlackList_Item_TextView", "用户20"));
+
+            var server = TestDevice.Server;
+            server.Stop();
+            try
+            {
+                AppHost.ScrollToEnd(AppHost.Find("User_BlackList_ListView"));
+                Assert.True(Shows("prefrence_load_textview", "加载失败，点击重试"));
+            }
+            finally { server.Start(new Uri(server.BaseUrl).Port, server.DataDir); }
+            Tap("User_BlackList_ListView#18");   // the footer under the 18 rows left
+            Assert.True(Shows("User_BlackList_ListView#20/User_BlackList_Item_TextView", "用户0"));
+            Assert.Equal("用户2", Text("User_BlackList_ListView#18/User_BlackList_Item_TextView"));
+            Assert.Empty(AppHost.Errors);
+        }
+
+        [Fact]
         public async Task AnotherUsersTasksOrdersAndAlbumPageFromTheirProfile()
         {
             await User("13600100013", "小孙");

@@ -25,7 +25,7 @@ namespace Helper.Mobile.Android.App.User
     public class UserBlackActivity : BaseActivity
     {
         /// <summary>
-        /// The page size is used both for the row offset and for the row limit of each request.
+        /// The page size: the row limit of each request.
         /// </summary>
         private const int __MAX_ROW_NUM = 20;
 
@@ -90,10 +90,11 @@ namespace Helper.Mobile.Android.App.User
                 this.mListView.Visibility = ViewStates.Gone;
             }
 
-            // The offset is based on pages of 20. Page 3 gives StartRowIndex (3-1)*20 = 40.
+            // A load-more starts after the rows held, so rows deleted here shift it as they shift
+            // the server's list, and a failed page is asked for again.
             var request = new RequestPaging(Constants.SERVER_USER_BLACKUSER)
             {
-                StartRowIndex = (this.mPageIndex - 1) * __MAX_ROW_NUM,
+                StartRowIndex = action == LoadAction.More ? this.mUsers.Count : 0,
                 MaxRowNum = __MAX_ROW_NUM
             };
             request.PostAsync((r) =>
@@ -115,9 +116,8 @@ namespace Helper.Mobile.Android.App.User
                                 break;
 
                             case LoadAction.More:
-                                // After a failed load-more, loading more stays enabled so the user
-                                // can try the page again. mPageIndex has already been increased
-                                // for the failed page.
+                                // After a failed load-more, the footer offers a tap that asks for
+                                // the same rows again.
                                 this.mListView.NotifyLoadCompleted(true, false);
                                 Toast.Show(this, r.ErrorMessage);
                                 break;
@@ -152,6 +152,11 @@ namespace Helper.Mobile.Android.App.User
             this.mListView.MoreLoading += (a, b) =>
             {
                 this.mPageIndex++;
+                this.FetchBlackUsers(LoadAction.More);
+            };
+
+            this.mListView.ErrorRetry += (a, b) =>
+            {
                 this.FetchBlackUsers(LoadAction.More);
             };
 
