@@ -188,6 +188,9 @@ namespace Helper.Tests
             Tap("id_recyclerview#1");
             Assert.True(On<UserImageCropActivity>());
             Assert.True(AppHost.WaitFor(() => Enabled("btn_save")));
+            AppHost.Run(() => AppHost.CurrentActivity.InvalidateOptionsMenu());   // the menu is made again after the picture is in
+            AppHost.WaitIdle();
+            Assert.True(Enabled("btn_save"));
             AppHost.ChooseMenu("保存");
             Assert.True(On<PersonInfoActivity>());
             Assert.True(AppHost.WaitFor(() => UserToken.CurrentToken.ImageUrl?.StartsWith(TestDevice.Server.BaseUrl) == true));

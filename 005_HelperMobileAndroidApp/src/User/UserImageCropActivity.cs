@@ -146,8 +146,9 @@ namespace Helper.Mobile.Android.App.User
                 {
                     SaveUserImage();
                 };
-                // Starts disabled and is enabled once the image has been decoded.
-                mBtnSave.Enabled = false;
+                // Disabled until the image has been decoded; a menu made again afterwards keeps it
+                // enabled.
+                mBtnSave.Enabled = mBitmap != null;
             }
             return base.OnCreateOptionsMenu(menu);
         }
