@@ -453,6 +453,18 @@ namespace Helper.Tests
             AppHost.Check(AppHost.Find("checkbox_SuccessOnly"), true);
             Assert.True(AppHost.WaitFor(() => Row("list_TaskApply", "text_title", "遛狗") == null && Text("list_TaskApply#0/text_title") == "修电脑"));
             Assert.Equal("接单人：老钱", Text("list_TaskApply#0/text_accepterName"));
+            // the filter is set and cleared again while its load is held: its late answer does not come into the list
+            var successOnly = AppHost.Find("checkbox_SuccessOnly");
+            var release = TestDevice.Hold(q => q.Content?.ReadAsStringAsync().Result.Contains("\"IsSuccessOnly\":true") == true);
+            try
+            {
+                AppHost.Check(successOnly, false);
+                AppHost.Check(successOnly, true);
+                AppHost.Check(successOnly, false);
+                Assert.True(AppHost.WaitFor(() => AppHost.Find("view_loading") == null && Row("list_TaskApply", "text_title", "遛狗") != null));
+            }
+            finally { release(); }
+            Assert.NotNull(Row("list_TaskApply", "text_title", "遛狗"));
             AppHost.Back();
 
             AppHost.VisibleRows = 5;   // a screen of five rows of three pictures: the first page (15) and the list's ends fill more than it

@@ -5,9 +5,11 @@ using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Host;
@@ -17,6 +19,7 @@ using Helper.Mobile.Location;
 using Helper.Mobile.Tasks;
 using Helper.Mobile.User;
 using Xunit;
+using Task = System.Threading.Tasks.Task;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -126,6 +129,40 @@ namespace Helper.Tests
                 request.Client = new ClientInfo(user);
             await Ok(request);
             return request.Id;
+        }
+
+        /// <summary>Holds the app's requests that match until the returned call lets them go (it waits for their answers): the app's
+        /// one HttpClient is swapped for one that holds them, and put back then.</summary>
+        public static Action Hold(Func<HttpRequestMessage, bool> held)
+        {
+            var field = typeof(Helper.Mobile.Http.HttpClient).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static);
+            var gate = new Gate(held);
+            var app = field.GetValue(null);
+            field.SetValue(null, new System.Net.Http.HttpClient(gate));
+            return () =>
+            {
+                field.SetValue(null, app);
+                gate.Open.SetResult(true);
+                Assert.True(Task.WhenAll(gate.Held).Wait(10000));
+                Task.Delay(300).Wait();   // the app's callback posts to the UI thread
+                AppHost.WaitIdle();
+            };
+        }
+
+        sealed class Gate : DelegatingHandler
+        {
+            readonly Func<HttpRequestMessage, bool> held;
+            internal readonly TaskCompletionSource<bool> Open = new TaskCompletionSource<bool>();
+            internal readonly ConcurrentBag<Task> Held = new ConcurrentBag<Task>();
+            public Gate(Func<HttpRequestMessage, bool> held) : base(new HttpClientHandler()) { this.held = held; }
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                if (!held(request)) return base.SendAsync(request, cancellationToken);
+                var answer = Open.Task.ContinueWith(_ => base.SendAsync(request, cancellationToken)).Unwrap();
+                Held.Add(answer);
+                return answer;
+            }
         }
 
         static string NewDir(string name) => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "helper-tests", name + "-" + Guid.NewGuid().ToString("N"))).FullName;

@@ -104,16 +104,21 @@ namespace Helper.Mobile.Android.App.User
 				mListView.Visibility = ViewStates.Gone;
 			}
 
+			var successOnly = mCbSuccessOnly.Checked;
 			new AcceptedTaskRequest(Constants.SERVER_USER_TA_TASK_ACCEPTED)
 			{
 				UserId = mUserId,
-				IsSuccessOnly = mCbSuccessOnly.Checked,
+				IsSuccessOnly = successOnly,
 				StartRowIndex = (mPageIndex - 1) * __MAX_ROW_NUM,
 				MaxRowNum = __MAX_ROW_NUM
 			}.PostAsync(r =>
 			{
 				RunOnUiThread(() =>
 				{
+					// A reply for the filter the user has since changed is dropped; the load the
+					// change started brings the rows.
+					if (successOnly != mCbSuccessOnly.Checked) return;
+
 					mLoadingView.Visibility = ViewStates.Gone;
 
 					if (!r.IsSuccess)
@@ -319,6 +324,9 @@ namespace Helper.Mobile.Android.App.User
 					// When scrolling stops, the visible rows get their deferred remote images.
 					foreach (var holder in GetViewHolders(firstVisibleItemIndex, lastVisibileItemIndex))
 					{
+						// A holder waiting for a data update has no position (-1) and is bound
+						// again once laid out.
+						if (holder.AdapterPosition < 0) continue;
 						var task = DataSource[holder.AdapterPosition];
 						ImageLoader.Remote(holder.UserImage, task.UserImageUrl, 100, 100, null);
 						holder.Images.LoadImages();
