@@ -313,6 +313,52 @@ namespace Helper.Tests
             Assert.Empty(AppHost.Errors);
         }
 
+        [Fact]
+        public async Task AlbumPagesOnPastADeleteAndAnUploadKeepsToItsPictureWhenAnotherIsDeletedMeanwhile()
+        {
+            await User("13600100303", "小韩");
+            var first = new AddUserAlbumRequest(Constants.SERVER_USER_ALBUM_ADD);
+            first.AddImage(Picture("album.jpg", 200, 200, 5));
+            var url = (await Ok(first)).ToObject<Mobile.User.UserAlbum>().ImageUrl;
+            for (var i = 0; i < 16; i++) await Ok(new AddUserAlbumRequest(Constants.SERVER_USER_ALBUM_ADD) { ImageUrl = url });
+            async Task<int> Album() => (await Ok(new RequestPaging(Constants.SERVER_USER_ALBUMS) { StartRowIndex = 0, MaxRowNum = 100 })).ToObject<List<Mobile.User.UserAlbum>>().Count;
+            AppHost.VisibleRows = 3;   // three rows of three pictures: the page left after the delete fills more than the screen
+            FromDrawer("UserAlbum");
+            Assert.True(AppHost.WaitFor(() => AppHost.Find("mRecyclerView#14/mImageView") != null));
+            LongPress("mRecyclerView#0");
+            Tap("\"从相册中删除\"");
+            Tap("mRecyclerView#1");
+            AppHost.ChooseMenu("action_delete");
+            Tap("confirm");
+            Assert.True(AppHost.WaitFor(() => AppHost.Find("mRecyclerView#13/mImageView") == null));
+            AppHost.ScrollToEnd(AppHost.Find("mRecyclerView"));
+            Assert.True(AppHost.WaitFor(() => AppHost.Find("mRecyclerView#14/mImageView") != null));   // the 15 the service has left
+
+            // the second of two new pictures is deleted while the first one's upload is held
+            Picture("new1.jpg", 120, 90, 2);
+            Picture("new2.jpg", 90, 120, 1);
+            var release = TestDevice.Hold(q => q.RequestUri.AbsolutePath.StartsWith("/user/album-add"));
+            try
+            {
+                AppHost.ChooseMenu("action_add");
+                Assert.True(On<LocalImageActivity>());
+                foreach (var row in new[] { 1, 2 }) Tap("id_recyclerview#" + row + "/check");
+                AppHost.ChooseMenu("action_save");
+                Assert.True(Shows("mRecyclerView#1/mUploadTextView", "等待上传......"));
+                LongPress("mRecyclerView#1");
+                Tap("\"从相册中删除\"");
+                AppHost.ChooseMenu("action_delete");
+                Tap("confirm");
+                Assert.True(AppHost.WaitFor(() => AppHost.Find("mRecyclerView#1/mUploadTextView") == null));
+            }
+            finally { release(); }
+            Assert.True(AppHost.WaitFor(() => AppHost.Find("mRecyclerView#0/mUploadTextView") == null && AppHost.Find("mRecyclerView#1/mUploadTextView") == null));
+            Assert.Equal(16, await Album());
+            Tap("mRecyclerView#1");   // the picture now in the deleted one's cell is the service's, and opens
+            Assert.True(On<ImageViewerActivity>());
+            Assert.Empty(AppHost.Errors);
+        }
+
         /// <summary>The row of a list whose view shows a text.</summary>
         static string Row(string list, string id, string text) => AppHost.Run(() =>
             Enumerable.Range(0, 20).Select(i => list + "#" + i).FirstOrDefault(r => (AppHost.Find(r + "/" + id) as TextView)?.Text == text));

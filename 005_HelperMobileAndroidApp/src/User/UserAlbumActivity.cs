@@ -414,9 +414,9 @@ namespace Helper.Mobile.Android.App.User
             }
             else if (action == LoadAction.AppendData) mPageIndex++;
 
-            // Paging stops once the next start row reaches the total reported by the server.
-            // Example: 32 rows with a page size of 15 gives pages starting at 0, 15 and 30; moving
-            // to index 3 asks for row 45, which is at least 32, so no request is sent.
+            // Paging stops once the pages asked for reach the total reported by the server.
+            // Example: 32 rows with a page size of 15 gives pages 0, 1 and 2; moving to index 3
+            // reaches row 45, which is at least 32, so no request is sent.
             if (mPageIndex * __PAGE_SIZE >= mTotalRowCount
                 && action == LoadAction.AppendData)
             {
@@ -424,9 +424,11 @@ namespace Helper.Mobile.Android.App.User
                 return;
             }
 
+            // A further page starts after the pictures held that the service has (loaded or
+            // uploaded), so deletes and uploads made here shift it as they shift its list.
             new RequestPaging(Constants.SERVER_USER_ALBUMS)
             {
-                StartRowIndex = mPageIndex * __PAGE_SIZE,
+                StartRowIndex = action == LoadAction.FetchData ? 0 : mImages.Count(x => x.UploadStatus == __UPLOAD_STATE_SUCC),
                 MaxRowNum = __PAGE_SIZE
             }.PostAsync(r =>
             {
@@ -534,22 +536,22 @@ namespace Helper.Mobile.Android.App.User
         }
 
         /// <summary>
-        /// Uploads the waiting local pictures one at a time. The positions are collected before the
-        /// first upload begins and are reused after each await, so the list must not be reordered
-        /// while uploads are running. AddImage refuses new picks while mIsUploading is set for this
-        /// reason.
+        /// Uploads the waiting local pictures one at a time. The pictures are collected before the
+        /// first upload begins and each one's position is looked up when its turn comes, as a
+        /// delete made meanwhile moves them; one deleted before its turn is skipped. AddImage
+        /// refuses new picks while mIsUploading is set.
         /// </summary>
         async Task AddUserAlbums()
         {
             mIsUploading = true;
 
-            var waitingImages = new List<int>();
+            var waitingImages = new List<Mobile.User.UserAlbum>();
             for (var i = 0; i < mImages.Count; i++)
                 if (mImages[i].IsLocal && mImages[i].UploadStatus == __UPLOAD_STATE_WAIT)
-                    waitingImages.Add(i);
+                    waitingImages.Add(mImages[i]);
 
-            foreach (var position in waitingImages)
-                await AddOneUserAlbum(position);
+            foreach (var image in waitingImages)
+                if (mImages.Contains(image)) await AddOneUserAlbum(mImages.IndexOf(image));
 
             mIsUploading = false;
         }
@@ -557,28 +559,31 @@ namespace Helper.Mobile.Android.App.User
         /// <summary>
         /// Uploads a single local picture, either from the batch or from a tap on a picture whose
         /// upload failed. Success takes the server Id and clears the status back to 0; failure sets
-        /// -1, and a later tap on that cell calls this again for that cell only.
+        /// -1, and a later tap on that cell calls this again for that cell only. The result goes to
+        /// the picture itself, whose cell is found again after the await: picks and deletes made
+        /// meanwhile move it.
         /// </summary>
         async Task AddOneUserAlbum(int position)
         {
-            mImages[position].UploadStatus = __UPLOAD_STATE_UPLOADING;
+            var image = mImages[position];
+            image.UploadStatus = __UPLOAD_STATE_UPLOADING;
             mAdapter.NotifyItemChanged(position);
 
             var request = new Mobile.User.AddUserAlbumRequest(Constants.SERVER_USER_ALBUM_ADD);
-            request.AddImage(mImages[position].ImageUrl);
+            request.AddImage(image.ImageUrl);
 
             var r = await request.PostAsyncWait();
             if (r.IsSuccess)
             {
                 var userAlbum = r.ToObject<Mobile.User.UserAlbum>();
-                mImages[position].UploadStatus = __UPLOAD_STATE_SUCC;
-                mImages[position].Id = userAlbum.Id;
+                image.UploadStatus = __UPLOAD_STATE_SUCC;
+                image.Id = userAlbum.Id;
             }
             else
             {
-                mImages[position].UploadStatus = __UPLOAD_STATE_FAILED;
+                image.UploadStatus = __UPLOAD_STATE_FAILED;
             }
-            mAdapter.NotifyItemChanged(position);
+            if (mImages.Contains(image)) mAdapter.NotifyItemChanged(mImages.IndexOf(image));
         }
 
         void ShowImage(int position)
@@ -688,8 +693,8 @@ namespace Helper.Mobile.Android.App.User
                 }
 
 
-                // The tint set here for a selected picture can be replaced by the upload-state
-                // block below, which runs afterwards and sets or clears the filter itself.
+                // The tint set here for a selected picture is kept by the upload-state block below,
+                // which only adds the tint of an upload in progress.
                 if (IsSelecting)
                 {
                     var selected = fImageChecked != null && fImageChecked(image.Id);
@@ -724,7 +729,7 @@ namespace Helper.Mobile.Android.App.User
                 else
                 {
                     holder.UploadTextView.Visibility = ViewStates.Gone;
-                    holder.ImageView.SetColorFilter(null);
+                    if (!IsSelecting) holder.ImageView.SetColorFilter(null);
                 }
 
                 // The cover label is hidden in selection mode so it does not clash with the
