@@ -461,6 +461,23 @@ namespace Helper.Tests
         }
 
         [Fact]
+        public async Task DislikedTagsPageOnWithTheCountsOfATagThatIsOnBothPages()
+        {
+            AMapLocationClient.DeviceLocation = new AMapLocation { Latitude = 31.2374, Longitude = 121.4799, Province = "上海市", City = "上海市", CityCode = "021", District = "黄浦区", AdCode = "310101", Street = "南京东路", StreetNum = "1号", PoiName = "南京路步行街" };
+            await User("13600100301", "老蒋");
+            await Post("取干洗衣物");
+            await User("13600100302", "小沈");
+            var now = DateTime.Now;
+            for (var i = 0; i < 22; i++)   // a tag kept twice, the second time on the next page
+                UserBadTag.Insert(Guid.NewGuid(), i == 0 || i == 20 ? "陪练口语" : i == 21 ? "取干洗衣物" : "标签" + i, now.AddMinutes(-i));
+            FromDrawer("UserBadTag");
+            Assert.True(Shows("User_BlackList_ListView#0/User_BadTag_Item_Num", "附近约有0个呼叫"));
+            AppHost.ScrollToEnd(AppHost.Find("User_BlackList_ListView"));
+            Assert.True(Shows("User_BlackList_ListView#21/User_BadTag_Item_TextView", "取干洗衣物"));
+            Assert.True(Shows("User_BlackList_ListView#21/User_BadTag_Item_Num", "附近约有1个呼叫"));
+        }
+
+        [Fact]
         public async Task AnotherUsersTasksOrdersAndAlbumPageFromTheirProfile()
         {
             await User("13600100013", "小孙");

@@ -167,17 +167,17 @@ namespace Helper.Mobile.Android.App.User
                 var items = r.ToObject<List<CountTagInfo>>();
                 if (items.Count > 0)
                 {
-                    foreach (var countTagInfo in items)
-                    {
-                        // Dictionary.Add throws if the same tag name comes back twice, for example
-                        // when two pages hold the same tag.
-                        this.mItemNums.Add(countTagInfo.Tag, countTagInfo.Num);
-                    }
-
-                    // The callback may run off the UI thread, so only the view refresh is moved
-                    // back onto it.
+                    // The callback may run off the UI thread, so the counts, which the rows read
+                    // there, are stored on it along with the view refresh.
                     this.RunOnUiThread(() =>
                     {
+                        foreach (var countTagInfo in items)
+                        {
+                            // A tag name that comes back again, for example when two pages hold
+                            // the same tag, takes the newer count.
+                            this.mItemNums[countTagInfo.Tag] = countTagInfo.Num;
+                        }
+
                         // InvalidateViews redraws the visible rows so the new counts show without
                         // rebinding the data set.
                         this.mListView.InvalidateViews();
