@@ -75,7 +75,7 @@ namespace Helper.Mobile.Android.App.Image
                         SmallViewWidth = data.SmallViewWidth,
                         SmallViewHeight = data.SmallViewHeight
                     });
-                    mContext.mFragments[position] = null;
+                    mContext.mFragments[position] = fragment;
                 }
 
                 return fragment;
