@@ -230,7 +230,7 @@ namespace Helper.Mobile.Android.App.User
                     {
                         var birthday = e.DateValue.ToString("yyyy-MM-dd");
                         // Shows the new date right away, before the server answers; if the request
-                        // fails the item keeps this date while the token keeps the old one.
+                        // fails the item goes back to the date the token keeps.
                         mIbBirthday.ItemText = birthday;
                         var request = new UserUpdaterRequest(Constants.SERVER_USER_UPDATER)
                         {
@@ -243,6 +243,7 @@ namespace Helper.Mobile.Android.App.User
                                     {
                                         if (!r.IsSuccess)
                                         {
+                                            mIbBirthday.ItemText = UserToken.CurrentToken.Birthday?.ToString("yyyy-MM-dd");
                                             AlertDialog.ShowDialog(this, r.ErrorMessage, true);
                                             return;
                                         }
