@@ -195,6 +195,9 @@ namespace Helper.Tests
             Tap("id_recyclerview#1");
             Assert.True(On<UserImageCropActivity>());
             Assert.True(AppHost.WaitFor(() => Enabled("btn_save")));
+            AppHost.Run(() => AppHost.CurrentActivity.InvalidateOptionsMenu());   // the menu is made again after the picture is in
+            AppHost.WaitIdle();
+            Assert.True(Enabled("btn_save"));
             AppHost.ChooseMenu("保存");
             Assert.True(On<PersonInfoActivity>());
             Assert.True(AppHost.WaitFor(() => UserToken.CurrentToken.ImageUrl?.StartsWith(TestDevice.Server.BaseUrl) == true));
@@ -317,6 +320,52 @@ namespace Helper.Tests
             Assert.Empty(AppHost.Errors);
         }
 
+        [Fact]
+        public async Task AlbumPagesOnPastADeleteAndAnUploadKeepsToItsPictureWhenAnotherIsDeletedMeanwhile()
+        {
+            await User("13600100303", "小韩");
+            var first = new AddUserAlbumRequest(Constants.SERVER_USER_ALBUM_ADD);
+            first.AddImage(Picture("album.jpg", 200, 200, 5));
+            var url = (await Ok(first)).ToObject<Mobile.User.UserAlbum>().ImageUrl;
+            for (var i = 0; i < 16; i++) await Ok(new AddUserAlbumRequest(Constants.SERVER_USER_ALBUM_ADD) { ImageUrl = url });
+            async Task<int> Album() => (await Ok(new RequestPaging(Constants.SERVER_USER_ALBUMS) { StartRowIndex = 0, MaxRowNum = 100 })).ToObject<List<Mobile.User.UserAlbum>>().Count;
+            AppHost.VisibleRows = 3;   // three rows of three pictures: the page left after the delete fills more than the screen
+            FromDrawer("UserAlbum");
+            Assert.True(AppHost.WaitFor(() => AppHost.Find("mRecyclerView#14/mImageView") != null));
+            LongPress("mRecyclerView#0");
+            Tap("\"从相册中删除\"");
+            Tap("mRecyclerView#1");
+            AppHost.ChooseMenu("action_delete");
+            Tap("confirm");
+            Assert.True(AppHost.WaitFor(() => AppHost.Find("mRecyclerView#13/mImageView") == null));
+            AppHost.ScrollToEnd(AppHost.Find("mRecyclerView"));
+            Assert.True(AppHost.WaitFor(() => AppHost.Find("mRecyclerView#14/mImageView") != null));   // the 15 the service has left
+
+            // the second of two new pictures is deleted while the first one's upload is held
+            Picture("new1.jpg", 120, 90, 2);
+            Picture("new2.jpg", 90, 120, 1);
+            var release = TestDevice.Hold(q => q.RequestUri.AbsolutePath.StartsWith("/user/album-add"));
+            try
+            {
+                AppHost.ChooseMenu("action_add");
+                Assert.True(On<LocalImageActivity>());
+                foreach (var row in new[] { 1, 2 }) Tap("id_recyclerview#" + row + "/check");
+                AppHost.ChooseMenu("action_save");
+                Assert.True(Shows("mRecyclerView#1/mUploadTextView", "等待上传......"));
+                LongPress("mRecyclerView#1");
+                Tap("\"从相册中删除\"");
+                AppHost.ChooseMenu("action_delete");
+                Tap("confirm");
+                Assert.True(AppHost.WaitFor(() => AppHost.Find("mRecyclerView#1/mUploadTextView") == null));
+            }
+            finally { release(); }
+            Assert.True(AppHost.WaitFor(() => AppHost.Find("mRecyclerView#0/mUploadTextView") == null && AppHost.Find("mRecyclerView#1/mUploadTextView") == null));
+            Assert.Equal(16, await Album());
+            Tap("mRecyclerView#1");   // the picture now in the deleted one's cell is the service's, and opens
+            Assert.True(On<ImageViewerActivity>());
+            Assert.Empty(AppHost.Errors);
+        }
+
         /// <summary>The row of a list whose view shows a text.</summary>
         static string Row(string list, string id, string text) => AppHost.Run(() =>
             Enumerable.Range(0, 20).Select(i => list + "#" + i).FirstOrDefault(r => (AppHost.Find(r + "/" + id) as TextView)?.Text == text));
@@ -391,6 +440,51 @@ namespace Helper.Tests
         }
 
         [Fact]
+        public async Task BlacklistPagesOnAfterTheRowsLeftByADeleteAndAsksAgainForAFailedPage()
+        {
+            var blocked = new List<Guid>();
+            for (var i = 0; i < 23; i++) blocked.Add((await User("136001002" + i.ToString("00"), "用户" + i)).Id);
+            await User("13600100299", "小卫");
+            foreach (var id in blocked) await Ok(new DontLikeRequest(Constants.SERVER_USER_DONT_LIKE) { BlackUserId = id });
+            FromDrawer("UserBlacks");
+            Assert.True(Shows("User_BlackList_ListView#19/User_BlackList_Item_TextView", "用户3"));   // newest first, 20 a page
+            LongPress("User_BlackList_ListView#0");
+            Tap("User_BlackList_ListView#1");
+            AppHost.ChooseMenu("Actionbar_DeleteMenu");
+            Assert.True(Shows("User_BlackList_ListView#0/User_BlackList_Item_TextView", "用户20"));
+
+            var server = TestDevice.Server;
+            server.Stop();
+            try
+            {
+                AppHost.ScrollToEnd(AppHost.Find("User_BlackList_ListView"));
+                Assert.True(Shows("prefrence_load_textview", "加载失败，点击重试"));
+            }
+            finally { server.Start(new Uri(server.BaseUrl).Port, server.DataDir); }
+            Tap("User_BlackList_ListView#18");   // the footer under the 18 rows left
+            Assert.True(Shows("User_BlackList_ListView#20/User_BlackList_Item_TextView", "用户0"));
+            Assert.Equal("用户2", Text("User_BlackList_ListView#18/User_BlackList_Item_TextView"));
+            Assert.Empty(AppHost.Errors);
+        }
+
+        [Fact]
+        public async Task DislikedTagsPageOnWithTheCountsOfATagThatIsOnBothPages()
+        {
+            AMapLocationClient.DeviceLocation = new AMapLocation { Latitude = 31.2374, Longitude = 121.4799, Province = "上海市", City = "上海市", CityCode = "021", District = "黄浦区", AdCode = "310101", Street = "南京东路", StreetNum = "1号", PoiName = "南京路步行街" };
+            await User("13600100301", "老蒋");
+            await Post("取干洗衣物");
+            await User("13600100302", "小沈");
+            var now = DateTime.Now;
+            for (var i = 0; i < 22; i++)   // a tag kept twice, the second time on the next page
+                UserBadTag.Insert(Guid.NewGuid(), i == 0 || i == 20 ? "陪练口语" : i == 21 ? "取干洗衣物" : "标签" + i, now.AddMinutes(-i));
+            FromDrawer("UserBadTag");
+            Assert.True(Shows("User_BlackList_ListView#0/User_BadTag_Item_Num", "附近约有0个呼叫"));
+            AppHost.ScrollToEnd(AppHost.Find("User_BlackList_ListView"));
+            Assert.True(Shows("User_BlackList_ListView#21/User_BadTag_Item_TextView", "取干洗衣物"));
+            Assert.True(Shows("User_BlackList_ListView#21/User_BadTag_Item_Num", "附近约有1个呼叫"));
+        }
+
+        [Fact]
         public async Task AnotherUsersTasksOrdersAndAlbumPageFromTheirProfile()
         {
             await User("13600100013", "小孙");
@@ -429,6 +523,18 @@ namespace Helper.Tests
             AppHost.Check(AppHost.Find("checkbox_SuccessOnly"), true);
             Assert.True(AppHost.WaitFor(() => Row("list_TaskApply", "text_title", "遛狗") == null && Text("list_TaskApply#0/text_title") == "修电脑"));
             Assert.Equal("接单人：老钱", Text("list_TaskApply#0/text_accepterName"));
+            // the filter is set and cleared again while its load is held: its late answer does not come into the list
+            var successOnly = AppHost.Find("checkbox_SuccessOnly");
+            var release = TestDevice.Hold(q => q.Content?.ReadAsStringAsync().Result.Contains("\"IsSuccessOnly\":true") == true);
+            try
+            {
+                AppHost.Check(successOnly, false);
+                AppHost.Check(successOnly, true);
+                AppHost.Check(successOnly, false);
+                Assert.True(AppHost.WaitFor(() => AppHost.Find("view_loading") == null && Row("list_TaskApply", "text_title", "遛狗") != null));
+            }
+            finally { release(); }
+            Assert.NotNull(Row("list_TaskApply", "text_title", "遛狗"));
             AppHost.Back();
 
             AppHost.VisibleRows = 5;   // a screen of five rows of three pictures: the first page (15) and the list's ends fill more than it
