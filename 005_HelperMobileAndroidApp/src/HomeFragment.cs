@@ -538,8 +538,8 @@ namespace Helper.Mobile.Android.App
                         return;
                     }
 
-                    // SingleOrDefault throws if the same task id appears twice in the list.
-                    var task = mTasks.SingleOrDefault(x => x.Id == comment.TaskId);
+                    // The same task id can appear twice in the list, so the first is taken.
+                    var task = mTasks.FirstOrDefault(x => x.Id == comment.TaskId);
                     if (task == null)
                     {
                         return;
@@ -565,7 +565,7 @@ namespace Helper.Mobile.Android.App
                     break;
                 case LocalNotification.TASK_EXPAND_EXPIRES:
                     var taskId = extra.Get<System.Guid>(Constants.EXTRA_ID);
-                    task = mTasks.SingleOrDefault(x => x.Id == taskId);
+                    task = mTasks.FirstOrDefault(x => x.Id == taskId);
                     if (task == null)
                     {
                         return;
@@ -580,7 +580,7 @@ namespace Helper.Mobile.Android.App
                     break;
                 case LocalNotification.TASK_ASSIGNED:
                     taskId = extra.Get<System.Guid>(Constants.EXTRA_ID);
-                    task = mTasks.SingleOrDefault(x => x.Id == taskId);
+                    task = mTasks.FirstOrDefault(x => x.Id == taskId);
                     if (task == null)
                     {
                         return;
@@ -604,7 +604,7 @@ namespace Helper.Mobile.Android.App
                         return;
                     }
 
-                    task = mTasks.SingleOrDefault(x => x.Id == commentNotify.TaskId);
+                    task = mTasks.FirstOrDefault(x => x.Id == commentNotify.TaskId);
                     if (task == null)
                     {
                         return;
@@ -622,7 +622,7 @@ namespace Helper.Mobile.Android.App
                         return;
                     }
 
-                    task = mTasks.SingleOrDefault(x => x.Id == acceptedNotify.TaskId);
+                    task = mTasks.FirstOrDefault(x => x.Id == acceptedNotify.TaskId);
                     if (task == null)
                     {
                         return;

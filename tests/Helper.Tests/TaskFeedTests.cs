@@ -233,8 +233,11 @@ namespace Helper.Tests
             AppHost.Back();
             Until(() => AppHost.CurrentActivity is MainActivity && Text("lv_home#1/tv_accepter_name") == "接单人：用户0161");
 
+            Post(me, "我的呼叫12");   // put first by the app, so the next page starts a row early: 我的呼叫2 again
             AppHost.ScrollToEnd(AppHost.Find("lv_home"));
-            Until(() => Items<UserTask>("lv_home").Count == 11);
+            Until(() => Items<UserTask>("lv_home").Count == 13);
+            Call(helper, new TaskCommentRequest(Constants.SERVER_TASK_COMMENT) { TaskId = Items<UserTask>("lv_home")[11].Id, Content = "在吗" });
+            Until(() => Items<UserTask>("lv_home")[10].CommentNum == 1);
         }
 
         [Fact]

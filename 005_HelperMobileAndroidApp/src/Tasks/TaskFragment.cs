@@ -306,9 +306,9 @@ namespace Helper.Mobile.Android.App.Tasks
 			};
 			mCommentInput.Saved += (o, e) =>
 			{
-				// SingleOrDefault throws if two loaded tasks share an Id, which can happen if
-				// paging returns overlapping rows.
-				var task = mTasks.SingleOrDefault(x => x.Id == e.Data.TaskId);
+				// Two loaded tasks can share an Id if paging returns overlapping rows, so the
+				// first is taken.
+				var task = mTasks.FirstOrDefault(x => x.Id == e.Data.TaskId);
 				if (task == null)
 					return;
 				// New comments go first, matching the order inserted for pushed comments.
@@ -426,7 +426,7 @@ namespace Helper.Mobile.Android.App.Tasks
 						var taskId = extra?.Get<Guid>("extra.id");
 						if (taskId == null)
 							return;
-						var task = mTasks.SingleOrDefault(x => x.Id == taskId);
+						var task = mTasks.FirstOrDefault(x => x.Id == taskId);
 						if (task == null)
 							return;
 						task.IsSelfAccepted = true;
@@ -438,7 +438,7 @@ namespace Helper.Mobile.Android.App.Tasks
 						var comment = extra?.Get<TaskComment>("extra.data");
 						if (comment == null)
 							return;
-						var task = mTasks.SingleOrDefault(x => x.Id == comment.TaskId);
+						var task = mTasks.FirstOrDefault(x => x.Id == comment.TaskId);
 						if (task == null)
 							return;
 						task.Comments.Insert(0, comment);
@@ -464,7 +464,7 @@ namespace Helper.Mobile.Android.App.Tasks
 							return;
 						CheckCommentMsg();
 
-						var task = mTasks.SingleOrDefault(x => x.Id == ntfComment.TaskId);
+						var task = mTasks.FirstOrDefault(x => x.Id == ntfComment.TaskId);
 						if (task == null)
 							return;
 						task.Comments.Insert(0, TaskComment.Parse(ntfComment));
