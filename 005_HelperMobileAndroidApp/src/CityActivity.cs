@@ -75,8 +75,8 @@ namespace Helper.Mobile.Android.App
             {
                 this.OnCityItemClick(this.mCurrentCity);
             };
-            // Each keystroke runs a new background rebuild; the runs share mKeys and mGroups with
-            // no lock.
+            // Each keystroke runs a new background rebuild into groups of its own, which replace
+            // mKeys and mGroups on the UI thread.
             this.mEtKeyword.TextChanged += (a, b) =>
             {
                 FetchCity();
@@ -95,8 +95,8 @@ namespace Helper.Mobile.Android.App
         {
             Task.Factory.StartNew(() =>
             {
-                this.mKeys.Clear();
-                this.mGroups.Clear();
+                var keys = new Dictionary<char, int>();
+                var groups = new List<GroupInfo>();
                 if (this.mListCity == null)
                 {
                     mListCity = City.GetAll().OrderBy(x => x.Pinyin).ToList();
@@ -128,21 +128,24 @@ namespace Helper.Mobile.Android.App
                     // out alphabetical, e.g. "Beijing" and "Baoding" both go under 'B'.
                     var firstSpell = item.Pinyin.ToUpper()[0];
                     GroupInfo group;
-                    if (!this.mKeys.ContainsKey(firstSpell))
+                    if (!keys.ContainsKey(firstSpell))
                     {
                         // Maps the letter to the group index so the side index can jump to it.
-                        this.mKeys.Add(firstSpell, this.mGroups.Count);
+                        keys.Add(firstSpell, groups.Count);
                         group = new GroupInfo() { Text = firstSpell };
-                        this.mGroups.Add(group);
+                        groups.Add(group);
                     }
                     else
                     {
-                        group = this.mGroups[this.mKeys[firstSpell]];
+                        group = groups[keys[firstSpell]];
                     }
                     group.Cities.Add(item);
                 }
                 this.RunOnUiThread(() =>
                 {
+                    this.mKeys = keys;
+                    this.mGroups.Clear();
+                    this.mGroups.AddRange(groups);
                     // Every group is expanded so cities always show and the group header only
                     // serves as a label.
                     for (int i = 0; i < this.mGroups.Count; i++)
