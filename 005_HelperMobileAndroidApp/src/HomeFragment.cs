@@ -246,7 +246,8 @@ namespace Helper.Mobile.Android.App
 
             request.PostAsync(response =>
                 {
-                    Activity.RunOnUiThread(() =>
+                    // A fragment detached meanwhile has no Activity and drops the answer.
+                    Activity?.RunOnUiThread(() =>
                         {
                             // A background failure is silent and keeps the previous helper list.
                             if (!response.IsSuccess)
@@ -311,7 +312,8 @@ namespace Helper.Mobile.Android.App
 
             request.PostAsync(r =>
             {
-                Activity.RunOnUiThread(() =>
+                // A fragment detached meanwhile has no Activity and drops the answer.
+                Activity?.RunOnUiThread(() =>
                 {
                     mLoadingView.Visibility = ViewStates.Gone;
                     mRefreshLayout.Refreshing = false;

@@ -134,9 +134,10 @@ namespace Helper.Mobile.Android.App.Tasks
 			}.PostAsync(r =>
 			{
 				// Cleared on the request callback before switching to the UI thread, so a new
-				// Fetch may start before this result is drawn.
+				// Fetch may start before this result is drawn. A fragment detached meanwhile has no
+				// Activity and drops the result.
 				mIsTaskLoading = false;
-				Activity.RunOnUiThread(() =>
+				Activity?.RunOnUiThread(() =>
 				{
 					mLoadingView.Visibility = global::Android.Views.ViewStates.Gone;
 					mRefreshLayout.Refreshing = false;
