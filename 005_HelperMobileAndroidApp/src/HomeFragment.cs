@@ -306,7 +306,7 @@ namespace Helper.Mobile.Android.App
 
             var request = new RequestPaging(Constants.SERVER_USER_TASK)
             {
-                StartRowIndex = (mPageIndex - 1) * __MAX_ROW_NUM,
+                StartRowIndex = (action == LoadAction.PullUpRefresh ? mPageIndex - 1 : 0) * __MAX_ROW_NUM,
                 MaxRowNum = __MAX_ROW_NUM
             };
 
@@ -343,9 +343,11 @@ namespace Helper.Mobile.Android.App
                     }
 
                     var data = r.ToObject<List<UserTask>>();
-                    // Pull-up appends the next page; every other action replaces the list.
+                    // Pull-up appends the next page; every other action replaces the list and starts
+                    // the pages again, so a failed pull-down keeps the pages and their index.
                     if (action != LoadAction.PullUpRefresh)
                     {
+                        mPageIndex = 1;
                         mTasks.Clear();
                     }
 
@@ -371,7 +373,6 @@ namespace Helper.Mobile.Android.App
 
             mRefreshLayout.Refresh += (a, b) =>
             {
-                mPageIndex = 1;
                 if (UserToken.CurrentToken.IsValid)
                 {
                     FetchTask(LoadAction.PullDownRefresh);

@@ -190,7 +190,7 @@ namespace Helper.Tests
         public void TheFeedLoadsByPagesAndTheNewTaskBannerRefreshesIt()
         {
             var poster = Other("13800080151");
-            foreach (var n in Enumerable.Range(1, 11))
+            foreach (var n in Enumerable.Range(1, 21))
                 Post(poster, "帮忙" + n);
             Open("13800080152");
             AppHost.Run(() => LocationService.StartService(AppHost.Application));   // as the start does: locate, then take the area's pushes
@@ -198,14 +198,25 @@ namespace Helper.Tests
             Until(() => TestDevice.Server.Push.Tagged("310104").Contains(clientId));
             Tap("\"任务\"");
             Until(() => Items<Task>("list_view").Count == 10);
-            Assert.Equal("帮忙11", Items<Task>("list_view")[0].Title);
+            Assert.Equal("帮忙21", Items<Task>("list_view")[0].Title);
+            AppHost.ScrollToEnd(AppHost.Find("list_view"));
+            Until(() => Items<Task>("list_view").Count == 20);
+            var toasts = AppHost.Toasts.Count;
+            TestDevice.Server.Stop();   // a pull-down that fails keeps the two pages, and the next is the third
+            try
+            {
+                AppHost.PullToRefresh(AppHost.Find("refresh_layout"));
+                Until(() => AppHost.Toasts.Count > toasts);
+            }
+            finally { TestDevice.Server.Start(new Uri(TestDevice.Server.BaseUrl).Port, TestDevice.Server.DataDir); }
             AppHost.ScrollToEnd(AppHost.Find("list_view"));
             Until(() => Items<Task>("list_view").Any(t => t.Title == "帮忙1"));
+            Assert.True(Items<Task>("list_view").GroupBy(t => t.Id).All(g => g.Count() == 1));   // no page twice
 
-            Post(poster, "帮忙12");
+            Post(poster, "帮忙22");
             Until(() => Text("tv_new_task") == "附近有新的呼叫，点击刷新");
             Tap("tv_new_task");
-            Until(() => Items<Task>("list_view")[0].Title == "帮忙12" && AppHost.Find("tv_new_task") == null);
+            Until(() => Items<Task>("list_view")[0].Title == "帮忙22" && AppHost.Find("tv_new_task") == null);
         }
 
         [Fact]

@@ -129,7 +129,7 @@ namespace Helper.Mobile.Android.App.Tasks
 			{
 				// mLocation must be set here; on Init it comes from the LocationManager callback.
 				AdCode = mLocation.AdCode,
-				StartRowIndex = (mPageIndex - 1) * MAX_ROW_COUNT,
+				StartRowIndex = (action == LoadAction.LoadMore ? mPageIndex - 1 : 0) * MAX_ROW_COUNT,
 				MaxRowNum = MAX_ROW_COUNT
 			}.PostAsync(r =>
 			{
@@ -167,10 +167,11 @@ namespace Helper.Mobile.Android.App.Tasks
 						return;
 					}
 					var tasks = r.ToObject<List<Task>>();
-					// Init and Refresh replace the list and hide the new-task banner; LoadMore
-					// appends.
+					// Init and Refresh replace the list, start the pages again and hide the new-task
+					// banner; LoadMore appends. A failed refresh keeps the pages and their index.
 					if (action != LoadAction.LoadMore)
 					{
+						mPageIndex = 1;
 						mTasks.Clear();
 						mTvNewTaskBroadcast.Visibility = global::Android.Views.ViewStates.Gone;
 					}
@@ -220,8 +221,10 @@ namespace Helper.Mobile.Android.App.Tasks
 
 			mTvNewTaskBroadcast.Click += (a, b) =>
 			{
+				// A tap during a load would be dropped by Fetch, so the banner stays for later.
+				if (mIsTaskLoading)
+					return;
 				mRefreshLayout.Refreshing = true;
-				mPageIndex = 1;
 				Fetch(LoadAction.Refresh);
 				mTvNewTaskBroadcast.Visibility = ViewStates.Gone;
 			};
@@ -246,7 +249,6 @@ namespace Helper.Mobile.Android.App.Tasks
 		{
 			mRefreshLayout.Refresh += (a, b) =>
 			{
-				mPageIndex = 1;
 				Fetch(LoadAction.Refresh);
 			};
 			mListView.MoreLoading += (a, b) =>
