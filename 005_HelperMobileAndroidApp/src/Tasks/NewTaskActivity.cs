@@ -219,7 +219,10 @@ namespace Helper.Mobile.Android.App.Tasks
                 // When full there is no add tile, so one is appended before removing. Nine images
                 // then become eight plus the add tile.
                 if (mCurrentImageNum >= __MAX_IMAGE_NUM)
+                {
                     mImages.Add(null);
+                    mAdapter.NotifyItemRangeInserted(mImages.Count - 1, 1);
+                }
 
                 mImages.RemoveAt(e.Position);
                 mCurrentImageNum--;
