@@ -256,6 +256,21 @@ namespace Helper.Tests
         }
 
         [Fact]
+        public void ACountdownThatRunsOutOnScreenRunsAgainAfterTheExtension()
+        {
+            As("13800180101");
+            var id = Post("买药");
+            Service.Tasks.Single(t => t.Id == id).DateCreated = DateTime.Now.AddMinutes(-1440).AddSeconds(3);
+            Open(id);
+            Assert.True(Shows("mTvWaiting", "呼叫已过期，点击延长时间"));
+            Tap("mTvWaiting");
+            Tap("\"1小时\"");
+            Assert.True(AppHost.WaitFor(() => Text("mTvWaiting")?.StartsWith("呼叫等待 (00:5") == true));
+            var waiting = Text("mTvWaiting");
+            Assert.True(AppHost.WaitFor(() => Text("mTvWaiting") != waiting, 3000));   // it counts down again
+        }
+
+        [Fact]
         public void ThePostersPhoneShowsToTheChosenAccepterOnly()
         {
             As("13800180071");

@@ -464,9 +464,14 @@ namespace Helper.Mobile.Android.App.Tasks
             if (mTask.IsExpired)
             {
                 mTvWaiting.Enabled = true;
-                // The timer is stopped here but left in mTimer. UpdateWaiting decides later
-                // whether to dispose it or create a new one.
-                mTimer.Stop();
+                // The timer is released here, so UpdateWaiting creates a new one when the request
+                // is extended.
+                if (mTimer != null)
+                {
+                    mTimer.Stop();
+                    mTimer.Dispose();
+                    mTimer = null;
+                }
                 mTvWaiting.Text = "呼叫已过期，点击延长时间";
                 return;
             }
