@@ -211,7 +211,8 @@ namespace Helper.Mobile.Android.App
 
         /// <summary>
         /// Result code 0 is success. Any other code marks the load as failed, which lets the list
-        /// offer LoadMoreErrorRetry.
+        /// offer LoadMoreErrorRetry; a fresh search, whose list is not shown yet, shows the error
+        /// text instead.
         /// </summary>
         private void MPoiSearch_PoiSearched(object sender, PoiSearch.PoiSearchedEventArgs e)
         {
@@ -226,6 +227,8 @@ namespace Helper.Mobile.Android.App
                     OnSearchResult(e.P0);
                     break;
                 default:
+                    if (mAction != LoadAction.LoadMore)
+                        SetErrorMsg("搜索失败，请稍后重试");
                     mRecyclerView.NotifyLoadCompleted(hasMore: true, isSuccess: false);
                     break;
             }
