@@ -557,8 +557,8 @@ namespace Helper.Mobile.Android.App.Tasks
                 mLvComment.PostDelayed(() =>
                 {
                     // The selection is posted with a short delay so the list has rebound after the
-                    // insert before it scrolls.
-                    mLvComment.SetSelection(mTask.Comments.Count - 1);
+                    // insert before it scrolls to the new first row.
+                    mLvComment.SetSelection(0);
                 }, 20);
 
                 LocalNotification.Send("local.task.comment.send",
@@ -931,9 +931,11 @@ namespace Helper.Mobile.Android.App.Tasks
                         mTask.AccepterNickName = extra?.Get<string>("extra.text");
 
                         // The assign state is updated before the countdown. Once assigned,
-                        // UpdateWaiting hides the countdown and disposes the timer.
+                        // UpdateWaiting hides the countdown and disposes the timer; the bottom bar
+                        // and the comment rows' reply go too.
                         UpdateTaskAssignState();
                         UpdateWaiting();
+                        UpdateBottomViewState();
 
                         // SingleOrDefault throws if the same user appears twice, so the list is
                         // expected to hold at most one offer per user. The chosen accepter is
