@@ -19,6 +19,7 @@ using Helper.Mobile.ViewBind;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Timers;
 
 namespace Helper.Mobile.Android.App.Tasks
@@ -1027,10 +1028,11 @@ namespace Helper.Mobile.Android.App.Tasks
                 else
                 {
                     // ReplyTo is wrapped in a coloured font tag and rendered as HTML. For example,
-                    // ReplyTo "A" with content "ok" shows "回复A：ok" with A in blue.
+                    // ReplyTo "A" with content "ok" shows "回复A：ok" with A in blue. Both texts are
+                    // escaped first, so markup in them shows as typed.
                     var text = string.Format("回复{0}：{1}",
-                        string.Format("<font color='#596c96'>{0}</font>", info.ReplyTo),
-                        info.Content);
+                        string.Format("<font color='#596c96'>{0}</font>", WebUtility.HtmlEncode(info.ReplyTo)),
+                        WebUtility.HtmlEncode(info.Content));
 
                     holder.Content.TextFormatted = global::Android.Text.Html.FromHtml(text);
                 }

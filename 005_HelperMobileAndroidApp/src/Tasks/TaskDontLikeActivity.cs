@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
@@ -64,12 +65,12 @@ namespace Helper.Mobile.Android.App.Tasks
 				return;
 			}
 
-			mCkTag.TextFormatted = Html.FromHtml (string.Format ("不关注关于“<font color='#da251c'>{0}</font>”的信息", mTag));
+			mCkTag.TextFormatted = Html.FromHtml (string.Format ("不关注关于“<font color='#da251c'>{0}</font>”的信息", WebUtility.HtmlEncode (mTag)));
 
 			if (DataValidator.IsNullOrBlank (userName)) {
 				mCkUser.Text = "不看TA发布的信息";
 			} else {
-				mCkUser.TextFormatted = Html.FromHtml (string.Format ("不关注“<font color='#da251c'>{0}</font>”发布的信息", userName));
+				mCkUser.TextFormatted = Html.FromHtml (string.Format ("不关注“<font color='#da251c'>{0}</font>”发布的信息", WebUtility.HtmlEncode (userName)));
 			}
 
 			mItemTag.Click += (a, b) => mCkTag.Checked = !mCkTag.Checked;
