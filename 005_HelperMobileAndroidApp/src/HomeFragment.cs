@@ -211,7 +211,7 @@ namespace Helper.Mobile.Android.App
                 {
                     FindHelper(isBackground);
                 }
-                else
+                else if (!isBackground)
                 {
                     mTvAddress.Text = "获取位置失败";
                     Toast.Show(Activity, "定位失败，无法找到附近的人");
@@ -291,8 +291,8 @@ namespace Helper.Mobile.Android.App
 
         void FetchTask(LoadAction action)
         {
-            // Set here and cleared only on success; after a failure it stays true, so later token
-            // or visibility changes do not auto-fetch until a retry succeeds.
+            // Set here and cleared when the answer comes, failed or not, so later token or
+            // visibility changes fetch again.
             mIsFetchTask = true;
             // Pull-down is disabled while loading so two refreshes can't overlap.
             mRefreshLayout.Enabled = false;
@@ -339,6 +339,7 @@ namespace Helper.Mobile.Android.App
                                 break;
                         }
 
+                        mIsFetchTask = false;
                         return;
                     }
 
