@@ -131,6 +131,8 @@ namespace Helper.Mobile.Android.App
         }
         protected override void OnDestroy()
         {
+            // Also unbound here, for a screen destroyed without Finish.
+            LocalNotification.UnBind(this._UserTokenChagnedReceiver);
             base.OnDestroy();
         }
 
