@@ -211,7 +211,7 @@ namespace Helper.Mobile.Android.App
                 {
                     FindHelper(isBackground);
                 }
-                else
+                else if (!isBackground)
                 {
                     mTvAddress.Text = "获取位置失败";
                     Toast.Show(Activity, "定位失败，无法找到附近的人");
@@ -246,7 +246,8 @@ namespace Helper.Mobile.Android.App
 
             request.PostAsync(response =>
                 {
-                    Activity.RunOnUiThread(() =>
+                    // A fragment detached meanwhile has no Activity and drops the answer.
+                    Activity?.RunOnUiThread(() =>
                         {
                             // A background failure is silent and keeps the previous helper list.
                             if (!response.IsSuccess)
@@ -290,8 +291,8 @@ namespace Helper.Mobile.Android.App
 
         void FetchTask(LoadAction action)
         {
-            // Set here and cleared only on success; after a failure it stays true, so later token
-            // or visibility changes do not auto-fetch until a retry succeeds.
+            // Set here and cleared when the answer comes, failed or not, so later token or
+            // visibility changes fetch again.
             mIsFetchTask = true;
             // Pull-down is disabled while loading so two refreshes can't overlap.
             mRefreshLayout.Enabled = false;
@@ -305,13 +306,14 @@ namespace Helper.Mobile.Android.App
 
             var request = new RequestPaging(Constants.SERVER_USER_TASK)
             {
-                StartRowIndex = (mPageIndex - 1) * __MAX_ROW_NUM,
+                StartRowIndex = (action == LoadAction.PullUpRefresh ? mPageIndex - 1 : 0) * __MAX_ROW_NUM,
                 MaxRowNum = __MAX_ROW_NUM
             };
 
             request.PostAsync(r =>
             {
-                Activity.RunOnUiThread(() =>
+                // A fragment detached meanwhile has no Activity and drops the answer.
+                Activity?.RunOnUiThread(() =>
                 {
                     mLoadingView.Visibility = ViewStates.Gone;
                     mRefreshLayout.Refreshing = false;
@@ -337,13 +339,16 @@ namespace Helper.Mobile.Android.App
                                 break;
                         }
 
+                        mIsFetchTask = false;
                         return;
                     }
 
                     var data = r.ToObject<List<UserTask>>();
-                    // Pull-up appends the next page; every other action replaces the list.
+                    // Pull-up appends the next page; every other action replaces the list and starts
+                    // the pages again, so a failed pull-down keeps the pages and their index.
                     if (action != LoadAction.PullUpRefresh)
                     {
+                        mPageIndex = 1;
                         mTasks.Clear();
                     }
 
@@ -369,7 +374,6 @@ namespace Helper.Mobile.Android.App
 
             mRefreshLayout.Refresh += (a, b) =>
             {
-                mPageIndex = 1;
                 if (UserToken.CurrentToken.IsValid)
                 {
                     FetchTask(LoadAction.PullDownRefresh);
@@ -538,8 +542,8 @@ namespace Helper.Mobile.Android.App
                         return;
                     }
 
-                    // SingleOrDefault throws if the same task id appears twice in the list.
-                    var task = mTasks.SingleOrDefault(x => x.Id == comment.TaskId);
+                    // The same task id can appear twice in the list, so the first is taken.
+                    var task = mTasks.FirstOrDefault(x => x.Id == comment.TaskId);
                     if (task == null)
                     {
                         return;
@@ -565,7 +569,7 @@ namespace Helper.Mobile.Android.App
                     break;
                 case LocalNotification.TASK_EXPAND_EXPIRES:
                     var taskId = extra.Get<System.Guid>(Constants.EXTRA_ID);
-                    task = mTasks.SingleOrDefault(x => x.Id == taskId);
+                    task = mTasks.FirstOrDefault(x => x.Id == taskId);
                     if (task == null)
                     {
                         return;
@@ -580,7 +584,7 @@ namespace Helper.Mobile.Android.App
                     break;
                 case LocalNotification.TASK_ASSIGNED:
                     taskId = extra.Get<System.Guid>(Constants.EXTRA_ID);
-                    task = mTasks.SingleOrDefault(x => x.Id == taskId);
+                    task = mTasks.FirstOrDefault(x => x.Id == taskId);
                     if (task == null)
                     {
                         return;
@@ -604,7 +608,7 @@ namespace Helper.Mobile.Android.App
                         return;
                     }
 
-                    task = mTasks.SingleOrDefault(x => x.Id == commentNotify.TaskId);
+                    task = mTasks.FirstOrDefault(x => x.Id == commentNotify.TaskId);
                     if (task == null)
                     {
                         return;
@@ -622,7 +626,7 @@ namespace Helper.Mobile.Android.App
                         return;
                     }
 
-                    task = mTasks.SingleOrDefault(x => x.Id == acceptedNotify.TaskId);
+                    task = mTasks.FirstOrDefault(x => x.Id == acceptedNotify.TaskId);
                     if (task == null)
                     {
                         return;

@@ -19,6 +19,7 @@ using Helper.Mobile.ViewBind;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Timers;
 
 namespace Helper.Mobile.Android.App.Tasks
@@ -464,9 +465,14 @@ namespace Helper.Mobile.Android.App.Tasks
             if (mTask.IsExpired)
             {
                 mTvWaiting.Enabled = true;
-                // The timer is stopped here but left in mTimer. UpdateWaiting decides later
-                // whether to dispose it or create a new one.
-                mTimer.Stop();
+                // The timer is released here, so UpdateWaiting creates a new one when the request
+                // is extended.
+                if (mTimer != null)
+                {
+                    mTimer.Stop();
+                    mTimer.Dispose();
+                    mTimer = null;
+                }
                 mTvWaiting.Text = "呼叫已过期，点击延长时间";
                 return;
             }
@@ -552,8 +558,8 @@ namespace Helper.Mobile.Android.App.Tasks
                 mLvComment.PostDelayed(() =>
                 {
                     // The selection is posted with a short delay so the list has rebound after the
-                    // insert before it scrolls.
-                    mLvComment.SetSelection(mTask.Comments.Count - 1);
+                    // insert before it scrolls to the new first row.
+                    mLvComment.SetSelection(0);
                 }, 20);
 
                 LocalNotification.Send("local.task.comment.send",
@@ -926,9 +932,11 @@ namespace Helper.Mobile.Android.App.Tasks
                         mTask.AccepterNickName = extra?.Get<string>("extra.text");
 
                         // The assign state is updated before the countdown. Once assigned,
-                        // UpdateWaiting hides the countdown and disposes the timer.
+                        // UpdateWaiting hides the countdown and disposes the timer; the bottom bar
+                        // and the comment rows' reply go too.
                         UpdateTaskAssignState();
                         UpdateWaiting();
+                        UpdateBottomViewState();
 
                         // SingleOrDefault throws if the same user appears twice, so the list is
                         // expected to hold at most one offer per user. The chosen accepter is
@@ -1020,10 +1028,11 @@ namespace Helper.Mobile.Android.App.Tasks
                 else
                 {
                     // ReplyTo is wrapped in a coloured font tag and rendered as HTML. For example,
-                    // ReplyTo "A" with content "ok" shows "回复A：ok" with A in blue.
+                    // ReplyTo "A" with content "ok" shows "回复A：ok" with A in blue. Both texts are
+                    // escaped first, so markup in them shows as typed.
                     var text = string.Format("回复{0}：{1}",
-                        string.Format("<font color='#596c96'>{0}</font>", info.ReplyTo),
-                        info.Content);
+                        string.Format("<font color='#596c96'>{0}</font>", WebUtility.HtmlEncode(info.ReplyTo)),
+                        WebUtility.HtmlEncode(info.Content));
 
                     holder.Content.TextFormatted = global::Android.Text.Html.FromHtml(text);
                 }

@@ -129,14 +129,15 @@ namespace Helper.Mobile.Android.App.Tasks
 			{
 				// mLocation must be set here; on Init it comes from the LocationManager callback.
 				AdCode = mLocation.AdCode,
-				StartRowIndex = (mPageIndex - 1) * MAX_ROW_COUNT,
+				StartRowIndex = (action == LoadAction.LoadMore ? mPageIndex - 1 : 0) * MAX_ROW_COUNT,
 				MaxRowNum = MAX_ROW_COUNT
 			}.PostAsync(r =>
 			{
 				// Cleared on the request callback before switching to the UI thread, so a new
-				// Fetch may start before this result is drawn.
+				// Fetch may start before this result is drawn. A fragment detached meanwhile has no
+				// Activity and drops the result.
 				mIsTaskLoading = false;
-				Activity.RunOnUiThread(() =>
+				Activity?.RunOnUiThread(() =>
 				{
 					mLoadingView.Visibility = global::Android.Views.ViewStates.Gone;
 					mRefreshLayout.Refreshing = false;
@@ -166,10 +167,11 @@ namespace Helper.Mobile.Android.App.Tasks
 						return;
 					}
 					var tasks = r.ToObject<List<Task>>();
-					// Init and Refresh replace the list and hide the new-task banner; LoadMore
-					// appends.
+					// Init and Refresh replace the list, start the pages again and hide the new-task
+					// banner; LoadMore appends. A failed refresh keeps the pages and their index.
 					if (action != LoadAction.LoadMore)
 					{
+						mPageIndex = 1;
 						mTasks.Clear();
 						mTvNewTaskBroadcast.Visibility = global::Android.Views.ViewStates.Gone;
 					}
@@ -219,8 +221,10 @@ namespace Helper.Mobile.Android.App.Tasks
 
 			mTvNewTaskBroadcast.Click += (a, b) =>
 			{
+				// A tap during a load would be dropped by Fetch, so the banner stays for later.
+				if (mIsTaskLoading)
+					return;
 				mRefreshLayout.Refreshing = true;
-				mPageIndex = 1;
 				Fetch(LoadAction.Refresh);
 				mTvNewTaskBroadcast.Visibility = ViewStates.Gone;
 			};
@@ -245,7 +249,6 @@ namespace Helper.Mobile.Android.App.Tasks
 		{
 			mRefreshLayout.Refresh += (a, b) =>
 			{
-				mPageIndex = 1;
 				Fetch(LoadAction.Refresh);
 			};
 			mListView.MoreLoading += (a, b) =>
@@ -306,9 +309,9 @@ namespace Helper.Mobile.Android.App.Tasks
 			};
 			mCommentInput.Saved += (o, e) =>
 			{
-				// SingleOrDefault throws if two loaded tasks share an Id, which can happen if
-				// paging returns overlapping rows.
-				var task = mTasks.SingleOrDefault(x => x.Id == e.Data.TaskId);
+				// Two loaded tasks can share an Id if paging returns overlapping rows, so the
+				// first is taken.
+				var task = mTasks.FirstOrDefault(x => x.Id == e.Data.TaskId);
 				if (task == null)
 					return;
 				// New comments go first, matching the order inserted for pushed comments.
@@ -426,7 +429,7 @@ namespace Helper.Mobile.Android.App.Tasks
 						var taskId = extra?.Get<Guid>("extra.id");
 						if (taskId == null)
 							return;
-						var task = mTasks.SingleOrDefault(x => x.Id == taskId);
+						var task = mTasks.FirstOrDefault(x => x.Id == taskId);
 						if (task == null)
 							return;
 						task.IsSelfAccepted = true;
@@ -438,7 +441,7 @@ namespace Helper.Mobile.Android.App.Tasks
 						var comment = extra?.Get<TaskComment>("extra.data");
 						if (comment == null)
 							return;
-						var task = mTasks.SingleOrDefault(x => x.Id == comment.TaskId);
+						var task = mTasks.FirstOrDefault(x => x.Id == comment.TaskId);
 						if (task == null)
 							return;
 						task.Comments.Insert(0, comment);
@@ -464,7 +467,7 @@ namespace Helper.Mobile.Android.App.Tasks
 							return;
 						CheckCommentMsg();
 
-						var task = mTasks.SingleOrDefault(x => x.Id == ntfComment.TaskId);
+						var task = mTasks.FirstOrDefault(x => x.Id == ntfComment.TaskId);
 						if (task == null)
 							return;
 						task.Comments.Insert(0, TaskComment.Parse(ntfComment));
