@@ -453,14 +453,11 @@ namespace Helper.Tests
             AppHost.ChooseMenu("Actionbar_DeleteMenu");
             Assert.True(Shows("User_BlackList_ListView#0/User_BlackList_Item_TextView", "用户20"));
 
-            var server = TestDevice.Server;
-            server.Stop();
-            try
+            TestDevice.Offline(() =>
             {
                 AppHost.ScrollToEnd(AppHost.Find("User_BlackList_ListView"));
                 Assert.True(Shows("prefrence_load_textview", "加载失败，点击重试"));
-            }
-            finally { server.Start(new Uri(server.BaseUrl).Port, server.DataDir); }
+            });
             Tap("User_BlackList_ListView#18");   // the footer under the 18 rows left
             Assert.True(Shows("User_BlackList_ListView#20/User_BlackList_Item_TextView", "用户0"));
             Assert.Equal("用户2", Text("User_BlackList_ListView#18/User_BlackList_Item_TextView"));

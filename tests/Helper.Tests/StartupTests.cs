@@ -84,9 +84,7 @@ namespace Helper.Tests
         [Fact]
         public void AFailedTokenCheckShowsTheErrorAndCloses()
         {
-            var server = TestDevice.Server;
-            server.Stop();   // the service is unreachable
-            try
+            TestDevice.Offline(() =>   // the service is unreachable
             {
                 AppHost.Start(typeof(MainActivity).Assembly);
                 Assert.True(AppHost.WaitFor(() => AppHost.Prompt != null));
@@ -95,11 +93,7 @@ namespace Helper.Tests
                 Assert.Equal("当前无网络连接。", AppHost.Run(() => ((TextView)AppHost.Find("text")).Text));
                 AppHost.Tap(AppHost.Find("confirm"));
                 Assert.True(AppHost.WaitFor(() => AppHost.Closed));
-            }
-            finally
-            {
-                server.Start(new Uri(server.BaseUrl).Port, server.DataDir);
-            }
+            });
         }
     }
 }

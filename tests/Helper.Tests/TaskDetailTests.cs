@@ -333,17 +333,11 @@ namespace Helper.Tests
         {
             As("13800180091");
             var id = Post("浇花");
-            var server = TestDevice.Server;
-            server.Stop();
-            try
+            TestDevice.Offline(() =>
             {
                 AppHost.Run(() => TaskDetailActivity.Start(AppHost.CurrentActivity, id, Tab.Accepter));
                 Assert.True(AppHost.WaitFor(() => AppHost.Find("mErrorView") != null));
-            }
-            finally
-            {
-                server.Start(new Uri(server.BaseUrl).Port, server.DataDir);
-            }
+            });
             Tap("btn_retry");
             Assert.True(Shows("mTvTitle", "浇花"));
             Assert.Null(AppHost.Find("mErrorView"));

@@ -202,13 +202,11 @@ namespace Helper.Tests
             AppHost.ScrollToEnd(AppHost.Find("list_view"));
             Until(() => Items<Task>("list_view").Count == 20);
             var toasts = AppHost.Toasts.Count;
-            TestDevice.Server.Stop();   // a pull-down that fails keeps the two pages, and the next is the third
-            try
+            TestDevice.Offline(() =>   // a pull-down that fails keeps the two pages, and the next is the third
             {
                 AppHost.PullToRefresh(AppHost.Find("refresh_layout"));
                 Until(() => AppHost.Toasts.Count > toasts);
-            }
-            finally { TestDevice.Server.Start(new Uri(TestDevice.Server.BaseUrl).Port, TestDevice.Server.DataDir); }
+            });
             AppHost.ScrollToEnd(AppHost.Find("list_view"));
             Until(() => Items<Task>("list_view").Any(t => t.Title == "帮忙1"));
             Assert.True(Items<Task>("list_view").GroupBy(t => t.Id).All(g => g.Count() == 1));   // no page twice

@@ -131,6 +131,14 @@ namespace Helper.Tests
             return request.Id;
         }
 
+        /// <summary>Runs the steps while the service is unreachable, then starts it again on its port and data.</summary>
+        public static void Offline(Action steps)
+        {
+            Server.Stop();
+            try { steps(); }
+            finally { Server.Start(new Uri(Server.BaseUrl).Port, Server.DataDir); }
+        }
+
         /// <summary>Holds the app's requests that match until the returned call lets them go (it waits for their answers): the app's
         /// one HttpClient is swapped for one that holds them, and put back then.</summary>
         public static Action Hold(Func<HttpRequestMessage, bool> held)
