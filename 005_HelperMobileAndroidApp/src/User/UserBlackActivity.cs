@@ -45,8 +45,6 @@ namespace Helper.Mobile.Android.App.User
 
         #endregion
 
-        private int mPageIndex = 1;
-
         private List<Helper.Mobile.User.UserBlack> mUsers;
 
         private Adapter mAdapter;
@@ -83,9 +81,8 @@ namespace Helper.Mobile.Android.App.User
             this.mErrorView.Visibility = ViewStates.Gone;
             if (action == LoadAction.Init)
             {
-                // An initial load or a retry starts again from page one, and the list is hidden
-                // behind the loading view until the result comes back.
-                this.mPageIndex = 1;
+                // An initial load or a retry starts again from the first row, and the list is
+                // hidden behind the loading view until the result comes back.
                 this.mLoadingView.Visibility = ViewStates.Visible;
                 this.mListView.Visibility = ViewStates.Gone;
             }
@@ -151,7 +148,6 @@ namespace Helper.Mobile.Android.App.User
         {
             this.mListView.MoreLoading += (a, b) =>
             {
-                this.mPageIndex++;
                 this.FetchBlackUsers(LoadAction.More);
             };
 
