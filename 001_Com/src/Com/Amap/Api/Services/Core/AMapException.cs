@@ -8,193 +8,193 @@ namespace Com.Amap.Api.Services.Core {
 	public class AMapException : global::Java.Lang.Exception {
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='AMAP_ID_NOT_EXIST']"
 		[Register ("AMAP_ID_NOT_EXIST")]
-		public const string AmapIdNotExist = (string) "检索的id不存在，请检查输入是否正确";
+		public const string AmapIdNotExist = "检索的id不存在，请检查输入是否正确";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='AMAP_ID_NOT_EXIST_CODE']"
 		[Register ("AMAP_ID_NOT_EXIST_CODE")]
-		public const int AmapIdNotExistCode = (int) 2001;
+		public const int AmapIdNotExistCode = 2001;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='AMAP_LICENSE_IS_EXPIRED']"
 		[Register ("AMAP_LICENSE_IS_EXPIRED")]
-		public const string AmapLicenseIsExpired = (string) "短串分享认证失败";
+		public const string AmapLicenseIsExpired = "短串分享认证失败";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='AMAP_LICENSE_IS_EXPIRED_CODE']"
 		[Register ("AMAP_LICENSE_IS_EXPIRED_CODE")]
-		public const int AmapLicenseIsExpiredCode = (int) 1901;
+		public const int AmapLicenseIsExpiredCode = 1901;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='AMAP_SIGNATURE_ERROR']"
 		[Register ("AMAP_SIGNATURE_ERROR")]
-		public const string AmapSignatureError = (string) "签名错误";
+		public const string AmapSignatureError = "签名错误";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='AMAP_SIGNATURE_ERROR_CODE']"
 		[Register ("AMAP_SIGNATURE_ERROR_CODE")]
-		public const int AmapSignatureErrorCode = (int) 1001;
+		public const int AmapSignatureErrorCode = 1001;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='AMAP_TABLEID_NOT_EXIST']"
 		[Register ("AMAP_TABLEID_NOT_EXIST")]
-		public const string AmapTableidNotExist = (string) "检索的tableid不存在，请检查是否配置";
+		public const string AmapTableidNotExist = "检索的tableid不存在，请检查是否配置";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='AMAP_TABLEID_NOT_EXIST_CODE']"
 		[Register ("AMAP_TABLEID_NOT_EXIST_CODE")]
-		public const int AmapTableidNotExistCode = (int) 2000;
+		public const int AmapTableidNotExistCode = 2000;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_BINDER_KEY']"
 		[Register ("ERROR_BINDER_KEY")]
-		public const string ErrorBinderKey = (string) "未开通附近功能";
+		public const string ErrorBinderKey = "未开通附近功能";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_BINDER_KEY']"
 		[Register ("ERROR_CODE_BINDER_KEY")]
-		public const int ErrorCodeBinderKey = (int) 16;
+		public const int ErrorCodeBinderKey = 16;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_CONNECTION']"
 		[Register ("ERROR_CODE_CONNECTION")]
-		public const int ErrorCodeConnection = (int) 30;
+		public const int ErrorCodeConnection = 30;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_FAILURE_AUTH']"
 		[Register ("ERROR_CODE_FAILURE_AUTH")]
-		public const int ErrorCodeFailureAuth = (int) 32;
+		public const int ErrorCodeFailureAuth = 32;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_ID_NOT_FOUND']"
 		[Register ("ERROR_CODE_ID_NOT_FOUND")]
-		public const int ErrorCodeIdNotFound = (int) 46;
+		public const int ErrorCodeIdNotFound = 46;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_INVALID_PARAMETER']"
 		[Register ("ERROR_CODE_INVALID_PARAMETER")]
-		public const int ErrorCodeInvalidParameter = (int) 24;
+		public const int ErrorCodeInvalidParameter = 24;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_IO']"
 		[Register ("ERROR_CODE_IO")]
-		public const int ErrorCodeIo = (int) 21;
+		public const int ErrorCodeIo = 21;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_NULL_PARAMETER']"
 		[Register ("ERROR_CODE_NULL_PARAMETER")]
-		public const int ErrorCodeNullParameter = (int) 25;
+		public const int ErrorCodeNullParameter = 25;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_OUT_OF_SERVICE']"
 		[Register ("ERROR_CODE_OUT_OF_SERVICE")]
-		public const int ErrorCodeOutOfService = (int) 45;
+		public const int ErrorCodeOutOfService = 45;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_OVER_DIRECTION_RANGE']"
 		[Register ("ERROR_CODE_OVER_DIRECTION_RANGE")]
-		public const int ErrorCodeOverDirectionRange = (int) 44;
+		public const int ErrorCodeOverDirectionRange = 44;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_PROTOCOL']"
 		[Register ("ERROR_CODE_PROTOCOL")]
-		public const int ErrorCodeProtocol = (int) 29;
+		public const int ErrorCodeProtocol = 29;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_QUOTA']"
 		[Register ("ERROR_CODE_QUOTA")]
-		public const int ErrorCodeQuota = (int) 35;
+		public const int ErrorCodeQuota = 35;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_REQUEST']"
 		[Register ("ERROR_CODE_REQUEST")]
-		public const int ErrorCodeRequest = (int) 36;
+		public const int ErrorCodeRequest = 36;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_ROUTE_FAILURE']"
 		[Register ("ERROR_CODE_ROUTE_FAILURE")]
-		public const int ErrorCodeRouteFailure = (int) 43;
+		public const int ErrorCodeRouteFailure = 43;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_SCODE']"
 		[Register ("ERROR_CODE_SCODE")]
-		public const int ErrorCodeScode = (int) 60;
+		public const int ErrorCodeScode = 60;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_SERVER']"
 		[Register ("ERROR_CODE_SERVER")]
-		public const int ErrorCodeServer = (int) 34;
+		public const int ErrorCodeServer = 34;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_SERVICE']"
 		[Register ("ERROR_CODE_SERVICE")]
-		public const int ErrorCodeService = (int) 33;
+		public const int ErrorCodeService = 33;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_SHARE_SEARCH_FAILURE']"
 		[Register ("ERROR_CODE_SHARE_SEARCH_FAILURE")]
-		public const int ErrorCodeShareSearchFailure = (int) 37;
+		public const int ErrorCodeShareSearchFailure = 37;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_SOCKET']"
 		[Register ("ERROR_CODE_SOCKET")]
-		public const int ErrorCodeSocket = (int) 22;
+		public const int ErrorCodeSocket = 22;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_SOCKE_TIME_OUT']"
 		[Register ("ERROR_CODE_SOCKE_TIME_OUT")]
-		public const int ErrorCodeSockeTimeOut = (int) 23;
+		public const int ErrorCodeSockeTimeOut = 23;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_UNKNOWN']"
 		[Register ("ERROR_CODE_UNKNOWN")]
-		public const int ErrorCodeUnknown = (int) 31;
+		public const int ErrorCodeUnknown = 31;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_UNKNOW_HOST']"
 		[Register ("ERROR_CODE_UNKNOW_HOST")]
-		public const int ErrorCodeUnknowHost = (int) 27;
+		public const int ErrorCodeUnknowHost = 27;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_UNKNOW_SERVICE']"
 		[Register ("ERROR_CODE_UNKNOW_SERVICE")]
-		public const int ErrorCodeUnknowService = (int) 28;
+		public const int ErrorCodeUnknowService = 28;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_UPLOADAUTO_STARTED']"
 		[Register ("ERROR_CODE_UPLOADAUTO_STARTED")]
-		public const int ErrorCodeUploadautoStarted = (int) 15;
+		public const int ErrorCodeUploadautoStarted = 15;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_UPLOAD_EMPTY_OBJECT']"
 		[Register ("ERROR_CODE_UPLOAD_EMPTY_OBJECT")]
-		public const int ErrorCodeUploadEmptyObject = (int) 12;
+		public const int ErrorCodeUploadEmptyObject = 12;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_UPLOAD_SHORT_INTERVAL']"
 		[Register ("ERROR_CODE_UPLOAD_SHORT_INTERVAL")]
-		public const int ErrorCodeUploadShortInterval = (int) 11;
+		public const int ErrorCodeUploadShortInterval = 11;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_UPLOAD_WRONG_ID']"
 		[Register ("ERROR_CODE_UPLOAD_WRONG_ID")]
-		public const int ErrorCodeUploadWrongId = (int) 13;
+		public const int ErrorCodeUploadWrongId = 13;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_UPLOAD_WRONG_POINT']"
 		[Register ("ERROR_CODE_UPLOAD_WRONG_POINT")]
-		public const int ErrorCodeUploadWrongPoint = (int) 14;
+		public const int ErrorCodeUploadWrongPoint = 14;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_URL']"
 		[Register ("ERROR_CODE_URL")]
-		public const int ErrorCodeUrl = (int) 26;
+		public const int ErrorCodeUrl = 26;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CODE_USERKEY_PLAT_NOMATCH']"
 		[Register ("ERROR_CODE_USERKEY_PLAT_NOMATCH")]
-		public const int ErrorCodeUserkeyPlatNomatch = (int) 39;
+		public const int ErrorCodeUserkeyPlatNomatch = 39;
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_CONNECTION']"
 		[Register ("ERROR_CONNECTION")]
-		public const string ErrorConnection = (string) "http连接失败 - ConnectionException";
+		public const string ErrorConnection = "http连接失败 - ConnectionException";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_FAILURE_AUTH']"
 		[Register ("ERROR_FAILURE_AUTH")]
-		public const string ErrorFailureAuth = (string) "key鉴权失败";
+		public const string ErrorFailureAuth = "key鉴权失败";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_ID_NOT_FOUND']"
 		[Register ("ERROR_ID_NOT_FOUND")]
-		public const string ErrorIdNotFound = (string) "未包含团购深度信息";
+		public const string ErrorIdNotFound = "未包含团购深度信息";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_INVALID_PARAMETER']"
 		[Register ("ERROR_INVALID_PARAMETER")]
-		public const string ErrorInvalidParameter = (string) "无效的参数 - IllegalArgumentException";
+		public const string ErrorInvalidParameter = "无效的参数 - IllegalArgumentException";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_IO']"
 		[Register ("ERROR_IO")]
-		public const string ErrorIo = (string) "IO 操作异常 - IOException";
+		public const string ErrorIo = "IO 操作异常 - IOException";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_NULL_PARAMETER']"
 		[Register ("ERROR_NULL_PARAMETER")]
-		public const string ErrorNullParameter = (string) "空指针异常 - NullPointException";
+		public const string ErrorNullParameter = "空指针异常 - NullPointException";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_OUT_OF_SERVICE']"
 		[Register ("ERROR_OUT_OF_SERVICE")]
-		public const string ErrorOutOfService = (string) "规划点（包括起点、终点、途经点）不在中国陆地范围内";
+		public const string ErrorOutOfService = "规划点（包括起点、终点、途经点）不在中国陆地范围内";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_OVER_DIRECTION_RANGE']"
 		[Register ("ERROR_OVER_DIRECTION_RANGE")]
-		public const string ErrorOverDirectionRange = (string) "步行路径规划超出范围";
+		public const string ErrorOverDirectionRange = "步行路径规划超出范围";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_PROTOCOL']"
 		[Register ("ERROR_PROTOCOL")]
-		public const string ErrorProtocol = (string) "协议解析错误 - ProtocolException";
+		public const string ErrorProtocol = "协议解析错误 - ProtocolException";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_QUOTA']"
 		[Register ("ERROR_QUOTA")]
-		public const string ErrorQuota = (string) "请求次数超过配额";
+		public const string ErrorQuota = "请求次数超过配额";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_REQUEST']"
 		[Register ("ERROR_REQUEST")]
-		public const string ErrorRequest = (string) "请求错误";
+		public const string ErrorRequest = "请求错误";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_ROUTE_FAILURE']"
 		[Register ("ERROR_ROUTE_FAILURE")]
-		public const string ErrorRouteFailure = (string) "路线计算失败";
+		public const string ErrorRouteFailure = "路线计算失败";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_SCODE']"
 		[Register ("ERROR_SCODE")]
-		public const string ErrorScode = (string) "用户MD5安全码未通过";
+		public const string ErrorScode = "用户MD5安全码未通过";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_SERVER']"
 		[Register ("ERROR_SERVER")]
-		public const string ErrorServer = (string) "服务不存在或服务正在维护中";
+		public const string ErrorServer = "服务不存在或服务正在维护中";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_SERVICE']"
 		[Register ("ERROR_SERVICE")]
-		public const string ErrorService = (string) "服务返回信息失败";
+		public const string ErrorService = "服务返回信息失败";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_SHARE_SEARCH_FAILURE']"
 		[Register ("ERROR_SHARE_SEARCH_FAILURE")]
-		public const string ErrorShareSearchFailure = (string) "短串分享异常失败";
+		public const string ErrorShareSearchFailure = "短串分享异常失败";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_SOCKET']"
 		[Register ("ERROR_SOCKET")]
-		public const string ErrorSocket = (string) "socket 连接异常 - SocketException";
+		public const string ErrorSocket = "socket 连接异常 - SocketException";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_SOCKE_TIME_OUT']"
 		[Register ("ERROR_SOCKE_TIME_OUT")]
-		public const string ErrorSockeTimeOut = (string) "socket 连接超时 - SocketTimeoutException";
+		public const string ErrorSockeTimeOut = "socket 连接超时 - SocketTimeoutException";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_UNKNOWN']"
 		[Register ("ERROR_UNKNOWN")]
-		public const string ErrorUnknown = (string) "未知的错误";
+		public const string ErrorUnknown = "未知的错误";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_UNKNOW_HOST']"
 		[Register ("ERROR_UNKNOW_HOST")]
-		public const string ErrorUnknowHost = (string) "未知主机 - UnKnowHostException";
+		public const string ErrorUnknowHost = "未知主机 - UnKnowHostException";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_UNKNOW_SERVICE']"
 		[Register ("ERROR_UNKNOW_SERVICE")]
-		public const string ErrorUnknowService = (string) "服务器连接失败 - UnknownServiceException";
+		public const string ErrorUnknowService = "服务器连接失败 - UnknownServiceException";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_UPLOADAUTO_STARTED']"
 		[Register ("ERROR_UPLOADAUTO_STARTED")]
-		public const string ErrorUploadautoStarted = (string) "已开启自动上传";
+		public const string ErrorUploadautoStarted = "已开启自动上传";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_URL']"
 		[Register ("ERROR_URL")]
-		public const string ErrorUrl = (string) "url异常 - MalformedURLException";
+		public const string ErrorUrl = "url异常 - MalformedURLException";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_USERID']"
 		[Register ("ERROR_USERID")]
-		public const string ErrorUserid = (string) "USERID非法";
+		public const string ErrorUserid = "USERID非法";
 		// Metadata.xml XPath constant field reference: path="/api/package[@name='com.amap.api.services.core']/class[@name='AMapException']/field[@name='ERROR_USERKEY_PLAT_NOMATCH']"
 		[Register ("ERROR_USERKEY_PLAT_NOMATCH")]
-		public const string ErrorUserkeyPlatNomatch = (string) "请求key与绑定平台不符";
+		public const string ErrorUserkeyPlatNomatch = "请求key与绑定平台不符";
 
 		/// <summary>
 		/// This field holds the global class reference filled in by FindClass the first time it is

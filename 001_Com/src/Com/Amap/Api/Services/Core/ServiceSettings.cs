@@ -16,10 +16,10 @@ namespace Com.Amap.Api.Services.Core
         /// the Register attributes.
         /// </summary>
         [global::Android.Runtime.Register ("HTTP")]
-        public const int Http = (int) 1;
+        public const int Http = 1;
 
         [global::Android.Runtime.Register ("HTTPS")]
-        public const int Https = (int) 2;
+        public const int Https = 2;
 
         /// <summary>
         /// Language values passed to the Language setter.
