@@ -41,7 +41,7 @@ namespace Helper.Mobile.Android.App.Adapter
             get { return DataSource != null ? DataSource[position] : default(T); }
         }
 
-        public override int Count => ((ICollection<T>)DataSource)?.Count ?? 0;
+        public override int Count => DataSource?.Count ?? 0;
 
         public override long GetItemId(int position)
         {

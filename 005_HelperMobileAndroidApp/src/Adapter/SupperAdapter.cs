@@ -43,7 +43,7 @@ namespace Helper.Mobile.Android.App.Adapter
         /// <summary>
         /// A null DataSource counts as empty.
         /// </summary>
-        public override int ItemCount => ((ICollection<T>)DataSource)?.Count ?? 0;
+        public override int ItemCount => DataSource?.Count ?? 0;
 
         protected virtual void OnItemClick(ItemEventArgs<V> e)
         {

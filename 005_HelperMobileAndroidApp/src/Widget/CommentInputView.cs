@@ -44,7 +44,7 @@ namespace Helper.Mobile.Android.App.Widget
         private void InitView()
         {
             // Layout inflation and binding must come before any access to the bound fields below.
-            LayoutInflater.From(Context).Inflate((int)(Resource.Layout.layout_comment_input), this);
+            LayoutInflater.From(Context).Inflate(Resource.Layout.layout_comment_input, this);
             ViewBinder.Bind(this);
 
             IsAutoHidden = true;

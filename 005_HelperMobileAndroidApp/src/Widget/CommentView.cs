@@ -52,7 +52,7 @@ namespace Helper.Mobile.Android.App.Widget
         private void InitView()
         {
             mInflater = LayoutInflater.From(Context);
-            mInflater.Inflate((int)(Resource.Layout.layout_comment), this);
+            mInflater.Inflate(Resource.Layout.layout_comment, this);
             ViewBinder.Bind(this);
 
             mLayoutParams = new LinearLayout.LayoutParams(-2, -2);

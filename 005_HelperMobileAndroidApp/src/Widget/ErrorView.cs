@@ -32,7 +32,7 @@ namespace Helper.Mobile.Android.App.Widget
         /// </summary>
         public ErrorView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr, 0)
         {
-            LayoutInflater.From(context).Inflate((int)(Resource.Layout.layout_error_view), this);
+            LayoutInflater.From(context).Inflate(Resource.Layout.layout_error_view, this);
             ViewBinder.Bind(this);
         }
 
