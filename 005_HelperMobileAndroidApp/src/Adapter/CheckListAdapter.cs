@@ -107,7 +107,7 @@ namespace Helper.Mobile.Android.App.Adapter
 
             }
 
-            [View(2131165351)]
+            [View(Resource.Id.ListItemText)]
             public CheckedTextView CheckedView { get; set; }
         }
     }

@@ -54,7 +54,7 @@ namespace Helper.Mobile.Android.App.Adapter
             /// <summary>
             /// Same view id as the check list item. Both layouts must declare it.
             /// </summary>
-            [View(2131165351)]
+            [View(Resource.Id.ListItemText)]
             public TextView TextView { get; set; }
         }
     }

@@ -55,7 +55,7 @@ namespace Helper.Mobile.Android.App.Widget
             mInflater.Inflate(Resource.Layout.layout_comment, this);
             ViewBinder.Bind(this);
 
-            mLayoutParams = new LinearLayout.LayoutParams(-2, -2);
+            mLayoutParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
 
             Visibility = ViewStates.Gone;
             mViewMore.Visibility = ViewStates.Gone;
@@ -86,12 +86,12 @@ namespace Helper.Mobile.Android.App.Widget
             }
             if (mComments == null)
             {
-                mComments = new List<TaskComment>(5);
+                mComments = new List<TaskComment>(COMMENT_COUNT);
             }
             mComments.Clear();
             // Only the first five comments are shown, and the "more" link appears when the total
             // count is above five.
-            mComments.AddRange(task.Comments.Take(5));
+            mComments.AddRange(task.Comments.Take(COMMENT_COUNT));
 
             for (int i = 0, size = mComments.Count; i < mLayoutBox.ChildCount; i++)
             {
@@ -114,7 +114,7 @@ namespace Helper.Mobile.Android.App.Widget
             }
 
             Visibility = ViewStates.Visible;
-            mViewMore.Visibility = task.CommentNum > 5 ? ViewStates.Visible : ViewStates.Gone;
+            mViewMore.Visibility = task.CommentNum > COMMENT_COUNT ? ViewStates.Visible : ViewStates.Gone;
             // mAllCommentText is a format string that takes the total comment count as {0}.
             mViewMore.Text = string.Format(mAllCommentText, task.CommentNum);
         }

@@ -76,7 +76,7 @@ namespace Helper.Mobile.Android.App.Widget
             // indicator would never be painted.
             SetWillNotDraw(false);
 
-            mBadgeBackground = Context.Resources.GetDrawable(2130837574);
+            mBadgeBackground = Context.Resources.GetDrawable(Resource.Drawable.badge_background);
 
             // Divider and underline default to 0.5 dp converted to pixels, and the indicator to
             // twice that. Any layout attribute read below overrides these.

@@ -115,7 +115,7 @@ namespace Helper.Mobile.Android.App.Widget
             // triangle.
             switch (mPosition)
             {
-                case 0:
+                case POSITION_TOP_LEFT:
                     mPath.MoveTo(0, 0);
                     mPath.LineTo(Width, 0);
                     mPath.LineTo(0, Height);
@@ -123,7 +123,7 @@ namespace Helper.Mobile.Android.App.Widget
                     rotate = -45;
                     offsetX = offsetY = 0;
                     break;
-                case 2:
+                case POSITION_BOTTOM_LEFT:
                     mPath.MoveTo(0, 0);
                     mPath.LineTo(0, Height);
                     mPath.LineTo(Width, Height);
@@ -132,7 +132,7 @@ namespace Helper.Mobile.Android.App.Widget
                     offsetX = 0;
                     offsetY = Height / 2f;
                     break;
-                case 3:
+                case POSITION_BOTTOM_RIGHT:
                     mPath.MoveTo(Width, 0);
                     mPath.LineTo(Width, Height);
                     mPath.LineTo(0, Height);
