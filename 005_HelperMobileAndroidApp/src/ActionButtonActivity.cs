@@ -41,8 +41,7 @@ namespace Helper.Mobile.Android.App
         public override bool OnCreateOptionsMenu(global::Android.Views.IMenu menu)
         {
             MenuInflater.Inflate(Resource.Menu.menu, menu);
-            var action = menu.FindItem(Resource.Id.menu_action_button);
-            mButton = action.ActionView.FindViewById<global::Android.Widget.Button>(Resource.Id.button);
+            mButton = menu.FindItem(Resource.Id.menu_action_button).ActionView.FindViewById<global::Android.Widget.Button>(Resource.Id.button);
             mButton.Click += delegate 
             {
                 this.OnActionButtonClick();

@@ -150,8 +150,7 @@ namespace Helper.Mobile.Android.App.Image
 
             MenuInflater.Inflate(Resource.Menu.local_image, menu);
 
-            var menuSave = menu.FindItem(Resource.Id.action_save);
-            mBtnActionSave = menuSave.ActionView.FindViewById(Resource.Id.text) as Button;
+            mBtnActionSave = menu.FindItem(Resource.Id.action_save).ActionView.FindViewById(Resource.Id.text) as Button;
             if (mBtnActionSave != null)
             {
                 mBtnActionSave.Click += (a, b) =>

@@ -225,8 +225,7 @@ namespace Helper.Mobile.Android.App.Image
 						if (e.Position == 0) images.AddRange(mAllImages);
 						else {
 							var data = mAlbums[e.Position];
-							var list = mAllImages.Where(x => x.AlbumName == data.Name);
-							images.AddRange(list);
+							images.AddRange(mAllImages.Where(x => x.AlbumName == data.Name));
 						}
 
 						RunOnUiThread(() => {

@@ -68,8 +68,7 @@ namespace Helper.Mobile.Android.App.Widget
             // hidden.
             for (int i = 0; i < COMMENT_COUNT; i++)
             {
-                TextView cmdView = CreateItemView(i);
-                mLayoutBox.AddView(cmdView);
+                mLayoutBox.AddView(CreateItemView(i));
             }
         }
 

@@ -89,8 +89,7 @@ namespace Helper.Mobile.Android.App.Widget
 			}
 			// The total height is the top of the last row plus that row's tallest child plus
 			// bottom padding; with no visible children it is just the vertical padding.
-			int childMaxBottom = top + rowHeight + PaddingBottom;
-			SetMeasuredDimension (maxWidth, childMaxBottom);
+			SetMeasuredDimension (maxWidth, top + rowHeight + PaddingBottom);
 		}
 
 		protected override void OnLayout (bool changed, int l, int t, int r, int b)

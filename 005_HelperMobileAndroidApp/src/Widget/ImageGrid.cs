@@ -55,8 +55,7 @@ namespace Helper.Mobile.Android.App.Widget
 			mImageSpacing = AppUtils.ToPixels (Context, 6);
 			mImageBackgroundColor = Context.Resources.GetColor (Resource.Color.holo_green_light);
 			for (int i = 0; i < 9; i ++) {
-				ItemView image = CreateItemView (i);
-				AddView (image);
+				AddView (CreateItemView (i));
 			}
 			// The grid starts hidden until BindImages receives a non-empty list.
 			Visibility = ViewStates.Gone;

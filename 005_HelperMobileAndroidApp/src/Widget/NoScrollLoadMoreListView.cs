@@ -34,8 +34,7 @@ namespace Helper.Mobile.Android.App.Widget
 		{
 			// 536870911 is the largest size a MeasureSpec can hold; with AtMost, the ListView
 			// sizes itself to the full height of all its rows.
-			var exactlyMeasureSpec = MeasureSpec.MakeMeasureSpec (536870911, MeasureSpecMode.AtMost);
-			base.OnMeasure (widthMeasureSpec, exactlyMeasureSpec);
+			base.OnMeasure (widthMeasureSpec, MeasureSpec.MakeMeasureSpec (536870911, MeasureSpecMode.AtMost));
 		}
 	}
 }

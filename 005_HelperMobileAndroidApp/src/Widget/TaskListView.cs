@@ -127,8 +127,7 @@ namespace Helper.Mobile.Android.App.Widget
 
                 holder.Address.Click += (a, b) =>
                  {
-                     var task = this[holder.Position];
-                     MapActivity.Start(Context, task);
+                     MapActivity.Start(Context, this[holder.Position]);
                  };
 
                 holder.Content.Click += (a, b) => Helper.Mobile.Android.App.Tasks.TaskDetailActivity.Start(
@@ -142,8 +141,7 @@ namespace Helper.Mobile.Android.App.Widget
                      dialog.Add(new ListItemInfo() { Id = 1, Text = "复制" });
                      dialog.OptionSelected += (f, g) =>
                      {
-                         var task = this[holder.Position];
-                         AppUtils.CopyToClipboard(task.Content);
+                         AppUtils.CopyToClipboard(this[holder.Position].Content);
                          Toast.Show(this.Context, "已复制");
                      };
                      dialog.Show();
@@ -188,8 +186,7 @@ namespace Helper.Mobile.Android.App.Widget
 
                 // While the list scrolls, no network loads start; only cached bitmaps are shown.
                 // OnScrollStateChanged loads the visible rows once scrolling stops.
-                var canLoadImage = !IsScrolling;
-                if (canLoadImage)
+                if (!IsScrolling)
                 {
                     ImageLoader.Remote(holder.UserImage, task.UserImageUrl, 100, 100);
                     holder.Images.LoadImages();
@@ -261,8 +258,7 @@ namespace Helper.Mobile.Android.App.Widget
                 // during the scroll.
                 if (IsScrolling) return;
 
-                var holders = this.GetViewHolders(firstVisibleItemIndex, lastVisibileItemIndex);
-                foreach (var holder in holders)
+                foreach (var holder in this.GetViewHolders(firstVisibleItemIndex, lastVisibileItemIndex))
                 {
                     var task = this[holder.Position];
 
