@@ -147,7 +147,7 @@ namespace Helper.Mobile.Android.App.Widget
                      dialog.Show();
                  };
 
-                holder.BtnComment.Click += (a, b) =>
+                holder.BtnOption.Click += (a, b) =>
                  {
                      // The same button toggles the menu: a second tap closes it instead of
                      // reopening it.
@@ -316,7 +316,7 @@ namespace Helper.Mobile.Android.App.Widget
                 public TextView RemainTime { get; set; }
 
                 [Helper.Mobile.ViewBind.View(Resource.Id.imageButtonOption)]
-                public ImageButton BtnComment { get; set; }
+                public ImageButton BtnOption { get; set; }
 
                 [Helper.Mobile.ViewBind.View(Resource.Id.textViewTips)]
                 public TextView Tips { get; set; }
@@ -394,10 +394,10 @@ namespace Helper.Mobile.Android.App.Widget
                     // Offsets place the menu to the left of the button and centre it vertically on
                     // the button: it is shifted left by its own width less half the button's left
                     // padding, and up by half of (menu height + button height).
-                    var x = -(this.mPopMenu.ContentView.MeasuredWidth - this.BtnComment.PaddingLeft / 2);
-                    var y = -(this.mPopMenu.ContentView.MeasuredHeight + this.BtnComment.Height) / 2;
+                    var x = -(this.mPopMenu.ContentView.MeasuredWidth - this.BtnOption.PaddingLeft / 2);
+                    var y = -(this.mPopMenu.ContentView.MeasuredHeight + this.BtnOption.Height) / 2;
 
-                    this.mPopMenu.ShowAsDropDown(this.BtnComment, x, y);
+                    this.mPopMenu.ShowAsDropDown(this.BtnOption, x, y);
 
                     this.IsPopMenuShowing = true;
                 }
