@@ -17,10 +17,10 @@ namespace Helper.Mobile.Android.App
         {
             if (_mainView == null)
             {
-                var a = this.GetType().GetCustomAttribute<ContentViewAttribute>();
-                if (a != null)
+                var contentViewAttr = this.GetType().GetCustomAttribute<ContentViewAttribute>();
+                if (contentViewAttr != null)
                 {
-                    _mainView = inflater.Inflate(a.LayoutId, container, false);
+                    _mainView = inflater.Inflate(contentViewAttr.LayoutId, container, false);
                     ViewBinder.Bind(this, _mainView);
                 }
             }

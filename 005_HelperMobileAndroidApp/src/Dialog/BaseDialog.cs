@@ -43,12 +43,12 @@ namespace Helper.Mobile.Android.App.Dialog
         {
             base.OnStart();
 
-            var oe = base.Context.Resources.DisplayMetrics;
+            var displayMetrics = base.Context.Resources.DisplayMetrics;
 
 
             // The width is 78% of the screen, e.g. 1080 px gives 842. The height keeps its current
             // value.
-            Window.SetLayout((int)(oe.WidthPixels * 0.78), Window.Attributes.Height);
+            Window.SetLayout((int)(displayMetrics.WidthPixels * 0.78), Window.Attributes.Height);
 
         }
     }

@@ -41,10 +41,10 @@ namespace Helper.Mobile.Android.App.Dialog
         {
             base.OnStart();
 
-            var oe = this.Context.Resources.DisplayMetrics;
+            var displayMetrics = this.Context.Resources.DisplayMetrics;
 
             // Same 78% screen width as BaseDialog.
-            this.Dialog.Window.SetLayout((int)(oe.WidthPixels * 0.78), this.Dialog.Window.Attributes.Height);
+            this.Dialog.Window.SetLayout((int)(displayMetrics.WidthPixels * 0.78), this.Dialog.Window.Attributes.Height);
         }
 
         public override void Dismiss()

@@ -74,7 +74,7 @@ namespace Helper.Mobile.Android.App.Image
 			// Two-step load: the small preview is fetched first, and only its callback starts the
 			// full-size request. The first callback's result is not checked. A fragment the viewer
 			// has let go of by the time the full-size image comes has no Activity and skips it.
-			ImageLoader.Remote (mImageView, mExtraInfo.ImageUrl, mExtraInfo.SmallWidth, mExtraInfo.SmallHeight, (a, b) => {
+			ImageLoader.Remote (mImageView, mExtraInfo.ImageUrl, mExtraInfo.SmallWidth, mExtraInfo.SmallHeight, (smallBitmap, smallError) => {
 				ImageLoader.Remote(mImageView, mExtraInfo.ImageUrl, bigImageViewWidth, 0, (bitmap, error) => {
 					Activity?.RunOnUiThread(() => {
 						// The zoom attacher is created once, even if loading fails, and both its

@@ -15,45 +15,45 @@ namespace Helper.Mobile.Android.App.Widget
         /// Each getter returns the default when the array is null or the attribute is unset, so
         /// callers may pass a null TypedArray.
         /// </summary>
-        public static Drawable Drawable(this TypedArray a, int id, Drawable def = null)
+        public static Drawable Drawable(this TypedArray array, int id, Drawable def = null)
         {
-            if (!a.Exists(id))
+            if (!array.Exists(id))
             {
                 return def;
             }
-            return a.GetDrawable(id);
+            return array.GetDrawable(id);
         }
 
-        public static int DimensionPixelSize(this TypedArray a, int id, int def = 0)
+        public static int DimensionPixelSize(this TypedArray array, int id, int def = 0)
         {
-            if (!a.Exists(id))
+            if (!array.Exists(id))
             {
                 return def;
             }
-            return a.GetDimensionPixelSize(id, def);
+            return array.GetDimensionPixelSize(id, def);
         }
 
-        public static Color Color(this TypedArray a, int id, Color def)
+        public static Color Color(this TypedArray array, int id, Color def)
         {
-            if (!a.Exists(id))
+            if (!array.Exists(id))
             {
                 return def;
             }
-            return a.GetColor(id, (int)def);
+            return array.GetColor(id, (int)def);
         }
 
-        public static int Int(this TypedArray a, int id, int def = 0)
+        public static int Int(this TypedArray array, int id, int def = 0)
         {
-            if (!a.Exists(id))
+            if (!array.Exists(id))
             {
                 return def;
             }
-            return a.GetInt(id, def);
+            return array.GetInt(id, def);
         }
 
-        public static bool Exists(this TypedArray a, int id)
+        public static bool Exists(this TypedArray array, int id)
         {
-            return a != null && a.HasValue(id);
+            return array != null && array.HasValue(id);
         }
     }
 }

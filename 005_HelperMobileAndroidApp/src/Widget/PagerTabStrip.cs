@@ -92,36 +92,36 @@ namespace Helper.Mobile.Android.App.Widget
             // The numeric indices are positions within the PagerTabStrip styleable array. Each
             // read passes the current field as the fallback, so an attribute that is absent keeps
             // the default set above.
-            TypedArray a = Context.Theme.ObtainStyledAttributes(attrs, Resource.Styleable.PagerTabStrip, defStyleAttr, 0);
-            mTabTextSize = AttrUtils.DimensionPixelSize(a, 0, mTabTextSize);
-            mTabTextColor = AttrUtils.Color(a, 1, mTabTextColor);
-            mTabCurrentTextColor = AttrUtils.Color(a, 2, mTabCurrentTextColor);
+            TypedArray array = Context.Theme.ObtainStyledAttributes(attrs, Resource.Styleable.PagerTabStrip, defStyleAttr, 0);
+            mTabTextSize = AttrUtils.DimensionPixelSize(array, 0, mTabTextSize);
+            mTabTextColor = AttrUtils.Color(array, 1, mTabTextColor);
+            mTabCurrentTextColor = AttrUtils.Color(array, 2, mTabCurrentTextColor);
 
-            mIndicatorColor = AttrUtils.Color(a, 16, mIndicatorColor);
-            mIndicatorHeight = AttrUtils.DimensionPixelSize(a, 17, mIndicatorHeight);
-            mIndicatorPosition = (IndicatorPosition)a.GetInt(18, (int)mIndicatorPosition);
+            mIndicatorColor = AttrUtils.Color(array, 16, mIndicatorColor);
+            mIndicatorHeight = AttrUtils.DimensionPixelSize(array, 17, mIndicatorHeight);
+            mIndicatorPosition = (IndicatorPosition)array.GetInt(18, (int)mIndicatorPosition);
 
-            mUnderlineColor = AttrUtils.Color(a, 19, mUnderlineColor);
-            mUnderlineHeight = AttrUtils.DimensionPixelSize(a, 20, mUnderlineHeight);
+            mUnderlineColor = AttrUtils.Color(array, 19, mUnderlineColor);
+            mUnderlineHeight = AttrUtils.DimensionPixelSize(array, 20, mUnderlineHeight);
 
-            mDividerColor = AttrUtils.Color(a, 13, mDividerColor);
-            mDividerWidth = AttrUtils.DimensionPixelSize(a, 12, mDividerWidth);
-            mDividerBottomMargin = AttrUtils.DimensionPixelSize(a, 15, mDividerBottomMargin);
-            mDividerTopMargin = AttrUtils.DimensionPixelSize(a, 14, mDividerTopMargin);
+            mDividerColor = AttrUtils.Color(array, 13, mDividerColor);
+            mDividerWidth = AttrUtils.DimensionPixelSize(array, 12, mDividerWidth);
+            mDividerBottomMargin = AttrUtils.DimensionPixelSize(array, 15, mDividerBottomMargin);
+            mDividerTopMargin = AttrUtils.DimensionPixelSize(array, 14, mDividerTopMargin);
 
-            mBadgeBackground = AttrUtils.Drawable(a, 3, mBadgeBackground);
-            mBadgeBottomMargin = AttrUtils.DimensionPixelSize(a, 10, mBadgeBottomMargin);
-            mBadgeLeftMargin = AttrUtils.DimensionPixelSize(a, 7, mBadgeLeftMargin);
-            mBadgeRightMargin = AttrUtils.DimensionPixelSize(a, 8, mBadgeRightMargin);
-            mBadgeTopMargin = AttrUtils.DimensionPixelSize(a, 9, mBadgeTopMargin);
-            mBadgePosition = (BadgePosition)AttrUtils.Int(a, 11, (int)mBadgePosition);
-            mBadgeSize = AttrUtils.DimensionPixelSize(a, 6, mBadgeSize);
-            mBadgeTextColor = AttrUtils.Color(a, 5, mBadgeTextColor);
-            mBadgeTextSize = AttrUtils.DimensionPixelSize(a, 4, mBadgeTextSize);
+            mBadgeBackground = AttrUtils.Drawable(array, 3, mBadgeBackground);
+            mBadgeBottomMargin = AttrUtils.DimensionPixelSize(array, 10, mBadgeBottomMargin);
+            mBadgeLeftMargin = AttrUtils.DimensionPixelSize(array, 7, mBadgeLeftMargin);
+            mBadgeRightMargin = AttrUtils.DimensionPixelSize(array, 8, mBadgeRightMargin);
+            mBadgeTopMargin = AttrUtils.DimensionPixelSize(array, 9, mBadgeTopMargin);
+            mBadgePosition = (BadgePosition)AttrUtils.Int(array, 11, (int)mBadgePosition);
+            mBadgeSize = AttrUtils.DimensionPixelSize(array, 6, mBadgeSize);
+            mBadgeTextColor = AttrUtils.Color(array, 5, mBadgeTextColor);
+            mBadgeTextSize = AttrUtils.DimensionPixelSize(array, 4, mBadgeTextSize);
 
             // The TypedArray must be recycled once reading is done, so no attribute reads may
             // follow this line.
-            a.Recycle();
+            array.Recycle();
 
             mPaint = new Paint();
             mPaint.AntiAlias = true;

@@ -76,15 +76,15 @@ namespace Helper.Mobile.Android.App.Widget
 			}
 			else
 			{
-				var m = ((global::Android.Support.V7.Widget.StaggeredGridLayoutManager)manager);
+				var staggeredManager = ((global::Android.Support.V7.Widget.StaggeredGridLayoutManager)manager);
 				// The array is sized from SpanCount on first use and reused on later calls to
 				// avoid an allocation per scroll event.
 				if (mLastScrollPositions == null)
 				{
-					mLastScrollPositions = new int[m.SpanCount];
+					mLastScrollPositions = new int[staggeredManager.SpanCount];
 				}
 
-				mLastScrollPositions = m.FindLastVisibleItemPositions(mLastScrollPositions);
+				mLastScrollPositions = staggeredManager.FindLastVisibleItemPositions(mLastScrollPositions);
 				// A staggered grid reports one position per span, so the largest is the last
 				// visible item; spans at 7 and 9 give 9.
 				return mLastScrollPositions.Max();
@@ -104,13 +104,13 @@ namespace Helper.Mobile.Android.App.Widget
 			}
 			else
 			{
-				var m = ((global::Android.Support.V7.Widget.StaggeredGridLayoutManager)manager);
+				var staggeredManager = ((global::Android.Support.V7.Widget.StaggeredGridLayoutManager)manager);
 				if (mFirstScrollPositions == null)
 				{
-					mFirstScrollPositions = new int[m.SpanCount];
+					mFirstScrollPositions = new int[staggeredManager.SpanCount];
 				}
 
-				mFirstScrollPositions = m.FindFirstVisibleItemPositions(mLastScrollPositions);
+				mFirstScrollPositions = staggeredManager.FindFirstVisibleItemPositions(mLastScrollPositions);
 				// The smallest per-span position is the first visible item; spans at 2 and 4 give
 				// 2.
 				return mFirstScrollPositions.Min();

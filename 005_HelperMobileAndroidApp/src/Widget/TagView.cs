@@ -66,19 +66,19 @@ namespace Helper.Mobile.Android.App.Widget
 
             // Reads the platform textSize, textColor and text attributes by their index in ATTRS,
             // so the array order must stay in step with these indices.
-            TypedArray a = Context.Theme.ObtainStyledAttributes(attrs, ATTRS, defStyleAttr, 0);
-            mTextSize = a.GetDimensionPixelSize(0, mTextSize);
-            mTextColor = a.GetColor(1, (int)mTextColor);
-            mText = a.GetString(2) ?? mText;
-            a.Recycle();
+            TypedArray array = Context.Theme.ObtainStyledAttributes(attrs, ATTRS, defStyleAttr, 0);
+            mTextSize = array.GetDimensionPixelSize(0, mTextSize);
+            mTextColor = array.GetColor(1, (int)mTextColor);
+            mText = array.GetString(2) ?? mText;
+            array.Recycle();
 
             // Background colour, corner position and text offsets come from the TagView styleable.
-            a = Context.Theme.ObtainStyledAttributes(attrs, Resource.Styleable.TagView, defStyleAttr, 0);
-            mBackgroundColor = a.GetColor(0, (int)mBackgroundColor);
-            mPosition = a.GetInt(3, mPosition);
-            mTextXOffset = a.GetDimensionPixelSize(1, mTextXOffset);
-            mTextYOffset = a.GetDimensionPixelSize(2, mTextYOffset);
-            a.Recycle();
+            array = Context.Theme.ObtainStyledAttributes(attrs, Resource.Styleable.TagView, defStyleAttr, 0);
+            mBackgroundColor = array.GetColor(0, (int)mBackgroundColor);
+            mPosition = array.GetInt(3, mPosition);
+            mTextXOffset = array.GetDimensionPixelSize(1, mTextXOffset);
+            mTextYOffset = array.GetDimensionPixelSize(2, mTextYOffset);
+            array.Recycle();
 
             mPath = new Path();
             mPaint = new Paint()
@@ -172,10 +172,10 @@ namespace Helper.Mobile.Android.App.Widget
         /// </summary>
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
         {
-            int danger = (int)(mRectText.Width() * Math.Sin(Math.PI / 4) + mRectText.Height()
+            int side = (int)(mRectText.Width() * Math.Sin(Math.PI / 4) + mRectText.Height()
                     * Math.Sin(Math.PI / 4));
-            int width = danger + PaddingLeft + PaddingRight;
-            int height = danger + PaddingTop + PaddingBottom;
+            int width = side + PaddingLeft + PaddingRight;
+            int height = side + PaddingTop + PaddingBottom;
             SetMeasuredDimension(width, height);
         }
     }

@@ -107,16 +107,16 @@ namespace Helper.Mobile.Android.App.Widget
                 var view = recycler.GetViewForPosition(position);
                 if (view != null)
                 {
-                    RecyclerView.LayoutParams p = (RecyclerView.LayoutParams)view.LayoutParameters;
+                    RecyclerView.LayoutParams layoutParams = (RecyclerView.LayoutParams)view.LayoutParameters;
                     int childWidthSpec = ViewGroup.GetChildMeasureSpec(widthSpec,
-                            this.PaddingLeft + PaddingRight, p.Width);
+                            this.PaddingLeft + PaddingRight, layoutParams.Width);
                     int childHeightSpec = ViewGroup.GetChildMeasureSpec(heightSpec,
-                            this.PaddingTop + PaddingBottom, p.Height);
+                            this.PaddingTop + PaddingBottom, layoutParams.Height);
                     view.Measure(childWidthSpec, childHeightSpec);
                     // Margins are added by hand; item decorations are not included in this
                     // measurement.
-                    measuredDimension[0] = view.MeasuredWidth + p.LeftMargin + p.RightMargin;
-                    measuredDimension[1] = view.MeasuredHeight + p.BottomMargin + p.TopMargin;
+                    measuredDimension[0] = view.MeasuredWidth + layoutParams.LeftMargin + layoutParams.RightMargin;
+                    measuredDimension[1] = view.MeasuredHeight + layoutParams.BottomMargin + layoutParams.TopMargin;
                     // The measured view goes back to the recycler so it can be reused by layout.
                     recycler.RecycleView(view);
                 }

@@ -93,11 +93,11 @@ namespace Helper.Mobile.Android.App.Widget
                 var view = recycler.GetViewForPosition(position);
                 if (view != null)
                 {
-                    RecyclerView.LayoutParams p = (RecyclerView.LayoutParams)view.LayoutParameters;
+                    RecyclerView.LayoutParams layoutParams = (RecyclerView.LayoutParams)view.LayoutParameters;
                     int childWidthSpec = ViewGroup.GetChildMeasureSpec(widthSpec,
-                            this.PaddingLeft + PaddingRight, p.Width);
+                            this.PaddingLeft + PaddingRight, layoutParams.Width);
                     int childHeightSpec = ViewGroup.GetChildMeasureSpec(heightSpec,
-                            this.PaddingTop + PaddingBottom, p.Height);
+                            this.PaddingTop + PaddingBottom, layoutParams.Height);
                     view.Measure(childWidthSpec, childHeightSpec);
                     // Decorated sizes include item decoration insets but not margins.
                     measuredDimension[0] = base.GetDecoratedMeasuredWidth(view);
