@@ -149,9 +149,9 @@ namespace Helper.Mobile.Android.App
             // are then read from that style. A missing attribute gives 0, which means no custom
             // animation.
             var arr = this.Theme.ObtainStyledAttributes(__WINDOW_ANIMATION_STYLE);
-            var animation = arr.GetResourceId(0, 0);
+            var windowAnimationStyle = arr.GetResourceId(0, 0);
             arr.Recycle();
-            arr = this.Theme.ObtainStyledAttributes(animation, __ACTIVITY_ANIMATION_STYLE);
+            arr = this.Theme.ObtainStyledAttributes(windowAnimationStyle, __ACTIVITY_ANIMATION_STYLE);
             this._ActivityOpenInAnimation = arr.GetResourceId(0, 0);
             this._ActivityOpenExitAnimation = arr.GetResourceId(1, 0);
             this._ActivityCloseInAnimation = arr.GetResourceId(2, 0);

@@ -94,11 +94,11 @@ namespace Helper.Mobile.Android.App.Adapter
                 canvas.DrawRect(0, minY, this.DividerHeight, maxY, this.mPaint);
             }
 
-            for (int i = 0, itemCount = parent.ChildCount; i < itemCount; i++)
+            for (int i = 0, childCount = parent.ChildCount; i < childCount; i++)
             {
                 // The last attached child gets no divider unless ShowFooterDivider is set. This
                 // index counts visible children, not adapter items.
-                if (i == itemCount - 1 && !this.ShowFooterDivider)
+                if (i == childCount - 1 && !this.ShowFooterDivider)
                 {
                     continue;
                 }
@@ -129,9 +129,9 @@ namespace Helper.Mobile.Android.App.Adapter
                 canvas.DrawRect(minX, 0, maxX, this.DividerHeight, this.mPaint);
             }
 
-            for (int i = 0, itemCount = parent.ChildCount; i < itemCount; i++)
+            for (int i = 0, childCount = parent.ChildCount; i < childCount; i++)
             {
-                if (i == itemCount - 1 && !this.ShowFooterDivider)
+                if (i == childCount - 1 && !this.ShowFooterDivider)
                 {
                     continue;
                 }

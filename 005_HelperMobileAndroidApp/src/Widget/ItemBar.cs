@@ -71,7 +71,7 @@ namespace Helper.Mobile.Android.App.Widget
 			// Without attrs, the child views keep their layout defaults and the arrow visibility
 			// is not set here.
 			if (attrs != null) {
-				Color defaultColor = Resources.GetColor (Resource.Color.defaultNameColor);
+				Color defaultNameColor = Resources.GetColor (Resource.Color.defaultNameColor);
 				Color defaultTextColor = Resources.GetColor (Resource.Color.defaultTextColor);
 				TypedArray array = Context.Theme.ObtainStyledAttributes (attrs, Resource.Styleable.ItemBar, defStyleAttr, 0);
 				try {
@@ -79,7 +79,7 @@ namespace Helper.Mobile.Android.App.Widget
 					mIvIcon.Visibility = icon == null? ViewStates.Gone : ViewStates.Visible;
 					mIvIcon.SetImageDrawable (icon); 
 					mTvName.Text = array.GetString (Resource.Styleable.ItemBar_ibName);
-					mTvName.SetTextColor (array.GetColor (Resource.Styleable.ItemBar_ibNameColor, defaultColor));
+					mTvName.SetTextColor (array.GetColor (Resource.Styleable.ItemBar_ibNameColor, defaultNameColor));
 
 					if (array.HasValue (Resource.Styleable.ItemBar_ibNameTextSize)) {
 						// The size is applied in pixels because GetDimensionPixelSize has already
