@@ -52,10 +52,10 @@ namespace Helper.Mobile.Android.App.Widget
         private void InitView()
         {
             mInflater = LayoutInflater.From(Context);
-            mInflater.Inflate((int)(Resource.Layout.layout_comment), this);
+            mInflater.Inflate(Resource.Layout.layout_comment, this);
             ViewBinder.Bind(this);
 
-            mLayoutParams = new LinearLayout.LayoutParams(-2, -2);
+            mLayoutParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
 
             Visibility = ViewStates.Gone;
             mViewMore.Visibility = ViewStates.Gone;
@@ -68,8 +68,7 @@ namespace Helper.Mobile.Android.App.Widget
             // hidden.
             for (int i = 0; i < COMMENT_COUNT; i++)
             {
-                TextView cmdView = CreateItemView(i);
-                mLayoutBox.AddView(cmdView);
+                mLayoutBox.AddView(CreateItemView(i));
             }
         }
 
@@ -86,12 +85,12 @@ namespace Helper.Mobile.Android.App.Widget
             }
             if (mComments == null)
             {
-                mComments = new List<TaskComment>(5);
+                mComments = new List<TaskComment>(COMMENT_COUNT);
             }
             mComments.Clear();
             // Only the first five comments are shown, and the "more" link appears when the total
             // count is above five.
-            mComments.AddRange(task.Comments.Take(5));
+            mComments.AddRange(task.Comments.Take(COMMENT_COUNT));
 
             for (int i = 0, size = mComments.Count; i < mLayoutBox.ChildCount; i++)
             {
@@ -114,7 +113,7 @@ namespace Helper.Mobile.Android.App.Widget
             }
 
             Visibility = ViewStates.Visible;
-            mViewMore.Visibility = task.CommentNum > 5 ? ViewStates.Visible : ViewStates.Gone;
+            mViewMore.Visibility = task.CommentNum > COMMENT_COUNT ? ViewStates.Visible : ViewStates.Gone;
             // mAllCommentText is a format string that takes the total comment count as {0}.
             mViewMore.Text = string.Format(mAllCommentText, task.CommentNum);
         }

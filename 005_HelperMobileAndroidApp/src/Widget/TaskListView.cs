@@ -127,8 +127,7 @@ namespace Helper.Mobile.Android.App.Widget
 
                 holder.Address.Click += (a, b) =>
                  {
-                     var task = this[holder.Position];
-                     MapActivity.Start(Context, task);
+                     MapActivity.Start(Context, this[holder.Position]);
                  };
 
                 holder.Content.Click += (a, b) => Helper.Mobile.Android.App.Tasks.TaskDetailActivity.Start(
@@ -142,14 +141,13 @@ namespace Helper.Mobile.Android.App.Widget
                      dialog.Add(new ListItemInfo() { Id = 1, Text = "复制" });
                      dialog.OptionSelected += (f, g) =>
                      {
-                         var task = this[holder.Position];
-                         AppUtils.CopyToClipboard(task.Content);
+                         AppUtils.CopyToClipboard(this[holder.Position].Content);
                          Toast.Show(this.Context, "已复制");
                      };
                      dialog.Show();
                  };
 
-                holder.BtnComment.Click += (a, b) =>
+                holder.BtnOption.Click += (a, b) =>
                  {
                      // The same button toggles the menu: a second tap closes it instead of
                      // reopening it.
@@ -188,8 +186,7 @@ namespace Helper.Mobile.Android.App.Widget
 
                 // While the list scrolls, no network loads start; only cached bitmaps are shown.
                 // OnScrollStateChanged loads the visible rows once scrolling stops.
-                var canLoadImage = !IsScrolling;
-                if (canLoadImage)
+                if (!IsScrolling)
                 {
                     ImageLoader.Remote(holder.UserImage, task.UserImageUrl, 100, 100);
                     holder.Images.LoadImages();
@@ -261,8 +258,7 @@ namespace Helper.Mobile.Android.App.Widget
                 // during the scroll.
                 if (IsScrolling) return;
 
-                var holders = this.GetViewHolders(firstVisibleItemIndex, lastVisibileItemIndex);
-                foreach (var holder in holders)
+                foreach (var holder in this.GetViewHolders(firstVisibleItemIndex, lastVisibileItemIndex))
                 {
                     var task = this[holder.Position];
 
@@ -320,7 +316,7 @@ namespace Helper.Mobile.Android.App.Widget
                 public TextView RemainTime { get; set; }
 
                 [Helper.Mobile.ViewBind.View(Resource.Id.imageButtonOption)]
-                public ImageButton BtnComment { get; set; }
+                public ImageButton BtnOption { get; set; }
 
                 [Helper.Mobile.ViewBind.View(Resource.Id.textViewTips)]
                 public TextView Tips { get; set; }
@@ -398,10 +394,10 @@ namespace Helper.Mobile.Android.App.Widget
                     // Offsets place the menu to the left of the button and centre it vertically on
                     // the button: it is shifted left by its own width less half the button's left
                     // padding, and up by half of (menu height + button height).
-                    var x = -(this.mPopMenu.ContentView.MeasuredWidth - this.BtnComment.PaddingLeft / 2);
-                    var y = -(this.mPopMenu.ContentView.MeasuredHeight + this.BtnComment.Height) / 2;
+                    var x = -(this.mPopMenu.ContentView.MeasuredWidth - this.BtnOption.PaddingLeft / 2);
+                    var y = -(this.mPopMenu.ContentView.MeasuredHeight + this.BtnOption.Height) / 2;
 
-                    this.mPopMenu.ShowAsDropDown(this.BtnComment, x, y);
+                    this.mPopMenu.ShowAsDropDown(this.BtnOption, x, y);
 
                     this.IsPopMenuShowing = true;
                 }
