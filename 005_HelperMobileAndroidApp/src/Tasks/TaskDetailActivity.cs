@@ -179,7 +179,7 @@ namespace Helper.Mobile.Android.App.Tasks
         //延长任务过期时间对话框
         private OptionDialog mExpandExpiresDialog;
 
-        private TabIndex? mTempIndex;
+        private TabIndex? mShownTabIndex;
 
         /// <summary>
         /// The id is passed as a string and the tab as its int value. OnActivityCreated reads both
@@ -701,16 +701,16 @@ namespace Helper.Mobile.Android.App.Tasks
         //(更新)根据用户点击界面切换
         private void UpdateTabState(TabIndex index)
         {
-            // mTempIndex is null on the first call, so the tab chosen at start is always applied.
+            // mShownTabIndex is null on the first call, so the tab chosen at start is always applied.
             // Later taps on the tab that is already shown do nothing.
-            if (mTempIndex != null && mTempIndex.Value == index)
+            if (mShownTabIndex != null && mShownTabIndex.Value == index)
             {
                 return;
             }
 
-            // mTabIndex and mTempIndex stay equal after every applied switch.
+            // mTabIndex and mShownTabIndex stay equal after every applied switch.
             // UpdateBottomViewState reads mTabIndex.
-            mTempIndex = mTabIndex = index;
+            mShownTabIndex = mTabIndex = index;
 
             switch (mTabIndex)
             {

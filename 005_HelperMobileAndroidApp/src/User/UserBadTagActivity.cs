@@ -137,16 +137,16 @@ namespace Helper.Mobile.Android.App.User
                 LocationManager.Start((r) =>
                 {
                     this.mAdCode = r.AdCode;
-                    this.DeFetchTagCount(tags);
+                    this.DoFetchTagCount(tags);
 
                 }, false);
             }
             else
             {
-                this.DeFetchTagCount(tags);
+                this.DoFetchTagCount(tags);
             }
         }
-        private void DeFetchTagCount(params string[] tags)
+        private void DoFetchTagCount(params string[] tags)
         {
             if(tags.Length == 0)
             {
