@@ -117,14 +117,14 @@ namespace Helper.Mobile.Android.App.Tasks
 					UserBlack.Insert (blackId.Value);
 				}
 
-				var n = "local.user.dont.like.add";
+				var action = "local.user.dont.like.add";
 
 				var extra = new NotifyExtra ();
 
 				extra.Add ("extra.id", blackId);
 				extra.Add ("extra.text", tag);
 				
-				LocalNotification.Send (n, extra);
+				LocalNotification.Send (action, extra);
 				
 				dialog.Dismiss ();
 				Finish ();

@@ -195,14 +195,14 @@ namespace Helper.Mobile.Android.App.User
                         var dialog = ConfirmDialog.ShowDialog(this, "确定要退出此账号吗？", true);
                         dialog.ConfirmClick += (a, b) =>
                         {
-                            var dialog1 = LoadingDialog.ShowDialog(this, null, false);
+                            var loadingDialog = LoadingDialog.ShowDialog(this, null, false);
                             UserToken.Logout(() =>
                             {
                                 RunOnUiThread(() =>
                                     {
                                         // Dismiss can throw if the dialog's window is already
                                         // gone; the logout still has to continue.
-                                        try { dialog1.Dismiss(); }
+                                        try { loadingDialog.Dismiss(); }
                                         catch (Exception) { }
                                         // Tells other screens about the logout before returning to
                                         // the main screen.

@@ -94,13 +94,13 @@ namespace Helper.Mobile.Android.App.User
                         }
                         return;
                     }
-                    var temp = r.ToObject<List<TATask>>();
+                    var tasks = r.ToObject<List<TATask>>();
                     // Only a load-more appends; refresh and retry replace the list.
                     if (action != LoadAction.More)
                     {
                         mTasks.Clear();
                     }
-                    mTasks.AddRange(temp);
+                    mTasks.AddRange(tasks);
                     mAdapter.NotifyDataSetChanged();
                     // More pages remain while the loaded count is below the server total, e.g. 20
                     // of 25.

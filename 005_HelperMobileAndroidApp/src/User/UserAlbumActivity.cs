@@ -357,18 +357,18 @@ namespace Helper.Mobile.Android.App.User
 
         void ChangeImageSelectState(int position)
         {
-            var flag = false;
+            var startsSelecting = false;
             if (!mAdapter.IsSelecting)
             {
                 mAdapter.IsSelecting = true;
-                flag = true;
+                startsSelecting = true;
             }
 
             // An out-of-range position still switches into selection mode. Only the toggle of a
             // single item is skipped.
             if (position < 0 || position >= mImages.Count)
             {
-                if (flag) mAdapter.NotifyDataSetChanged();
+                if (startsSelecting) mAdapter.NotifyDataSetChanged();
                 return;
             }
 
@@ -379,7 +379,7 @@ namespace Helper.Mobile.Android.App.User
             // Entering selection mode changes every cell, because checkboxes appear and the cover
             // label is hidden, so everything is redrawn. Toggling while already selecting touches
             // only the one cell.
-            if (flag) mAdapter.NotifyDataSetChanged();
+            if (startsSelecting) mAdapter.NotifyDataSetChanged();
             else mAdapter.NotifyItemChanged(position);
 
             UpdateToolBarTextAndButton();

@@ -160,16 +160,16 @@ namespace Helper.Mobile.Android.App.User
 					return;
 				}
 
-				var dialog1 = ConfirmDialog.ShowDialog (this, "确定要指派订单给TA吗？", true);
+				var confirmDialog = ConfirmDialog.ShowDialog (this, "确定要指派订单给TA吗？", true);
 
-				dialog1.ConfirmClick += (e, f) => {
-					var dialog2 = LoadingDialog.ShowDialog (this);
+				confirmDialog.ConfirmClick += (e, f) => {
+					var loadingDialog = LoadingDialog.ShowDialog (this);
 
 					new TaskAssignRequest (Constants.SERVER_TASK_ASSIGN) {
 						TaskId = mTaskId.Value,
 						AccepterId = mUserDetail.Id
 					}.PostAsync (r => RunOnUiThread (() => {
-						dialog2.Dismiss ();
+						loadingDialog.Dismiss ();
 
 						if (!r.IsSuccess) {
 							AlertDialog.ShowDialog (this, r.ErrorMessage, true);
@@ -177,7 +177,7 @@ namespace Helper.Mobile.Android.App.User
 							return;
 						}
 
-						var n = "local.task.assigned";
+						var action = "local.task.assigned";
 
 						var extra = new NotifyExtra ();
 
@@ -185,7 +185,7 @@ namespace Helper.Mobile.Android.App.User
 						extra.Add ("extra.value", mUserDetail.Id);
 						extra.Add ("extra.text", mUserDetail.NickName);
 
-						LocalNotification.Send (n, extra);
+						LocalNotification.Send (action, extra);
 
 						Finish ();						
 					}));
