@@ -416,8 +416,7 @@ namespace Helper.Mobile.Android.App
                     return;
                 }
 
-                var clicktask = mTasks[position];
-                TaskDetailActivity.Start(Activity, clicktask.Id, TaskDetailActivity.TabIndex.Accepter);
+                TaskDetailActivity.Start(Activity, mTasks[position].Id, TaskDetailActivity.TabIndex.Accepter);
             };
 
             mBtnLogin.Click += (a, b) =>

@@ -220,8 +220,7 @@ namespace Helper.Mobile.Android.App
             // always sits at position 0 and real items start at 1.
             if (mPageIndex == 0 || mPoiItems.Count == 0) mPoiItems.Add(null);
 
-            var rCode = e.P1;
-            switch (rCode)
+            switch (e.P1)
             {
                 case 0:
                     OnSearchResult(e.P0);

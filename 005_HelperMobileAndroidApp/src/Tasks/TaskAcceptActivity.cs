@@ -82,8 +82,7 @@ namespace Helper.Mobile.Android.App.Tasks
             // Only the hint is shrunk to the small font size; text typed into the field keeps the
             // normal size.
             var hint = SpannableString.ValueOf(mEtAmount.Hint);
-            var as1 = new AbsoluteSizeSpan(Resources.GetDimensionPixelSize(Resource.Dimension.font_small), false);
-            hint.SetSpan(as1, 0, hint.Length(), SpanTypes.ExclusiveExclusive);
+            hint.SetSpan(new AbsoluteSizeSpan(Resources.GetDimensionPixelSize(Resource.Dimension.font_small), false), 0, hint.Length(), SpanTypes.ExclusiveExclusive);
             mEtAmount.HintFormatted = SpannedString.ValueOf(hint);
 
             mBtnSubmit.Click += DoAccept;

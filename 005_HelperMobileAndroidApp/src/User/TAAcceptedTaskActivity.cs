@@ -182,9 +182,7 @@ namespace Helper.Mobile.Android.App.User
 		{
 			mAdapter.ItemClick += (o, e) =>
 			{
-				var task = mTasks[e.Position];
-
-				Tasks.TaskDetailActivity.Start(this, task.Id, Helper.Mobile.Android.App.Tasks.TaskDetailActivity.TabIndex.Accepter);
+				Tasks.TaskDetailActivity.Start(this, mTasks[e.Position].Id, Helper.Mobile.Android.App.Tasks.TaskDetailActivity.TabIndex.Accepter);
 			};
 
 			mListView.MoreLoading += (a, b) =>

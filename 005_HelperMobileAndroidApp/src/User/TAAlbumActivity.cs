@@ -241,8 +241,7 @@ namespace Helper.Mobile.Android.App.User
             {
                 base.OnScrollStateChanged(state, firstVisibleItemIndex, lastVisibileItemIndex);
 
-                var viewHolders = GetViewHolders(firstVisibleItemIndex, lastVisibileItemIndex);
-                foreach (var vh in viewHolders)
+                foreach (var vh in GetViewHolders(firstVisibleItemIndex, lastVisibileItemIndex))
                 {
                     int pos = vh.AdapterPosition;
                     if (pos < 0 || pos >= DataSource.Count)

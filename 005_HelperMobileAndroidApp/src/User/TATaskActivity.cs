@@ -112,8 +112,7 @@ namespace Helper.Mobile.Android.App.User
         {
             mLvTask.ItemClick += (o, e) =>
              {
-                 var item = mTasks[e.Position];
-                 TaskDetailActivity.Start(this, item.Id, TaskDetailActivity.TabIndex.Accepter);
+                 TaskDetailActivity.Start(this, mTasks[e.Position].Id, TaskDetailActivity.TabIndex.Accepter);
              };
             // The page index is advanced here, not in FetchTask, so ErrorRetry repeats the same
             // page that failed.
@@ -187,8 +186,7 @@ namespace Helper.Mobile.Android.App.User
                 base.OnScrollStateChanged(state, firstVisibleItemIndex, lastVisibileItemIndex);
                 if (!IsScrolling)
                 {
-                    var viewHolders = GetViewHolders(firstVisibleItemIndex, lastVisibileItemIndex);
-                    foreach (var vh in viewHolders)
+                    foreach (var vh in GetViewHolders(firstVisibleItemIndex, lastVisibileItemIndex))
                     {
                         vh.Images.LoadImages();
                     }
