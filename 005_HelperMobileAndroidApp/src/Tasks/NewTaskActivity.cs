@@ -420,7 +420,7 @@ namespace Helper.Mobile.Android.App.Tasks
             base.OnActivityResult(requestCode, resultCode, data);
 
             //取消
-            if ((int)Result.Ok != (int)resultCode)
+            if (Result.Ok != resultCode)
                 return;
 
             switch (requestCode)

@@ -491,7 +491,7 @@ namespace Helper.Mobile.Android.App.User
         {
             base.OnActivityResult(requestCode, resultCode, data);
             // A cancelled or failed pick returns without doing anything.
-            if (((int)Result.Ok) != (int)resultCode) return;
+            if (Result.Ok != resultCode) return;
 
             //选择图片
             if (requestCode == __REQUEST_IMAGE)
