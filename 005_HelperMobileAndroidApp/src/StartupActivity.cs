@@ -40,7 +40,7 @@ namespace Helper.Mobile.Android.App
 
             // Year 2000 puts the initial exit time far in the past, so the first Back press always
             // counts as the first of two and only shows the hint.
-            mExitTime = new DateTime(__MAX_WAIT_TIME, 1, 1);
+            mExitTime = new DateTime(2000, 1, 1);
             // Startup runs only once every permission in the list is granted; otherwise a
             // rationale dialog or the system request comes first, and OnRequestPermissionsResult
             // resumes the flow.
