@@ -35,7 +35,7 @@ namespace Helper.Mobile.Android.App.Msg
 		{
 			base.OnActivityCreated(savedInstanceState);
 			// Clears the status-bar notification with id 1 when the notice screen opens.
-			AppUtils.ClearNotification(1);
+			AppUtils.ClearNotification(Constants.NOTIFICATION_ID_SYS);
 			mMessages = new List<Mobile.Message.NotifyMessage>();
 			mAdapter = new Adapter(this, mMessages);
 			mListView.Adapter = mAdapter;

@@ -714,13 +714,13 @@ namespace Helper.Mobile.Android.App.User
 
                 // 1 and 2 are the uploading and waiting states of the activity. Both cover the
                 // picture with the dark tint and a status text.
-                if (image.IsLocal && image.UploadStatus == 1)
+                if (image.IsLocal && image.UploadStatus == __UPLOAD_STATE_UPLOADING)
                 {
                     holder.UploadTextView.Visibility = ViewStates.Visible;
                     holder.ImageView.SetColorFilter(mColorFilter);
                     holder.UploadTextView.Text = "上传中......";
                 }
-                else if (image.IsLocal && image.UploadStatus == 2)
+                else if (image.IsLocal && image.UploadStatus == __UPLOAD_STATE_WAIT)
                 {
                     holder.UploadTextView.Visibility = ViewStates.Visible;
                     holder.ImageView.SetColorFilter(mColorFilter);
