@@ -39,7 +39,7 @@ namespace Helper.Mobile.Android.App
                 else
                 {
                     // Avatars are requested at 100 by 100.
-                    Helper.Mobile.Image.ImageLoader.Remote(holder.ImageView, item.UserImageUrl, 100, 100);
+                    Helper.Mobile.Image.ImageLoader.Remote(holder.ImageView, item.UserImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
                 }
             }
 
@@ -93,7 +93,7 @@ namespace Helper.Mobile.Android.App
             {
                 base.OnViewCreated(holder, position);
                 // Thumbnails are requested at 200 by 200 and shown in 40 dp cells.
-                holder.Images.ImageWidth = holder.Images.ImageHeight = 200;
+                holder.Images.ImageWidth = holder.Images.ImageHeight = Constants.TASK_IMAGE_SIZE_DEFAULT;
                 holder.Images.ImageViewWidth = holder.Images.ImageViewHeight = AppUtils.ToPixels(Context, 40);
             }
 

@@ -256,7 +256,7 @@ namespace Helper.Mobile.Android.App.Tasks
                 if (helper.UserImageUrl.IsNullOrBlank())
                     holder.UserImage.SetImageResource(Resource.Drawable.ic_user_c);
                 else
-                    ImageLoader.Remote(holder.UserImage, helper.UserImageUrl, 100, 100);
+                    ImageLoader.Remote(holder.UserImage, helper.UserImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
             }
 
             protected override ViewHolder OnCreateHolder(View itemView, int viewType)

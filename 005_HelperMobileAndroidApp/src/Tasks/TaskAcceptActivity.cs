@@ -113,7 +113,7 @@ namespace Helper.Mobile.Android.App.Tasks
             }
             else
             {
-                ImageLoader.Remote(mIvUserImage, mTask.UserImageUrl, 100, 100);
+                ImageLoader.Remote(mIvUserImage, mTask.UserImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
             }
 
             mImageGrid.BindImages(mTask.Images);

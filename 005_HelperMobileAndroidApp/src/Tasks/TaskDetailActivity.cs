@@ -289,7 +289,7 @@ namespace Helper.Mobile.Android.App.Tasks
             }
             else
             {
-                ImageLoader.Remote(mIvUserImage, mTask.UserImageUrl, 100, 100);
+                ImageLoader.Remote(mIvUserImage, mTask.UserImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
             }
 
             //号码
@@ -1008,7 +1008,7 @@ namespace Helper.Mobile.Android.App.Tasks
                 }
                 else
                 {
-                    ImageLoader.Remote(holder.ImageView, info.UserImageUrl, 100, 100);
+                    ImageLoader.Remote(holder.ImageView, info.UserImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
                 }
 
                 //用户昵称
@@ -1123,7 +1123,7 @@ namespace Helper.Mobile.Android.App.Tasks
                 var info = this[position];
 
                 //头像
-                ImageLoader.Remote(holder.ImageView, info.UserImageUrl, 100, 100);
+                ImageLoader.Remote(holder.ImageView, info.UserImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
 
                 //昵称
                 holder.UserNickName.Text = info.UserNickName;

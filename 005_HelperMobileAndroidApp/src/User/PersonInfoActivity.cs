@@ -112,7 +112,7 @@ namespace Helper.Mobile.Android.App.User
             {
                 // Loads the photo at 100x100, the same size the crop screen caches it at, so a
                 // freshly uploaded photo is served from that cache.
-                ImageLoader.Remote(mIvImage, user.ImageUrl, 100, 100);
+                ImageLoader.Remote(mIvImage, user.ImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
             }
             mIbNickName.ItemText = user.NickName;
             mIbPhone.ItemText = user.Phone;
@@ -161,8 +161,8 @@ namespace Helper.Mobile.Android.App.User
                     ImageViewerActivity.Start(this,
                         new ImageExtraInfo
                         {
-                            SmallWidth = 100,
-                            SmallHeight = 100,
+                            SmallWidth = Constants.USER_IMAGE_SIZE,
+                            SmallHeight = Constants.USER_IMAGE_SIZE,
                             SmallViewWidth = mIvImage.Width,
                             SmallViewHeight = mIvImage.Height,
                             Images = new string[] { UserToken.CurrentToken.ImageUrl }

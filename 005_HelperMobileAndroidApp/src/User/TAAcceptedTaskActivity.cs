@@ -275,7 +275,7 @@ namespace Helper.Mobile.Android.App.User
 				// to stop in OnScrollStateChanged.
 				if (!IsScrolling)
 				{
-					ImageLoader.Remote(holder.UserImage, task.UserImageUrl, 100, 100, null);
+					ImageLoader.Remote(holder.UserImage, task.UserImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE, null);
 					holder.Images.LoadImages();
 				}
 				else
@@ -287,7 +287,7 @@ namespace Helper.Mobile.Android.App.User
 					}
 					else
 					{
-						var url = ImageLoader.ParseImageUrl(task.UserImageUrl, 100, 100);
+						var url = ImageLoader.ParseImageUrl(task.UserImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
 						var bitmap = BitmapCache.Instance.Get(url);
 						// The tag holds the URL only when a cached bitmap was applied, and is
 						// empty when the default image is shown.
@@ -326,7 +326,7 @@ namespace Helper.Mobile.Android.App.User
 						// again once laid out.
 						if (holder.AdapterPosition < 0) continue;
 						var task = DataSource[holder.AdapterPosition];
-						ImageLoader.Remote(holder.UserImage, task.UserImageUrl, 100, 100, null);
+						ImageLoader.Remote(holder.UserImage, task.UserImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE, null);
 						holder.Images.LoadImages();
 					}
 				}

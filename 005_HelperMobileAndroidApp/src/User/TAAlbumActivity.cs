@@ -171,8 +171,8 @@ namespace Helper.Mobile.Android.App.User
             {
                 Images = mImages.Select(x => x.ImageUrl).ToArray(),
                 DefaultIndex = position,
-                SmallHeight = 240,
-                SmallWidth = 240,
+                SmallHeight = Constants.ALBUM_IMAGE_SIZE,
+                SmallWidth = Constants.ALBUM_IMAGE_SIZE,
                 SmallViewHeight = mRecyclerView.Height,
                 SmallViewWidth = mRecyclerView.Width
             };
@@ -225,11 +225,11 @@ namespace Helper.Mobile.Android.App.User
                 // network loads; the remote load runs once scrolling stops.
                 if (!IsScrolling)
                 {
-                    ImageLoader.Remote(holder.ImageView, item.ImageUrl, 240, 240);
+                    ImageLoader.Remote(holder.ImageView, item.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE);
                 }
                 else
                 {
-                    ImageLoader.Memory(holder.ImageView, ImageLoader.ParseImageUrl(item.ImageUrl, 240, 240), null);
+                    ImageLoader.Memory(holder.ImageView, ImageLoader.ParseImageUrl(item.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE), null);
                 }
             }
 
@@ -254,11 +254,11 @@ namespace Helper.Mobile.Android.App.User
                         var item = DataSource[pos];
                         if (!IsScrolling)
                         {
-                            ImageLoader.Remote(vh.ImageView, item.ImageUrl, 240, 240);
+                            ImageLoader.Remote(vh.ImageView, item.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE);
                         }
                         else
                         {
-                            ImageLoader.Memory(vh.ImageView, ImageLoader.ParseImageUrl(item.ImageUrl, 240, 240), null);
+                            ImageLoader.Memory(vh.ImageView, ImageLoader.ParseImageUrl(item.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE), null);
                         }
                     }
 

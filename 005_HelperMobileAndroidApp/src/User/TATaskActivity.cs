@@ -137,7 +137,7 @@ namespace Helper.Mobile.Android.App.User
             protected override void OnViewCreated(ViewHolder holder, int position)
             {
                 base.OnViewCreated(holder, position);
-                holder.Images.ImageWidth = holder.Images.ImageHeight = 200;
+                holder.Images.ImageWidth = holder.Images.ImageHeight = Constants.TASK_IMAGE_SIZE_DEFAULT;
                 holder.Images.ImageViewWidth = holder.Images.ImageViewHeight = AppUtils.ToPixels(Context, 40);
                 // The click handler is attached once per created view and reads the item from the
                 // holder's current position, so a recycled view opens the right user.

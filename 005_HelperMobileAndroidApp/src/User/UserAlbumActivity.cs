@@ -592,8 +592,8 @@ namespace Helper.Mobile.Android.App.User
             {
                 Images = mImages.Select(x => x.ImageUrl).ToArray(),
                 DefaultIndex = position,
-                SmallHeight = 240,
-                SmallWidth = 240,
+                SmallHeight = Constants.ALBUM_IMAGE_SIZE,
+                SmallWidth = Constants.ALBUM_IMAGE_SIZE,
                 SmallViewHeight = mRecyclerView.Height,
                 SmallViewWidth = mRecyclerView.Width
             });
@@ -679,9 +679,9 @@ namespace Helper.Mobile.Android.App.User
                 if (!IsScrolling)
                 {
                     if (image.IsLocal)
-                        ImageLoader.Local(holder.ImageView, image.ImageUrl, 240, 240);
+                        ImageLoader.Local(holder.ImageView, image.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE);
                     else
-                        ImageLoader.Remote(holder.ImageView, image.ImageUrl, 240, 240);
+                        ImageLoader.Remote(holder.ImageView, image.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE);
                 }
                 else
                 {
@@ -689,7 +689,7 @@ namespace Helper.Mobile.Android.App.User
                         ImageLoader.Memory(holder.ImageView, image.ImageUrl);
                     else
                         ImageLoader.Memory(holder.ImageView,
-                            ImageLoader.ParseImageUrl(image.ImageUrl, 240, 240));
+                            ImageLoader.ParseImageUrl(image.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE));
                 }
 
 
@@ -759,9 +759,9 @@ namespace Helper.Mobile.Android.App.User
                     if (!IsScrolling)
                     {
                         if (image.IsLocal)
-                            ImageLoader.Local(holder.ImageView, image.ImageUrl, 240, 240);
+                            ImageLoader.Local(holder.ImageView, image.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE);
                         else
-                            ImageLoader.Remote(holder.ImageView, image.ImageUrl, 240, 240);
+                            ImageLoader.Remote(holder.ImageView, image.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE);
                     }
                     else
                     {
@@ -769,7 +769,7 @@ namespace Helper.Mobile.Android.App.User
                             ImageLoader.Memory(holder.ImageView, image.ImageUrl);
                         else
                             ImageLoader.Memory(holder.ImageView,
-                                ImageLoader.ParseImageUrl(image.ImageUrl, 240, 240));
+                                ImageLoader.ParseImageUrl(image.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE));
                     }
 
                 }

@@ -375,7 +375,7 @@ namespace Helper.Mobile.Android.App.User
                 holder.CheckBox.Visibility = IsDeletingMode ? ViewStates.Visible : ViewStates.Gone;
                 holder.CheckBox.Checked = this.fIsItemCheck(holder.Position);
                 // Avatars are requested at 100 by 100 for every bound row.
-                Helper.Mobile.Image.ImageLoader.Remote(holder.Image, item.BlackImageUrl, 100, 100);
+                Helper.Mobile.Image.ImageLoader.Remote(holder.Image, item.BlackImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
             }
 
             public class ViewHolder : BaseViewHolder

@@ -149,8 +149,8 @@ namespace Helper.Mobile.Android.App.User
 				new ImageExtraInfo {
 					DefaultIndex = 0,
 					Images = new string[]{ mUserDetail.ImageUrl },
-					SmallHeight = 100,
-					SmallWidth = 100,
+					SmallHeight = Constants.USER_IMAGE_SIZE,
+					SmallWidth = Constants.USER_IMAGE_SIZE,
 					SmallViewHeight = mIvImage.Height,
 					SmallViewWidth = mIvImage.Width
 				});
@@ -219,7 +219,7 @@ namespace Helper.Mobile.Android.App.User
 			if (DataValidator.IsNullOrBlank (mUserDetail.ImageUrl)) {
 				mIvImage.SetImageResource (Resource.Drawable.default_image);
 			} else {
-				ImageLoader.Remote (mIvImage, mUserDetail.ImageUrl, imageWidth: 100, imageHeight: 100);
+				ImageLoader.Remote (mIvImage, mUserDetail.ImageUrl, imageWidth: Constants.USER_IMAGE_SIZE, imageHeight: Constants.USER_IMAGE_SIZE);
 			}
 
 			mTvNickName.Text = mUserDetail.NickName;
@@ -302,7 +302,7 @@ namespace Helper.Mobile.Android.App.User
 					mIvTaskImage.Visibility = ViewStates.Gone;
 				} else {
 					mIvTaskImage.Visibility = ViewStates.Visible;
-					ImageLoader.Remote (mIvTaskImage, mUserDetail.TaskImageUrl, imageWidth: 200, imageHeight: 200);
+					ImageLoader.Remote (mIvTaskImage, mUserDetail.TaskImageUrl, imageWidth: Constants.TASK_IMAGE_SIZE_DEFAULT, imageHeight: Constants.TASK_IMAGE_SIZE_DEFAULT);
 				}
 			}
 
@@ -323,7 +323,7 @@ namespace Helper.Mobile.Android.App.User
 					
 					mLayoutAlbum.AddView (iv);
 					
-					ImageLoader.Remote (iv, imageUrl, imageWidth: 240, imageHeight: 240);
+					ImageLoader.Remote (iv, imageUrl, imageWidth: Constants.ALBUM_IMAGE_SIZE, imageHeight: Constants.ALBUM_IMAGE_SIZE);
 				}
 			} else {
 				mAlbumEmpty.Visibility = ViewStates.Visible;

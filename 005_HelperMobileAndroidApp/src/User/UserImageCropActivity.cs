@@ -106,7 +106,7 @@ namespace Helper.Mobile.Android.App.User
                     // clipped bitmap rather than the decoded one.
                     mBitmap = mImageView.Clip();
                     var filePath = System.IO.Path.Combine(AppContext.AppTempDir, string.Format("{0}.jpg", Guid.NewGuid()));
-                    ImageUtils.Compress(mBitmap, 200, filePath);
+                    ImageUtils.Compress(mBitmap, Constants.IMAGE_UPLOAD_MAX_BYTES, filePath);
                     var request = new UserUpdaterRequest(Constants.SERVER_USER_UPDATER)
                     {
                         ActionType = UserUpdateAction.Image,
@@ -126,7 +126,7 @@ namespace Helper.Mobile.Android.App.User
                                     // success, in place of the local file path set before posting.
                                     var imageUrl = request.Values[0];
                                     //设置缓存图片
-                                    ImageLoader.CacheToLocal(imageUrl, filePath, 100, 100);
+                                    ImageLoader.CacheToLocal(imageUrl, filePath, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
                                     UserToken.CurrentToken.ImageUrl = imageUrl;
                                     UserToken.CurrentToken.Update();
                                     Finish();
