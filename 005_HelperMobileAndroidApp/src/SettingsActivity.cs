@@ -40,7 +40,7 @@ namespace Helper.Mobile.Android.App
 
             BindViewEvents ();
 
-            mIbFontSize.ItemText = "0" == AppSettings.FontSize ? "大号" : "正常";
+            mIbFontSize.ItemText = Constants.FONT_SIZE_LARGE == AppSettings.FontSize ? "大号" : "正常";
             mIbClearCache.ItemText = AppContext.GetCacheSize ();
 
             InitVersion ();
@@ -143,7 +143,7 @@ namespace Helper.Mobile.Android.App
                     // AppSettings.FontSize stores "1" for normal and "0" for large, the reverse of
                     // the list ids, so dialog position 0 (正常) maps to "1" and position 1 (大号) maps
                     // to "0".
-                    var fontSize = e.Position == 0 ? "1" : "0";
+                    var fontSize = e.Position == 0 ? Constants.FONT_SIZE_NORMAL : Constants.FONT_SIZE_LARGE;
                     // Choosing the size already stored does nothing, so the main screen is only
                     // restarted on a real change.
                     if (fontSize == AppSettings.FontSize) {
@@ -151,7 +151,7 @@ namespace Helper.Mobile.Android.App
                     }
 
                     AppSettings.FontSize = fontSize;
-                    mIbFontSize.ItemText = "0" == AppSettings.FontSize ? "大号" : "正常";
+                    mIbFontSize.ItemText = Constants.FONT_SIZE_LARGE == AppSettings.FontSize ? "大号" : "正常";
                     // Restarting the main screen applies the new text size there; the saved
                     // setting is written first so the restarted screen reads it.
                     MainActivity.Start (this, "main.action.restart");
@@ -161,7 +161,7 @@ namespace Helper.Mobile.Android.App
             mDialogFontSize.Show ();
             // The checked item is set after Show, reversing the same mapping so the dialog opens
             // on the stored size; a stored value other than "0" selects 正常, as the label shows.
-            mDialogFontSize.CheckedId = "0" == AppSettings.FontSize ? 1 : 0;
+            mDialogFontSize.CheckedId = Constants.FONT_SIZE_LARGE == AppSettings.FontSize ? 1 : 0;
         }
 
         private void ClearCache ()
