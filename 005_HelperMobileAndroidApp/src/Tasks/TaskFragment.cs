@@ -499,13 +499,13 @@ namespace Helper.Mobile.Android.App.Tasks
 					}
 				case LocalNotification.USER_DONT_LIKE_ADD:
 					{
-						var dlTag = extra?.Get<string>("extra.text");
-						var dlBlackUserId = extra?.Get<Guid?>("extra.id");
+						var tag = extra?.Get<string>("extra.text");
+						var blackUserId = extra?.Get<Guid?>("extra.id");
 						if (mTasks.Count > 0)
 						{
 							// Drops tasks matching the blocked title or posted by the blocked
 							// user; either value may be null, and a null matches nothing.
-							var list = mTasks.Where(x => x.Title != dlTag && x.UserId != dlBlackUserId).Select(x => x).ToList();
+							var list = mTasks.Where(x => x.Title != tag && x.UserId != blackUserId).Select(x => x).ToList();
 							mTasks.Clear();
 							mTasks.AddRange(list);
 							// The list shrank in place, so the footer is redrawn keeping the
