@@ -45,10 +45,10 @@ namespace Helper.Mobile.Android.App
         private City mCurrentCity;
         private string mCurrentCityCode;
 
-        public static void Start(Activity activity, string currentCity, int requestCode)
+        public static void Start(Activity activity, string currentCityCode, int requestCode)
         {
             Intent intent = new Intent(activity, typeof(CityActivity));
-            intent.PutExtra("extra.text", currentCity);
+            intent.PutExtra("extra.text", currentCityCode);
             activity.StartActivityForResult(intent, requestCode);
         }
 
