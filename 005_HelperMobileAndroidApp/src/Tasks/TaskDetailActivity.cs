@@ -179,7 +179,7 @@ namespace Helper.Mobile.Android.App.Tasks
         //延长任务过期时间对话框
         private OptionDialog mExpandExpiresDialog;
 
-        private TabIndex? mTempIndex;
+        private TabIndex? mShownTabIndex;
 
         /// <summary>
         /// The id is passed as a string and the tab as its int value. OnActivityCreated reads both
@@ -289,7 +289,7 @@ namespace Helper.Mobile.Android.App.Tasks
             }
             else
             {
-                ImageLoader.Remote(mIvUserImage, mTask.UserImageUrl, 100, 100);
+                ImageLoader.Remote(mIvUserImage, mTask.UserImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
             }
 
             //号码
@@ -701,16 +701,16 @@ namespace Helper.Mobile.Android.App.Tasks
         //(更新)根据用户点击界面切换
         private void UpdateTabState(TabIndex index)
         {
-            // mTempIndex is null on the first call, so the tab chosen at start is always applied.
+            // mShownTabIndex is null on the first call, so the tab chosen at start is always applied.
             // Later taps on the tab that is already shown do nothing.
-            if (mTempIndex != null && mTempIndex.Value == index)
+            if (mShownTabIndex != null && mShownTabIndex.Value == index)
             {
                 return;
             }
 
-            // mTabIndex and mTempIndex stay equal after every applied switch.
+            // mTabIndex and mShownTabIndex stay equal after every applied switch.
             // UpdateBottomViewState reads mTabIndex.
-            mTempIndex = mTabIndex = index;
+            mShownTabIndex = mTabIndex = index;
 
             switch (mTabIndex)
             {
@@ -1008,7 +1008,7 @@ namespace Helper.Mobile.Android.App.Tasks
                 }
                 else
                 {
-                    ImageLoader.Remote(holder.ImageView, info.UserImageUrl, 100, 100);
+                    ImageLoader.Remote(holder.ImageView, info.UserImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
                 }
 
                 //用户昵称
@@ -1123,7 +1123,7 @@ namespace Helper.Mobile.Android.App.Tasks
                 var info = this[position];
 
                 //头像
-                ImageLoader.Remote(holder.ImageView, info.UserImageUrl, 100, 100);
+                ImageLoader.Remote(holder.ImageView, info.UserImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
 
                 //昵称
                 holder.UserNickName.Text = info.UserNickName;

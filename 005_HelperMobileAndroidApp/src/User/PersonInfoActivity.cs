@@ -112,7 +112,7 @@ namespace Helper.Mobile.Android.App.User
             {
                 // Loads the photo at 100x100, the same size the crop screen caches it at, so a
                 // freshly uploaded photo is served from that cache.
-                ImageLoader.Remote(mIvImage, user.ImageUrl, 100, 100);
+                ImageLoader.Remote(mIvImage, user.ImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
             }
             mIbNickName.ItemText = user.NickName;
             mIbPhone.ItemText = user.Phone;
@@ -161,8 +161,8 @@ namespace Helper.Mobile.Android.App.User
                     ImageViewerActivity.Start(this,
                         new ImageExtraInfo
                         {
-                            SmallWidth = 100,
-                            SmallHeight = 100,
+                            SmallWidth = Constants.USER_IMAGE_SIZE,
+                            SmallHeight = Constants.USER_IMAGE_SIZE,
                             SmallViewWidth = mIvImage.Width,
                             SmallViewHeight = mIvImage.Height,
                             Images = new string[] { UserToken.CurrentToken.ImageUrl }
@@ -195,14 +195,14 @@ namespace Helper.Mobile.Android.App.User
                         var dialog = ConfirmDialog.ShowDialog(this, "确定要退出此账号吗？", true);
                         dialog.ConfirmClick += (a, b) =>
                         {
-                            var dialog1 = LoadingDialog.ShowDialog(this, null, false);
+                            var loadingDialog = LoadingDialog.ShowDialog(this, null, false);
                             UserToken.Logout(() =>
                             {
                                 RunOnUiThread(() =>
                                     {
                                         // Dismiss can throw if the dialog's window is already
                                         // gone; the logout still has to continue.
-                                        try { dialog1.Dismiss(); }
+                                        try { loadingDialog.Dismiss(); }
                                         catch (Exception) { }
                                         // Tells other screens about the logout before returning to
                                         // the main screen.

@@ -94,13 +94,13 @@ namespace Helper.Mobile.Android.App.User
                         }
                         return;
                     }
-                    var temp = r.ToObject<List<TATask>>();
+                    var tasks = r.ToObject<List<TATask>>();
                     // Only a load-more appends; refresh and retry replace the list.
                     if (action != LoadAction.More)
                     {
                         mTasks.Clear();
                     }
-                    mTasks.AddRange(temp);
+                    mTasks.AddRange(tasks);
                     mAdapter.NotifyDataSetChanged();
                     // More pages remain while the loaded count is below the server total, e.g. 20
                     // of 25.
@@ -112,8 +112,7 @@ namespace Helper.Mobile.Android.App.User
         {
             mLvTask.ItemClick += (o, e) =>
              {
-                 var item = mTasks[e.Position];
-                 TaskDetailActivity.Start(this, item.Id, TaskDetailActivity.TabIndex.Accepter);
+                 TaskDetailActivity.Start(this, mTasks[e.Position].Id, TaskDetailActivity.TabIndex.Accepter);
              };
             // The page index is advanced here, not in FetchTask, so ErrorRetry repeats the same
             // page that failed.
@@ -138,7 +137,7 @@ namespace Helper.Mobile.Android.App.User
             protected override void OnViewCreated(ViewHolder holder, int position)
             {
                 base.OnViewCreated(holder, position);
-                holder.Images.ImageWidth = holder.Images.ImageHeight = 200;
+                holder.Images.ImageWidth = holder.Images.ImageHeight = Constants.TASK_IMAGE_SIZE_DEFAULT;
                 holder.Images.ImageViewWidth = holder.Images.ImageViewHeight = AppUtils.ToPixels(Context, 40);
                 // The click handler is attached once per created view and reads the item from the
                 // holder's current position, so a recycled view opens the right user.
@@ -187,8 +186,7 @@ namespace Helper.Mobile.Android.App.User
                 base.OnScrollStateChanged(state, firstVisibleItemIndex, lastVisibileItemIndex);
                 if (!IsScrolling)
                 {
-                    var viewHolders = GetViewHolders(firstVisibleItemIndex, lastVisibileItemIndex);
-                    foreach (var vh in viewHolders)
+                    foreach (var vh in GetViewHolders(firstVisibleItemIndex, lastVisibileItemIndex))
                     {
                         vh.Images.LoadImages();
                     }

@@ -357,18 +357,18 @@ namespace Helper.Mobile.Android.App.User
 
         void ChangeImageSelectState(int position)
         {
-            var flag = false;
+            var startsSelecting = false;
             if (!mAdapter.IsSelecting)
             {
                 mAdapter.IsSelecting = true;
-                flag = true;
+                startsSelecting = true;
             }
 
             // An out-of-range position still switches into selection mode. Only the toggle of a
             // single item is skipped.
             if (position < 0 || position >= mImages.Count)
             {
-                if (flag) mAdapter.NotifyDataSetChanged();
+                if (startsSelecting) mAdapter.NotifyDataSetChanged();
                 return;
             }
 
@@ -379,7 +379,7 @@ namespace Helper.Mobile.Android.App.User
             // Entering selection mode changes every cell, because checkboxes appear and the cover
             // label is hidden, so everything is redrawn. Toggling while already selecting touches
             // only the one cell.
-            if (flag) mAdapter.NotifyDataSetChanged();
+            if (startsSelecting) mAdapter.NotifyDataSetChanged();
             else mAdapter.NotifyItemChanged(position);
 
             UpdateToolBarTextAndButton();
@@ -491,7 +491,7 @@ namespace Helper.Mobile.Android.App.User
         {
             base.OnActivityResult(requestCode, resultCode, data);
             // A cancelled or failed pick returns without doing anything.
-            if (((int)Result.Ok) != (int)resultCode) return;
+            if (Result.Ok != resultCode) return;
 
             //选择图片
             if (requestCode == __REQUEST_IMAGE)
@@ -592,8 +592,8 @@ namespace Helper.Mobile.Android.App.User
             {
                 Images = mImages.Select(x => x.ImageUrl).ToArray(),
                 DefaultIndex = position,
-                SmallHeight = 240,
-                SmallWidth = 240,
+                SmallHeight = Constants.ALBUM_IMAGE_SIZE,
+                SmallWidth = Constants.ALBUM_IMAGE_SIZE,
                 SmallViewHeight = mRecyclerView.Height,
                 SmallViewWidth = mRecyclerView.Width
             });
@@ -679,9 +679,9 @@ namespace Helper.Mobile.Android.App.User
                 if (!IsScrolling)
                 {
                     if (image.IsLocal)
-                        ImageLoader.Local(holder.ImageView, image.ImageUrl, 240, 240);
+                        ImageLoader.Local(holder.ImageView, image.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE);
                     else
-                        ImageLoader.Remote(holder.ImageView, image.ImageUrl, 240, 240);
+                        ImageLoader.Remote(holder.ImageView, image.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE);
                 }
                 else
                 {
@@ -689,7 +689,7 @@ namespace Helper.Mobile.Android.App.User
                         ImageLoader.Memory(holder.ImageView, image.ImageUrl);
                     else
                         ImageLoader.Memory(holder.ImageView,
-                            ImageLoader.ParseImageUrl(image.ImageUrl, 240, 240));
+                            ImageLoader.ParseImageUrl(image.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE));
                 }
 
 
@@ -714,13 +714,13 @@ namespace Helper.Mobile.Android.App.User
 
                 // 1 and 2 are the uploading and waiting states of the activity. Both cover the
                 // picture with the dark tint and a status text.
-                if (image.IsLocal && image.UploadStatus == 1)
+                if (image.IsLocal && image.UploadStatus == __UPLOAD_STATE_UPLOADING)
                 {
                     holder.UploadTextView.Visibility = ViewStates.Visible;
                     holder.ImageView.SetColorFilter(mColorFilter);
                     holder.UploadTextView.Text = "上传中......";
                 }
-                else if (image.IsLocal && image.UploadStatus == 2)
+                else if (image.IsLocal && image.UploadStatus == __UPLOAD_STATE_WAIT)
                 {
                     holder.UploadTextView.Visibility = ViewStates.Visible;
                     holder.ImageView.SetColorFilter(mColorFilter);
@@ -759,9 +759,9 @@ namespace Helper.Mobile.Android.App.User
                     if (!IsScrolling)
                     {
                         if (image.IsLocal)
-                            ImageLoader.Local(holder.ImageView, image.ImageUrl, 240, 240);
+                            ImageLoader.Local(holder.ImageView, image.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE);
                         else
-                            ImageLoader.Remote(holder.ImageView, image.ImageUrl, 240, 240);
+                            ImageLoader.Remote(holder.ImageView, image.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE);
                     }
                     else
                     {
@@ -769,7 +769,7 @@ namespace Helper.Mobile.Android.App.User
                             ImageLoader.Memory(holder.ImageView, image.ImageUrl);
                         else
                             ImageLoader.Memory(holder.ImageView,
-                                ImageLoader.ParseImageUrl(image.ImageUrl, 240, 240));
+                                ImageLoader.ParseImageUrl(image.ImageUrl, Constants.ALBUM_IMAGE_SIZE, Constants.ALBUM_IMAGE_SIZE));
                     }
 
                 }
