@@ -140,7 +140,7 @@ namespace Helper.Mobile.Android.App
         {
             Configuration config = this.Resources.Configuration;
             // Setting "0" keeps normal scale 1.0; any other value, including null, gives 0.85.
-            config.FontScale = "0".Equals(AppSettings.FontSize) ? 1.0f : 0.85f;
+            config.FontScale = Constants.FONT_SIZE_LARGE.Equals(AppSettings.FontSize) ? 1.0f : 0.85f;
             this.Resources.UpdateConfiguration(config, this.Resources.DisplayMetrics);
         }
         private void SetActivityAnimationStyles()

@@ -120,9 +120,9 @@ namespace Helper.Mobile.Android.App.Widget
 		private int[] GetImageSize ()
 		{
 			if (mColumns == 1) {
-				return mImages [0].GetBestSize (300);
+				return mImages [0].GetBestSize (Constants.TASK_IMAGE_SIZE_SINGLE);
 			}
-			return new int[] { 200, 200 };
+			return new int[] { Constants.TASK_IMAGE_SIZE_DEFAULT, Constants.TASK_IMAGE_SIZE_DEFAULT };
 		}
 
 		private void ResetGrid (int count)

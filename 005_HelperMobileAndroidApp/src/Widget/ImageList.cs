@@ -51,7 +51,7 @@ namespace Helper.Mobile.Android.App.Widget
 			ImageSpacing = AppUtils.ToPixels (Context, 8);
 			// ImageWidth and ImageHeight are the requested image size in pixels; ImageViewWidth
 			// and ImageViewHeight are the on-screen cell size.
-			ImageWidth = ImageHeight = 200;
+			ImageWidth = ImageHeight = Constants.TASK_IMAGE_SIZE_DEFAULT;
 			ImageViewWidth = ImageViewHeight = AppUtils.ToPixels (Context, 48);
 			ImageBackgroundColor = Resources.GetColor (Resource.Color.holo_green_light);
 

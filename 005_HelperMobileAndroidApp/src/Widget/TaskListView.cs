@@ -188,7 +188,7 @@ namespace Helper.Mobile.Android.App.Widget
                 // OnScrollStateChanged loads the visible rows once scrolling stops.
                 if (!IsScrolling)
                 {
-                    ImageLoader.Remote(holder.UserImage, task.UserImageUrl, 100, 100);
+                    ImageLoader.Remote(holder.UserImage, task.UserImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
                     holder.Images.LoadImages();
                 }
                 else
@@ -201,7 +201,7 @@ namespace Helper.Mobile.Android.App.Widget
                     {
                         // The cache key must be built with the same 100x100 size that
                         // ImageLoader.Remote uses, or cached avatars are never found.
-                        var imageUrl = ImageLoader.ParseImageUrl(task.UserImageUrl, 100, 100);
+                        var imageUrl = ImageLoader.ParseImageUrl(task.UserImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
                         var bmp = BitmapCache.Instance.Get(imageUrl);
 
 
@@ -262,7 +262,7 @@ namespace Helper.Mobile.Android.App.Widget
                 {
                     var task = this[holder.Position];
 
-                    ImageLoader.Remote(holder.UserImage, task.UserImageUrl, 100, 100);
+                    ImageLoader.Remote(holder.UserImage, task.UserImageUrl, Constants.USER_IMAGE_SIZE, Constants.USER_IMAGE_SIZE);
                     holder.Images.LoadImages();
                 }
             }
