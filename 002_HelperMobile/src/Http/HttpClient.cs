@@ -43,30 +43,30 @@ namespace Helper.Mobile.Http
                 else
                     responseMessage = await client.PostAsync(request.Url, request.Body);
                 if (responseMessage == null)
-                    return new HttpClient.Response(request, null, "无法连接到服务器", HttpStatusCode.BadRequest);
+                    return new HttpClient.Response(request, null, __ERROR_CONNECT_FAIL, HttpStatusCode.BadRequest);
                 // A non-success status keeps the content so callers can read the server's error
                 // body, and appends the status to the message.
-                return !responseMessage.IsSuccessStatusCode ? new HttpClient.Response(request, responseMessage.Content, string.Format("{0}({1})", "服务器响应失败", responseMessage.StatusCode), responseMessage.StatusCode) : new HttpClient.Response(request, responseMessage.Content, status: responseMessage.StatusCode);
+                return !responseMessage.IsSuccessStatusCode ? new HttpClient.Response(request, responseMessage.Content, string.Format("{0}({1})", __ERROR_STATUS_CODE, responseMessage.StatusCode), responseMessage.StatusCode) : new HttpClient.Response(request, responseMessage.Content, status: responseMessage.StatusCode);
             }
             catch (HttpRequestException)
             {
-                return new HttpClient.Response(request, null, "当前无网络连接。", HttpStatusCode.BadRequest);
+                return new HttpClient.Response(request, null, __ERROR_NO_NETWORK, HttpStatusCode.BadRequest);
             }
             catch (TaskCanceledException)
             {
-                return new HttpClient.Response(request, null, "连接超时，请检查您的网络连接。", HttpStatusCode.BadRequest);
+                return new HttpClient.Response(request, null, __ERROR_TIME_OUT, HttpStatusCode.BadRequest);
             }
             catch (AggregateException)
             {
-                return new HttpClient.Response(request, null, "无法连接到服务器", HttpStatusCode.BadRequest);
+                return new HttpClient.Response(request, null, __ERROR_CONNECT_FAIL, HttpStatusCode.BadRequest);
             }
             catch (InvalidOperationException)
             {
-                return new HttpClient.Response(request, null, "无法连接到服务器", HttpStatusCode.BadRequest);
+                return new HttpClient.Response(request, null, __ERROR_CONNECT_FAIL, HttpStatusCode.BadRequest);
             }
             catch (Exception)
             {
-                return new HttpClient.Response(request, null, "无法连接到服务器", HttpStatusCode.BadRequest);
+                return new HttpClient.Response(request, null, __ERROR_CONNECT_FAIL, HttpStatusCode.BadRequest);
             }
         }
 
@@ -89,9 +89,9 @@ namespace Helper.Mobile.Http
                         // so no request is under way when its headers and timeout are set.
                         client.DefaultRequestHeaders.Add("Keep-Alive", "120");
                         client.DefaultRequestHeaders.Add("Connection", "Keep-Alive");
-                        client.Timeout = new TimeSpan(0, 0, 10);
+                        client.Timeout = new TimeSpan(0, 0, __DEFAULT_TIME_OUT);
                         // Accepts a server certificate only when there are no SSL policy errors.
-                        ServicePointManager.ServerCertificateValidationCallback += (RemoteCertificateValidationCallback)((o, cert, chain, err) => err == SslPolicyErrors.None);
+                        ServicePointManager.ServerCertificateValidationCallback += (o, cert, chain, err) => err == SslPolicyErrors.None;
                         HttpClient._client = client;
                     }
                 }
