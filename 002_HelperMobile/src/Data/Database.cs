@@ -18,7 +18,7 @@ namespace Helper.Mobile.Data
     public static class Database
     {
         private const string __DATABASE_NAME = "yewen.db";
-        private static string __DATABASE_FILE_NAME => Path.Combine(AppContext.AppFileDir, "yewen.db");
+        private static string __DATABASE_FILE_NAME => Path.Combine(AppContext.AppFileDir, __DATABASE_NAME);
         private static string __CONNECTION_STRING => string.Format("Data Source={0};Version=3;", Database.__DATABASE_FILE_NAME);
         /// <summary>
         /// Schema version the app expects; UpgradeDatabase compares the stored version against
@@ -201,7 +201,7 @@ namespace Helper.Mobile.Data
         /// </summary>
         public static void CheckAndInitialize(Action<string> callback)
         {
-            Task.Factory.StartNew((System.Action)(() =>
+            Task.Factory.StartNew(() =>
             {
                 // An existing file is only upgraded, never recreated, even if its tables are
                 // missing.
@@ -250,7 +250,7 @@ namespace Helper.Mobile.Data
                         return;
                     action1(File.Exists(Database.__DATABASE_FILE_NAME) ? string.Empty : "初始化失败：无法创建数据库");
                 }
-            }));
+            });
         }
 
         /// <summary>
@@ -259,14 +259,14 @@ namespace Helper.Mobile.Data
         private static void CreateDatabase()
         {
             var tables = Database.GetAllTableTypes();
-            Database.ExecuteTransaction((Action<SqliteCommand>)(cmd =>
+            Database.ExecuteTransaction(cmd =>
             {
                 foreach (Type type in tables)
                 {
                     if (Activator.CreateInstance(type) is ITable table)
                         table.OnCreate(cmd);
                 }
-            }));
+            });
         }
 
         /// <summary>
@@ -276,22 +276,21 @@ namespace Helper.Mobile.Data
         private static string UpgradeDatabase()
         {
             var tables = Database.GetAllTableTypes();
-            int version1 = DatabaseVersion.GetVersion();
-            // 1 here matches VERSION; both must change together.
-            if (version1 == 1)
+            int oldVersion = DatabaseVersion.GetVersion();
+            if (oldVersion == VERSION)
                 return string.Empty;
             try
             {
-                Database.ExecuteTransaction((Action<SqliteCommand>)(cmd =>
+                Database.ExecuteTransaction(cmd =>
                 {
                     foreach (Type type in tables)
                     {
-                        (Activator.CreateInstance(type) as ITable)?.OnUpgrade(cmd, version1, 1);
+                        (Activator.CreateInstance(type) as ITable)?.OnUpgrade(cmd, oldVersion, VERSION);
                     }
-                }));
+                });
                 // The version is stored only after every table has upgraded; a failed transaction
                 // leaves the old number so the upgrade retries.
-                DatabaseVersion.UpdateVersion(1);
+                DatabaseVersion.UpdateVersion(VERSION);
                 return null;
             }
             catch (SqliteException ex)
