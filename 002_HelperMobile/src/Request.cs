@@ -52,7 +52,7 @@ namespace Helper.Mobile
                     //是否登录错误
                     if (resp.ErrorType == Response.ServerErrorType.UnLogin)
                     {
-                        LocalNotification.Send("local.user.login.other.device", null);
+                        LocalNotification.Send(LocalNotification.USER_LOGIN_OTHER_DEVICE, null);
                     }
                     return resp;
                 }

@@ -54,7 +54,7 @@ namespace Helper.Mobile.User
                 });
 
             //连锁广播：改变邀请信息为已读状态
-            LocalNotification.Send("local.notify.msg.read");
+            LocalNotification.Send(LocalNotification.NOTIFY_MSG_READ);
         }
 
         public static List<Guid> GetUnReadMsgId(bool isSelfTask, params TaskNotifyType[] types)
@@ -170,7 +170,7 @@ namespace Helper.Mobile.User
                 });
 
                 //连锁广播：完成数据同步，刷新任务未读数量
-                LocalNotification.Send("local.notify.sync.message.task");
+                LocalNotification.Send(LocalNotification.SYNC_MESSAGE_TASK);
             });
         }
 

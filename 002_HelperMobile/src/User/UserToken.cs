@@ -125,7 +125,7 @@ namespace Helper.Mobile.User
                     _token = value == null ? new UserToken() : ReadTokenFromFile();
                 }
 
-                LocalNotification.Send("local.user.token.changed", null);
+                LocalNotification.Send(LocalNotification.USER_STATE_CHANGED, null);
             }
         }
 
@@ -139,7 +139,7 @@ namespace Helper.Mobile.User
                 WriteTokenToFile(this);
             }
 
-            LocalNotification.Send("local.user.token.changed", null);
+            LocalNotification.Send(LocalNotification.USER_STATE_CHANGED, null);
         }
 
         #endregion Public Methods
