@@ -131,7 +131,7 @@ namespace Helper.Mobile
             {
                 if (DataValidator.IsNullOrBlank(_deviceId))
                 {
-                    _deviceId = GetLocalStorage("device-id");
+                    _deviceId = GetLocalStorage(Constants.KEY_DEVICE_ID);
                     if (string.IsNullOrEmpty(_deviceId))
                     {
                         try
@@ -190,7 +190,7 @@ namespace Helper.Mobile
                             _deviceId = MD5.Encrypt(Guid.NewGuid().ToString());
                         }
                     }
-                    SetLocalStorage("device-id", _deviceId);
+                    SetLocalStorage(Constants.KEY_DEVICE_ID, _deviceId);
                 }
                 return _deviceId;
             }
@@ -205,11 +205,11 @@ namespace Helper.Mobile
             {
                 if (string.IsNullOrEmpty(_deviceModel))
                 {
-                    _deviceModel = GetLocalStorage("device-model");
+                    _deviceModel = GetLocalStorage(Constants.KEY_DEVICE_MODEL);
                     if (string.IsNullOrEmpty(_deviceModel))
                     {
                         _deviceModel = string.Format("{0}({1})", Build.Manufacturer, Build.Model);
-                        SetLocalStorage("device-model", _deviceModel);
+                        SetLocalStorage(Constants.KEY_DEVICE_MODEL, _deviceModel);
                     }
                 }
                 return _deviceModel;

@@ -15,13 +15,13 @@ namespace Helper.Mobile
             {
                 if (string.IsNullOrWhiteSpace(_CacheFontSize))
                 {
-                    _CacheFontSize = AppContext.GetLocalStorage("font-size");
+                    _CacheFontSize = AppContext.GetLocalStorage(Constants.KEY_FONT_SIZE);
                 }
                 return _CacheFontSize;
             }
             set
             {
-                AppContext.SetLocalStorage("font-size", value);
+                AppContext.SetLocalStorage(Constants.KEY_FONT_SIZE, value);
                 _CacheFontSize = value;
             }
         }

@@ -15,7 +15,7 @@ namespace Helper.Mobile
             {
                 if (r.IsSuccess)
                 {
-                    AppContext.SetLocalStorage("app-new-version", r.ResponseText);
+                    AppContext.SetLocalStorage(Constants.KEY_APP_NEW_VERSION, r.ResponseText);
                 }
                 callback?.Invoke(r);
             });
@@ -27,7 +27,7 @@ namespace Helper.Mobile
         /// <returns></returns>
         public static AppVersion GetCacheVersion()
         {
-            var jsonText = AppContext.GetLocalStorage("app-new-version");
+            var jsonText = AppContext.GetLocalStorage(Constants.KEY_APP_NEW_VERSION);
             return DataValidator.IsNullOrBlank(jsonText) ? null : JsonSerializer.FromJson<AppVersion>(jsonText);
         }
 

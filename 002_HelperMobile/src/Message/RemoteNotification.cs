@@ -39,9 +39,9 @@ namespace Helper.Mobile.Message
                     string clientid = intent.GetStringExtra("clientid");
                     // The id is stored and bound to the user only when it differs from the saved
                     // one, so an id already saved is not bound again.
-                    if (AppContext.GetLocalStorage("app_pushid") != clientid)
+                    if (AppContext.GetLocalStorage(Constants.KEY_PUSH_CLIENT_ID) != clientid)
                     {
-                        AppContext.SetLocalStorage("app_pushid", clientid);
+                        AppContext.SetLocalStorage(Constants.KEY_PUSH_CLIENT_ID, clientid);
                         // Without a valid login the id is only saved locally.
                         if (UserToken.CurrentToken.IsValid)
                         {
@@ -130,7 +130,7 @@ namespace Helper.Mobile.Message
             }
             // The receipt goes out only after the message is stored locally.
             PostReceived(info.Id, MessageType.TASK_ACCEPT);
-            LocalNotification.Send(LocalNotification.NOTIFY_TASK_ACCEPTED, new NotifyExtra { { "extra.data", info } });
+            LocalNotification.Send(LocalNotification.NOTIFY_TASK_ACCEPTED, new NotifyExtra { { Constants.EXTRA_DATA, info } });
             // Each kind of message uses a fixed notification id (1 system, 2 assign, 3 accept, 4
             // comment). A newer message of the same kind replaces the visible one.
             ShowNotification(3, MessageType.TASK_ACCEPT, info.Id, info.Content, "呼叫接单通知");
@@ -148,7 +148,7 @@ namespace Helper.Mobile.Message
                 return;
             }
             PostReceived(info.Id, MessageType.TASK_ASSIGN);
-            LocalNotification.Send(LocalNotification.NOTIFY_TASK_ASSIGNED, new NotifyExtra { { "extra.data", info } });
+            LocalNotification.Send(LocalNotification.NOTIFY_TASK_ASSIGNED, new NotifyExtra { { Constants.EXTRA_DATA, info } });
             ShowNotification(2, MessageType.TASK_ASSIGN, info.Id, info.Content, "订单成交通知");
         }
 
@@ -165,7 +165,7 @@ namespace Helper.Mobile.Message
             }
             PostReceived(info.Id, MessageType.TASK_COMMENT);
             //通知MainActivity处理任务评论
-            LocalNotification.Send(LocalNotification.NOTIFY_TASK_COMMENT, new NotifyExtra { { "extra.data", info } });
+            LocalNotification.Send(LocalNotification.NOTIFY_TASK_COMMENT, new NotifyExtra { { Constants.EXTRA_DATA, info } });
             // The event is broadcast for every comment, but the device notification appears only
             // when the commented task belongs to the current user.
             if (info.TaskUserId == UserToken.CurrentToken.Id)
@@ -212,7 +212,7 @@ namespace Helper.Mobile.Message
                 return;
             }
             PostReceived(info.Id, MessageType.NOTIFY);
-            LocalNotification.Send(LocalNotification.NOTIFY_SYSTEM, new NotifyExtra { { "extra.data", info } });
+            LocalNotification.Send(LocalNotification.NOTIFY_SYSTEM, new NotifyExtra { { Constants.EXTRA_DATA, info } });
             // The notice's own Title and Content replace the defaults.
             ShowNotification(1, MessageType.NOTIFY, info.Id, info.Content, info.Title);
         }

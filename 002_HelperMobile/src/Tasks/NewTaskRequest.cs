@@ -48,7 +48,7 @@ namespace Helper.Mobile.Tasks
                 DateCreated = result.DateCreated;
 
                 var userTask = UserTask.Parse(this);
-                LocalNotification.Send(LocalNotification.TASK_NEW, new NotifyExtra { { "extra.data", userTask } });
+                LocalNotification.Send(LocalNotification.TASK_NEW, new NotifyExtra { { Constants.EXTRA_DATA, userTask } });
             }
 
             return response;

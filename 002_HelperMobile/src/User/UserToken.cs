@@ -238,7 +238,7 @@ namespace Helper.Mobile.User
                     CurrentToken = r.ToObject<UserToken>();
                     if (CurrentToken.IsValid)
                     {
-                        CurrentToken.BindClientId(AppContext.GetLocalStorage("app_pushid"));
+                        CurrentToken.BindClientId(AppContext.GetLocalStorage(Constants.KEY_PUSH_CLIENT_ID));
                     }
                 }
 
@@ -276,7 +276,7 @@ namespace Helper.Mobile.User
                     CurrentToken = r.ToObject<LoginRequest.Result>();
                     if (CurrentToken.IsValid)
                     {
-                        CurrentToken.BindClientId(AppContext.GetLocalStorage("app_pushid"));
+                        CurrentToken.BindClientId(AppContext.GetLocalStorage(Constants.KEY_PUSH_CLIENT_ID));
                         UserBlack.SyncLocalStorage();
                         UserBadTag.SyncLocalStorage();
                     }
