@@ -133,7 +133,7 @@ namespace Helper.Mobile.Message
             LocalNotification.Send(LocalNotification.NOTIFY_TASK_ACCEPTED, new NotifyExtra { { Constants.EXTRA_DATA, info } });
             // Each kind of message uses a fixed notification id (1 system, 2 assign, 3 accept, 4
             // comment). A newer message of the same kind replaces the visible one.
-            ShowNotification(3, MessageType.TASK_ACCEPT, info.Id, info.Content, "呼叫接单通知");
+            ShowNotification(Constants.NOTIFICATION_ID_TASK_ACCEPT, MessageType.TASK_ACCEPT, info.Id, info.Content, "呼叫接单通知");
         }
 
         private static void OnTaskAssign(TaskNotifyInfo info)
@@ -149,7 +149,7 @@ namespace Helper.Mobile.Message
             }
             PostReceived(info.Id, MessageType.TASK_ASSIGN);
             LocalNotification.Send(LocalNotification.NOTIFY_TASK_ASSIGNED, new NotifyExtra { { Constants.EXTRA_DATA, info } });
-            ShowNotification(2, MessageType.TASK_ASSIGN, info.Id, info.Content, "订单成交通知");
+            ShowNotification(Constants.NOTIFICATION_ID_TASK_ASSIGN, MessageType.TASK_ASSIGN, info.Id, info.Content, "订单成交通知");
         }
 
         private static void OnTaskComment(TaskCommentNotifyInfo info)
@@ -170,7 +170,7 @@ namespace Helper.Mobile.Message
             // when the commented task belongs to the current user.
             if (info.TaskUserId == UserToken.CurrentToken.Id)
             {
-                ShowNotification(4, MessageType.TASK_COMMENT, info.Id, info.Content);
+                ShowNotification(Constants.NOTIFICATION_ID_TASK_COMMENT, MessageType.TASK_COMMENT, info.Id, info.Content);
             }
         }
 
@@ -214,7 +214,7 @@ namespace Helper.Mobile.Message
             PostReceived(info.Id, MessageType.NOTIFY);
             LocalNotification.Send(LocalNotification.NOTIFY_SYSTEM, new NotifyExtra { { Constants.EXTRA_DATA, info } });
             // The notice's own Title and Content replace the defaults.
-            ShowNotification(1, MessageType.NOTIFY, info.Id, info.Content, info.Title);
+            ShowNotification(Constants.NOTIFICATION_ID_SYS, MessageType.NOTIFY, info.Id, info.Content, info.Title);
         }
 
         private static void ShowNotification(int notifyId, MessageType msgType, Guid msgId, string content = "请查阅您的消息", string title = "您有一条新的消息")
