@@ -77,7 +77,7 @@ namespace Helper.Mobile
                              }
                              File.Copy(localImages[i], dest, true);
                          }
-                         ImageUtils.Compress(dest, 1080, 1080, 200);
+                         ImageUtils.Compress(dest, Constants.IMAGE_UPLOAD_MAX_PIXELS, Constants.IMAGE_UPLOAD_MAX_PIXELS, Constants.IMAGE_UPLOAD_MAX_BYTES);
 
                          var fileKeyName = AppUtils.GetUrlHashKey(dest);
                          Files.Add(fileKeyName, dest);
