@@ -65,18 +65,18 @@ namespace Helper.Mobile.User
             if (types.Length > 0)
                 sql += string.Format(" and Type in({0})", string.Join(",", from x in types select (int)x));
 
-            var nil = new List<Guid>();
+            var ids = new List<Guid>();
             using (var reader = Database.ExecuteReader(sql,
                 new[] { new SqliteParameter("@UserId", UserToken.CurrentToken.Id.ToString()) }))
             {
                 while (reader.Read())
                 {
-                    nil.Add(reader.GetString(0).ToGuid());
+                    ids.Add(reader.GetString(0).ToGuid());
                 }
             }
             // Ids that did not parse to a Guid come back as Guid.Empty and are dropped here.
-            nil.RemoveAll(x => x == Guid.Empty);
-            return nil;
+            ids.RemoveAll(x => x == Guid.Empty);
+            return ids;
         }
 
         /// <summary>
@@ -139,8 +139,8 @@ namespace Helper.Mobile.User
             {
                 if (!r.IsSuccess)
                     return;
-                var nil = r.ToObject<List<UserTaskNotify>>();
-                if (nil == null || nil.Count == 0)
+                var messages = r.ToObject<List<UserTaskNotify>>();
+                if (messages == null || messages.Count == 0)
                     return;
 
                 var userId = UserToken.CurrentToken.Id.ToString();
@@ -159,12 +159,12 @@ namespace Helper.Mobile.User
                             new SqliteParameter("@TaskUserId"),
                             new SqliteParameter("@Type"),
                             new SqliteParameter("@IsRead","0")});
-                    foreach (var i in nil)
+                    foreach (var item in messages)
                     {
-                        cmd.Parameters[0].Value = i.Id.ToString();
-                        cmd.Parameters[2].Value = i.TaskId.ToString();
-                        cmd.Parameters[3].Value = i.TaskUserId.ToString();
-                        cmd.Parameters[4].Value = (int)i.Type;
+                        cmd.Parameters[0].Value = item.Id.ToString();
+                        cmd.Parameters[2].Value = item.TaskId.ToString();
+                        cmd.Parameters[3].Value = item.TaskUserId.ToString();
+                        cmd.Parameters[4].Value = (int)item.Type;
                         cmd.ExecuteNonQuery();
                     }
                 });
