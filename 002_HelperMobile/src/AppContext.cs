@@ -33,9 +33,9 @@ namespace Helper.Mobile
         {
             base.OnCreate();
 
-            var p = Application.Context.PackageManager.GetPackageInfo(Application.Context.PackageName, 0);
-            _versionCode = p.VersionCode;
-            _versionName = p.VersionName;
+            var packageInfo = Application.Context.PackageManager.GetPackageInfo(Application.Context.PackageName, 0);
+            _versionCode = packageInfo.VersionCode;
+            _versionName = packageInfo.VersionName;
 
             Com.Valbedor.Sdk.PushManager.Instance.Initialize(this);
 

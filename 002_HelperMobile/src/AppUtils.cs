@@ -123,10 +123,10 @@ namespace Helper.Mobile
         /// <param name="view"></param>
         public static void MeasureView(View view)
         {
-            var p = view.LayoutParameters ?? new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
-            int childWidthSpec = ViewGroup.GetChildMeasureSpec(0, 0, p.Width);
+            var layoutParams = view.LayoutParameters ?? new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
+            int childWidthSpec = ViewGroup.GetChildMeasureSpec(0, 0, layoutParams.Width);
 
-            int lpHeight = p.Height;
+            int lpHeight = layoutParams.Height;
             int childHeightSpec;
             if (lpHeight > 0)
             {

@@ -12,15 +12,15 @@ namespace Helper.Mobile
 
         public static string Encrypt(string input, int len)
         {
-            byte[] b = new MD5CryptoServiceProvider().ComputeHash(Encoding.UTF8.GetBytes(input));
-            sbyte[] sb = new sbyte[b.Length];
-            System.Buffer.BlockCopy(b, 0, sb, 0, b.Length);
+            byte[] hash = new MD5CryptoServiceProvider().ComputeHash(Encoding.UTF8.GetBytes(input));
+            sbyte[] signedHash = new sbyte[hash.Length];
+            System.Buffer.BlockCopy(hash, 0, signedHash, 0, hash.Length);
             StringBuilder sBuilder = new StringBuilder();
-            for (int i = 0; i < sb.Length; i++)
+            for (int i = 0; i < signedHash.Length; i++)
             {
                 // Each byte becomes two lowercase hex digits, giving 32 characters for the 16-byte
                 // hash.
-                sBuilder.Append(sb[i].ToString("x").PadLeft(2, '0'));
+                sBuilder.Append(signedHash[i].ToString("x").PadLeft(2, '0'));
             }
             if (len == 16)
             {
