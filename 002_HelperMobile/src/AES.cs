@@ -21,13 +21,13 @@ namespace Helper.Mobile
             {
                 byte[] keyBytes = Encoding.UTF8.GetBytes(key);
                 byte[] contentBytes = Encoding.UTF8.GetBytes(data);
-                using (var des = new RijndaelManaged())
+                using (var aes = new RijndaelManaged())
                 {
-                    des.Key = keyBytes;
-                    des.Mode = CipherMode.ECB;
-                    des.Padding = PaddingMode.PKCS7;
+                    aes.Key = keyBytes;
+                    aes.Mode = CipherMode.ECB;
+                    aes.Padding = PaddingMode.PKCS7;
 
-                    using (var trans = des.CreateEncryptor())
+                    using (var trans = aes.CreateEncryptor())
                     {
                         var encryptedBytes = trans.TransformFinalBlock(contentBytes, 0, contentBytes.Length);
                         return Convert.ToBase64String(encryptedBytes);
@@ -51,16 +51,16 @@ namespace Helper.Mobile
             try
             {
                 byte[] keyBytes = Encoding.UTF8.GetBytes(key);
-                var inentBytes = Convert.FromBase64String(content);
-                using (var des = new RijndaelManaged())
+                var contentBytes = Convert.FromBase64String(content);
+                using (var aes = new RijndaelManaged())
                 {
-                    des.Key = keyBytes;
-                    des.Mode = CipherMode.ECB;
-                    des.Padding = PaddingMode.PKCS7;
+                    aes.Key = keyBytes;
+                    aes.Mode = CipherMode.ECB;
+                    aes.Padding = PaddingMode.PKCS7;
 
-                    using (var trans = des.CreateDecryptor())
+                    using (var trans = aes.CreateDecryptor())
                     {
-                        var decryptedBytes = trans.TransformFinalBlock(inentBytes, 0, inentBytes.Length);
+                        var decryptedBytes = trans.TransformFinalBlock(contentBytes, 0, contentBytes.Length);
                         return Encoding.UTF8.GetString(decryptedBytes);
                     }
                 }
