@@ -21,13 +21,13 @@ namespace Helper.Mobile
         /// 创建自定义的IParcelableCreator
         /// </summary>
         /// <returns>自定义的IParcelableCreator</returns>
-        public static ParcelCreator<T> Create(Func<Parcel, T> f)
+        public static ParcelCreator<T> Create(Func<Parcel, T> func)
         {
             // There is one creator per T. The first Create call fixes the delegate, and later
-            // calls return that instance whatever f they pass.
+            // calls return that instance whatever func they pass.
             if (_creator == null)
             {
-                _creator = new ParcelCreator<T>(f);
+                _creator = new ParcelCreator<T>(func);
             }
 
             return _creator;

@@ -35,10 +35,10 @@ namespace Helper.Mobile.Data
           string where,
           params SqliteParameter[] parameters)
         {
-            string str = string.Format("select count(1) from {0}", tableName);
+            string sql = string.Format("select count(1) from {0}", tableName);
             if (!DataValidator.IsNullOrBlank(where))
-                str += string.Format(" where {0}", where);
-            return DataConverter.ToInt(Database.ExecuteScalar(str, parameters)) > 0;
+                sql += string.Format(" where {0}", where);
+            return DataConverter.ToInt(Database.ExecuteScalar(sql, parameters)) > 0;
         }
 
         /// <summary>

@@ -198,15 +198,15 @@ namespace Helper.Mobile.Message
             // Receivers are called on a copy, so a receiver may bind or unbind during its own
             // callback without breaking the loop. The lookup and the copy take the lock of Bind
             // and UnBind, which may run on another thread; the calls run outside it.
-            List<ILocalNotifyReceiver> temp = new List<ILocalNotifyReceiver>();
+            List<ILocalNotifyReceiver> copy = new List<ILocalNotifyReceiver>();
             lock (Receivers)
             {
                 if (_receivers.TryGetValue(action, out ls))
                 {
-                    temp.AddRange(ls);
+                    copy.AddRange(ls);
                 }
             }
-            foreach (var receiver in temp)
+            foreach (var receiver in copy)
             {
                 if (receiver != null)
                 {
