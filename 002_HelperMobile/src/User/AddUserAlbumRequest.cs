@@ -27,11 +27,10 @@ namespace Helper.Mobile.User
         private async Task<Response> UploadFiles()
         {
             UploadRequest upload = new UploadRequest(Constants.SERVER_BASIC_FILE_UPLOAD);
-            var value = await upload.CompressImages(new List<string> { mFile });
-            string err;
+            string err = await upload.CompressImages(new List<string> { mFile });
             // A non-blank string from CompressImages is an error message, returned without
             // uploading.
-            if (!(err = value).IsNullOrBlank())
+            if (!err.IsNullOrBlank())
             {
                 return Response.Error(err);
             }
