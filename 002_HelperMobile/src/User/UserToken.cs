@@ -125,7 +125,7 @@ namespace Helper.Mobile.User
                     _token = value == null ? new UserToken() : ReadTokenFromFile();
                 }
 
-                LocalNotification.Send("local.user.token.changed", null);
+                LocalNotification.Send(LocalNotification.USER_STATE_CHANGED, null);
             }
         }
 
@@ -139,7 +139,7 @@ namespace Helper.Mobile.User
                 WriteTokenToFile(this);
             }
 
-            LocalNotification.Send("local.user.token.changed", null);
+            LocalNotification.Send(LocalNotification.USER_STATE_CHANGED, null);
         }
 
         #endregion Public Methods
@@ -238,7 +238,7 @@ namespace Helper.Mobile.User
                     CurrentToken = r.ToObject<UserToken>();
                     if (CurrentToken.IsValid)
                     {
-                        CurrentToken.BindClientId(AppContext.GetLocalStorage("app_pushid"));
+                        CurrentToken.BindClientId(AppContext.GetLocalStorage(Constants.KEY_PUSH_CLIENT_ID));
                     }
                 }
 
@@ -276,7 +276,7 @@ namespace Helper.Mobile.User
                     CurrentToken = r.ToObject<LoginRequest.Result>();
                     if (CurrentToken.IsValid)
                     {
-                        CurrentToken.BindClientId(AppContext.GetLocalStorage("app_pushid"));
+                        CurrentToken.BindClientId(AppContext.GetLocalStorage(Constants.KEY_PUSH_CLIENT_ID));
                         UserBlack.SyncLocalStorage();
                         UserBadTag.SyncLocalStorage();
                     }
